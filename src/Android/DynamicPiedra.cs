@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DynamicPiedra : MonoBehaviour {
+	
+	GameObject piedra;
+
+	void Start () {
+		piedra = (GameObject)Instantiate (Resources.Load ("DinamicasDeJuego/Prefabs/Cabeza"));
+
+	}
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class LimiteArriba : MonoBehaviour {
+    
+    private float ancho;
+    private float alto;
+    private float ajsuteAltura;
+    
+    void Start (){
+        ancho = Screen.width;
+        alto = Screen.height;
+        float a = 4.8f * (1.3333334f / (ancho / alto))/1;
+        ajsuteAltura = 0.5f + (a - 0.1f - (4.8f - a));
+        transform.position = new Vector2(0, ajsuteAltura);
+    }
+}

@@ -1,0 +1,44 @@
+using UnityEngine;
+
+public class MarcadorPower_2 : MonoBehaviour {
+	
+
+	GameObject player;
+	BarraPower barra;
+	float factorX;
+	void Start () {
+	}
+	
+	BarraPower getbarra()
+	{
+		GameObject gcopy = GameObject.FindWithTag("Jugador2");
+		if(gcopy != null)
+		{
+			barra = gcopy.GetComponent<BarraPower>();
+		}
+		return barra;
+	}
+
+	
+	// Update is called once per frame
+	void Update () {
+		if(barra == null)
+		{
+			getbarra();
+			return;
+		}
+
+		if(barra.porcentaje <= 0)
+			transform.localScale = new Vector2(1, transform.localScale.y);
+		
+		float localcalx = 1- (barra.porcentaje/ 100);
+		transform.localScale = new Vector2(localcalx, transform.localScale.y);
+
+		if(transform.localScale.x > 1)
+			transform.localScale = new Vector2(1, transform.localScale.y);
+
+		if(barra.porcentaje >= 100)
+			transform.localScale = new Vector2(0, transform.localScale.y);
+
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class TutorialGame : MonoBehaviour {
+
+	public SpriteRenderer sTuto;
+
+}

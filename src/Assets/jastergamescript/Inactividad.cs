@@ -1,0 +1,43 @@
+using UnityEngine;
+
+public class Inactividad : MonoBehaviour 
+{
+	
+	private float last_move = 0f;
+	private Vector3 _mouseDelta;		
+    bool starSession = true;
+
+	// Use this for initialization
+	void Start ()
+	{
+		
+
+	}
+		
+	
+	// Update is called once per frame
+	void Update ()
+	{
+		if (Vector3.Magnitude(Input.mousePosition - _mouseDelta) > 0)
+        {
+            last_move = Time.time;
+
+            if(starSession == false)
+            {
+                starSession = true;
+            }
+        }
+
+		_mouseDelta = Input.mousePosition;
+
+		if(Mathf.Abs(Time.time - last_move) > 20 && starSession == true)
+		{
+            last_move = 0;
+            print("Inactividad");
+            starSession = false;
+        }	
+	}
+
+  
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class RandomKickOff : MonoBehaviour {
+	void Start () {
+		
+	}
+	void Update () {
+	}
+}
