@@ -3,7 +3,6 @@ using System.Collections;
 using System;
 using System.Text;
 using SimpleJSON;
-using Parse;
 
 public class Sincronizar : MonoBehaviour {
 	JSONNode jConquest;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Runtime.Serialization.Formatters.Binary;
-using com.FaustFramework;
 using System.Collections.Generic;
 
 public class Opciones : MonoBehaviour {

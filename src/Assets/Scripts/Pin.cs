@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using com.FaustFramework;
 using System.Collections.Generic;
 using System.IO;
 public class Pin : MonoBehaviour {

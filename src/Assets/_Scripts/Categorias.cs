@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Parse;
 using SimpleJSON;
 
 public class Categorias : MonoBehaviour {

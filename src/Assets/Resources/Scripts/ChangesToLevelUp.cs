@@ -1,5 +1,4 @@
 using UnityEngine;
-using Parse;
 using UnityEngine.Analytics;
 using System.Collections.Generic; 
 

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using BestHTTP;
-using MiniJSON;
 
 public class SocialScript : MonoBehaviour
 {

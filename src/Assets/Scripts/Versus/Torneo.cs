@@ -1,5 +1,4 @@
 using System.Collections;
-using PS.Utils;
 using SimpleJSON;
 using UnityEngine;
 using UnityEngine.SceneManagement;
