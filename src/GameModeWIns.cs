@@ -15,7 +15,6 @@ public class GameModeWIns : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		txtRecompensa = transform.GetChild (0).GetComponent<tk2dTextMesh> ();
-		PlayerPrefs.SetInt("Points", PlayerPrefs.GetInt("Points") + 5000);
 		switch (PlayerPrefs.GetInt ("GameMode")) {
 		case 1:
 			imgCopa.sprite = Resources.Load<Sprite> ("Copas/Arcade");
@@ -53,6 +52,7 @@ public class GameModeWIns : MonoBehaviour {
 			break;
 		}
 
+		PlayerPrefs.SetInt("Points", PlayerPrefs.GetInt("Points") + int.Parse(txtRecompensa.text));
 		txtContinue.text = (string)Idioma.instance.idioma["buttons"] ["continue"];
 		txtRewards.text = (string)Idioma.instance.idioma["titles"] ["rewards"];
 	}

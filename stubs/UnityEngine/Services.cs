@@ -288,6 +288,11 @@ namespace UnityEngine
 	public class WWW : IDisposable
 	{
 		public readonly string url;
+		/// <summary>Host: the form the request posted (null for a get).</summary>
+		public readonly WWWForm form;
+		/// <summary>Host: every request made since the world started, in order.</summary>
+		public static readonly List<WWW> requests = new List<WWW>();
+		static WWW() { Host.Resets += () => requests.Clear(); }
 		public string error;
 		public string text = "";
 		public byte[] bytes = new byte[0];
@@ -299,6 +304,8 @@ namespace UnityEngine
 		public WWW(string url, WWWForm form)
 		{
 			this.url = url;
+			this.form = form;
+			requests.Add(this);
 			frame = Time.frameCount;
 			if (url.StartsWith("file://"))
 			{

@@ -356,7 +356,7 @@ public class Arcade : MonoBehaviour {
 		jugador.transform.GetChild(1).GetComponent<SpriteRenderer>().sprite = piezasJugador[1];
 
 		if (PlayerPrefs.GetInt ("CostumeSelected") > 0 && jugador.tag=="Jugador1") {
-			jugador.transform.GetChild(2).GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite> ("chargeContent/"+PlayerPrefs.GetInt ("CostumeSelected"));
+			jugador.transform.GetChild(2).GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite> ("UniformesMediano/"+PlayerPrefs.GetInt ("CostumeSelected"));
 		}else{
 			jugador.transform.GetChild(2).GetComponent<SpriteRenderer>().sprite = piezasJugador[2];
 		}

@@ -919,7 +919,7 @@ public class Jugador : Power
 
 		public void SonidoGolpe (bool punch)
 		{
-				sGolpe.clip = SonidosGolpes [UnityEngine.Random.Range (0, sonidosNoqueo.Length - 1)];
+				sGolpe.clip = SonidosGolpes [UnityEngine.Random.Range (0, SonidosGolpes.Length)];
 
 				if (tag == "Jugador1") {
 						if (PlayerPrefs.GetInt ("idPlayer") == 0) {
@@ -979,7 +979,7 @@ public class Jugador : Power
 				}
 		
 				if (punch) {
-						sGolpe.clip = SonidosGolpes [UnityEngine.Random.Range (0, sonidosNoqueo.Length - 1)];
+						sGolpe.clip = SonidosGolpes [UnityEngine.Random.Range (0, SonidosGolpes.Length)];
 			
 						if (tag == "Jugador1") {
 								if (PlayerPrefs.GetInt ("idPlayer") == 0) {

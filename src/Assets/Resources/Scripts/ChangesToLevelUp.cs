@@ -30,7 +30,7 @@ public class ChangesToLevelUp : MonoBehaviour {
 	public tk2dTextMesh txtLvl3;
 
 	void Start () {
-		
+		compras = GameObject.FindGameObjectWithTag ("Compras").GetComponent<GestorDeCompras> ();
 	}
 
 	void Store () {
@@ -176,7 +176,7 @@ public class ChangesToLevelUp : MonoBehaviour {
 	public void dRank () {
 
 		GameObject go;
-		go = GameObject.Find ("Stats");
+		go = GameObject.Find ("Ranks");
 
 		if (go == null) {
 

@@ -55,11 +55,11 @@ public class GoldenGoal : MonoBehaviour {
 			break;
 
 		case 3:
-			CrearBarras (15, -startX, startY);
+			CrearBarras (14, -startX, startY);
 			break;
 
 		case 4:
-			CrearBarras (14, -startX, startY);
+			CrearBarras (15, -startX, startY);
 			break;
 		}
 

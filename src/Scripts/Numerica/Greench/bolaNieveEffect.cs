@@ -35,7 +35,7 @@ public class bolaNieveEffect : MonoBehaviour {
 				Destruir ();
 			}
 		}else{
-			if (coll.gameObject.tag != "Jugador2" && coll.gameObject.tag != "Plataforma" && coll.gameObject.tag != "Balon") {
+			if (coll.gameObject.tag != "Jugador2" && coll.gameObject.tag != "plataforma" && coll.gameObject.tag != "Balon") {
 				Sacudir ();
 				if(collider){
 					collider.isTrigger = true;

@@ -410,7 +410,7 @@ public class CharacterSelect : MonoBehaviour
 	{
 		if (!players.getOwnedId (113)) {
 			players.addPlayer (
-				prop.id,
+				113,
 				prop.speed,
 				prop.jump,
 				prop.kick,

@@ -22,6 +22,7 @@ public class Eins : MonoBehaviour {
 	void Start () {
 		balon = GameObject.FindGameObjectWithTag ("Balon");
 		random = Random.Range (4, 9);
+		Invoke ("SpawnCaraChistosa", random);
 
 		GameObject letra = (GameObject)Instantiate(Resources.Load("DinamicasDeJuego/Prefabs/Einstein/e"));
 		letra.transform.position = new Vector3 (Random.Range(-5f, 5f), Random.Range(0f, 1.6f));

@@ -35,7 +35,7 @@ public class EinsEffect : MonoBehaviour {
 	/// </summary>
 	void OnTriggerEnter2D(Collider2D coll){
 		print ("Coll con " + coll.tag);
-		if (coll.gameObject.tag == "Pie" || coll.gameObject.tag == "Hand" && !stun) {
+		if ((coll.gameObject.tag == "Pie" || coll.gameObject.tag == "Hand") && !stun) {
 			if (coll.gameObject.transform.parent.tag == "Jugador1") {
 				if(!jugador){
 					jugador = coll.gameObject.transform.parent.GetComponent<Jugador> ();	

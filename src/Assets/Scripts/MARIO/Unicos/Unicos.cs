@@ -170,7 +170,7 @@ public class Unicos : MonoBehaviour {
 
 	public void CancelDraculaBlood()
 	{
-		CancelInvoke ("ChuparVida");
+		CancelInvoke ("QuitarVida");
 		print ("Cancel dracula");
 		stopBlood = true;
 
@@ -196,7 +196,7 @@ public class Unicos : MonoBehaviour {
 			Destroy (ataud);
 		}
 		print ("reset dracula");
-		CancelInvoke ("ChuparVida");
+		CancelInvoke ("QuitarVida");
 		if (canasta) {
 			Destroy (canasta);
 		}

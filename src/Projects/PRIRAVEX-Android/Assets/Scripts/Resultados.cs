@@ -239,7 +239,7 @@ public class Resultados : MonoBehaviour
                     torneoS.winSemiFinal = 1;
                     torneoS.mF = string.Format ("{0:00}", string.Empty + marcador1 + "-" + marcador2);
                 }
-                if (torneoS.winOctabos == 1) {
+                else if (torneoS.winOctabos == 1) {
                     torneoS.winCuartos = 1;
                     torneoS.mS1 = string.Format ("{0:00}", string.Empty + marcador1 + "-" + marcador2);
                 }
@@ -388,7 +388,7 @@ public class Resultados : MonoBehaviour
                     torneoS.mC1 = string.Format ("{0:00}", string.Empty + marcador1 + "-" + marcador2);
                 } else {
                     if (torneoS.winCuartos == 0) {
-                        torneoS.mC1 = string.Format ("{0:00}", string.Empty + marcador1 + "-" + marcador2);
+                        torneoS.mS1 = string.Format ("{0:00}", string.Empty + marcador1 + "-" + marcador2);
                     } else {
                         torneoS.mF = string.Format ("{0:00}", string.Empty + marcador1 + "-" + marcador2);
                     }
@@ -517,7 +517,7 @@ public class Resultados : MonoBehaviour
 
 
         PlayerPrefs.SetInt("LevelSubidos", 0);
-        PlayerPrefs.GetInt("GolpesDone", 0);
+        PlayerPrefs.SetInt("GolpesDone", 0);
         levelSystem.saveJson();
 
     }

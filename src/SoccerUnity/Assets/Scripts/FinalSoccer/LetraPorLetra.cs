@@ -30,12 +30,12 @@ public class LetraPorLetra : MonoBehaviour {
     }
     public void RunAnimation(string newText, int paso)
     {       
-        StopCoroutine(TypeText());
+        StopCoroutine("TypeText");
         stop = false;
         texto = string.Empty;
         texto = newText;
         txtText.text = string.Empty;
-        StartCoroutine(TypeText());        
+        StartCoroutine("TypeText");        
         aux = paso;
         CancelInvoke("indicador");      
         switch (aux)

@@ -59,7 +59,7 @@ public class LoadCharacter : MonoBehaviour {
 			loadAvatar = player.GetComponent<LoadAvatar>();
 		}
 		if(loadAvatar){
-			loadAvatar.ChangePlayer(PlayerPrefs.GetInt("idPlayer"));
+			loadAvatar.ChangePlayer(id);
 			print("Mod player");
 		}
 		ChangeColor();

@@ -34,7 +34,6 @@ public class DynamicChucky : MonoBehaviour {
 
 	void LanzarCuchillo(){
 		if(!gameObject.activeInHierarchy){
-			InvokeRepeating("LanzarCuchillo",random,random);
 			return;
 		}
 		Cuchillo();

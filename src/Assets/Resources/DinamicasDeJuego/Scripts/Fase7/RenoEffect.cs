@@ -159,7 +159,7 @@ public class RenoEffect : MonoBehaviour {
 			p1Mod = false;
 		}
 		if (p2Mod) {
-			jugador1.Rebuff (5, 5, 5, 5, auxBuffP2);
+			jugador2.Rebuff (5, 5, 5, 5, auxBuffP2);
 			p2Mod = false;
 		}
 	}

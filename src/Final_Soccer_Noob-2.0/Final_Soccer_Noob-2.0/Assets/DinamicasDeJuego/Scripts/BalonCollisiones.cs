@@ -31,8 +31,8 @@ public class BalonCollisiones : MonoBehaviour {
 	void Start () {
         sonidoRebote = Resources.LoadAll<AudioClip>("Sonido/ReboteBalon"); 
 		velBall = 18;
-		if (!PlayerPrefs.HasKey ("BalonSelected")) {
-			PlayerPrefs.SetInt ("BalonSelected", 0);
+		if (!PlayerPrefs.HasKey ("BallsSelected")) {
+			PlayerPrefs.SetInt ("BallsSelected", 0);
 		}
 		huevoCabeza = 0;
 		setBall ();

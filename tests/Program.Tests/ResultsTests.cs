@@ -1,0 +1,341 @@
+// Jobs 23, 24, 26-30: pause, match results, the game modes (arcade, tournament, league, survival), first match and tutorial.
+using System.Linq;
+using SimpleJSON;
+using UnityEngine;
+using Xunit;
+
+public class ResultsTests : Scene
+{
+	jLevelSystem niveles;
+	Tickets tickets;
+	jConquista conquista;
+	ResultadosHome monedas;
+
+	// What Splash and the kept data objects leave behind before any menu or match.
+	void Datos()
+	{
+		Splash splash = Host.Spawn<Splash>();
+		Host.Frame();
+		Object.Destroy(splash.gameObject);
+		PlayerPrefs.SetInt("idPlayer", 5);
+		Host.Spawn<MyPlayers>("jsonPlayers");
+		tickets = Host.Spawn<Tickets>("Tickets");
+		niveles = Host.Spawn<jLevelSystem>("LevelSystem");
+		Host.Spawn<GestorDeCompras>("Compras");
+		conquista = Host.Spawn<jConquista>("jConquista");
+		Host.Spawn<Metricas>("Metricas");
+		monedas = Host.Spawn<ResultadosHome>("ResultHome");
+		Host.Frame();
+	}
+
+	// The prefab a mode instantiates carries the tag the results find it by.
+	static void Etiqueta(string prefab, string tag) { ((GameObject)Resources.Load(prefab)).tag = tag; }
+
+	// The results pop-up as MarcadorTiempo opens it at the end of a match, then its buttons once they wake.
+	Resultados Partido(int goles1, int goles2)
+	{
+		Resultados r = Host.Spawn<Resultados>();
+		r.jgames = r.gameObject.AddComponent<jGames>();
+		r.marcador1 = goles1;
+		r.marcador2 = goles2;
+		r.setResultados();
+		Host.Step(2.6f);
+		return r;
+	}
+
+	static string Texto(string seccion, string clave) { return (string)Idioma.instance.idioma[seccion][clave]; }
+
+	[Fact]
+	public void Job23_Pause_StopsTimeThenResumesRematchesOrQuits()
+	{
+		Datos();
+		Pause pause = Host.Spawn<Pause>(null, "btnPause");
+		pause.TpauseUp();
+		pause.TpauseUp();
+		Assert.Equal(0f, Time.timeScale);
+		Assert.Single(Host.Objects(), o => o.name == "Pause");
+		MenuPause menu = GameObject.Find("Pause").GetComponent<MenuPause>();
+		Host.Frame();
+		Assert.Equal(Texto("titles", "paused"), menu.titulo.text);
+		Assert.NotNull(menu.transform.Find("Barra2"));
+		menu.uOptions();
+		Assert.NotNull(GameObject.Find("Options(Clone)"));
+		menu.uResume();
+		Host.Frame();
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Null(GameObject.Find("Pause"));
+
+		PlayerPrefs.SetInt("ConsecutiveWins", 1);
+		pause.TpauseUp();
+		menu = GameObject.Find("Pause").GetComponent<MenuPause>();
+		Host.Frame();
+		menu.uRematch();
+		Host.Frame();
+		Assert.Equal("Game", Application.loadedLevelName);
+		Assert.Equal(0, PlayerPrefs.GetInt("ConsecutiveWins"));
+		Assert.Equal(1f, Time.timeScale);
+
+		Host.Spawn<Pause>(null, "btnPause").TpauseUp();
+		menu = GameObject.Find("Pause").GetComponent<MenuPause>();
+		Host.Frame();
+		menu.uMenu();
+		Host.Frame();
+		Assert.Equal("Home", Application.loadedLevelName);
+		Assert.Equal(1, PlayerPrefs.GetInt("Abandono"));
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void Job24_Results_ScoreCoinsStarsConquestAndButtons()
+	{
+		Datos();
+		PlayerPrefs.SetInt("idComputer", 3);
+		Host.Spawn<jGames>().addId(3);
+		Resultados r = Partido(7, 1);
+		Assert.Equal("07", r.txtM1.text);
+		Assert.Equal("01", r.txtM2.text);
+		Assert.Equal("235", r.txtRewardCoints.text);
+		Assert.Equal(235, monedas.coinsWin);
+		Assert.Equal(2, conquista.getStars(3));
+		Assert.Contains("\"Stars\":\"2\"", PlayerPrefs.GetString("Avance"));
+		Assert.Equal(1, PlayerPrefs.GetInt("ConquistaSiguienteV1"));
+		Assert.Equal(1, r.jgames.getGanados(3));
+		Assert.NotNull(r.transform.Find("Estrella2(Clone)"));
+		Assert.Equal(Texto("buttons", "rematch"), r.txtRematch.text);
+
+		r.uStore();
+		Assert.NotNull(GameObject.Find("Store"));
+		r.uNextMatch();
+		Host.Frame();
+		Assert.Equal("Versus", Application.loadedLevelName);
+		Assert.NotEqual(3, PlayerPrefs.GetInt("idComputer"));
+
+		PlayerPrefs.SetInt("idComputer", 3);
+		PlayerPrefs.SetInt("vida", 1);
+		r = Partido(0, 2);
+		Assert.Equal(1, r.jgames.getPerdidos(3));
+		Assert.Equal(1, r.jgames.getGanados(3));
+		Assert.Equal("00", r.txtRewardCoints.text);
+		r.uRematch();
+		Assert.Equal(Texto("alerts", "lives"), DialogManager.Instance.open.message);
+		DialogManager.Instance.Answer(true);
+		Assert.Equal(1, PlayerPrefs.GetInt("vida"));
+		r.uHome();
+		Host.Frame();
+		Assert.Equal("Home", Application.loadedLevelName);
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void Job26_Arcade_TenDrawnOpponentsThenThePrize()
+	{
+		Datos();
+		Etiqueta("Prefabs/ArcadeRol", "Arcade");
+		tickets.setCantidad2(0);
+		int puntos = PlayerPrefs.GetInt("Points");
+		ArcadeRol rol = null;
+		int[] rivales = new int[10];
+		for (int i = 0; i < 10; i++)
+		{
+			Arcade arcade = Host.Spawn<Arcade>();
+			Host.Frame();
+			rol = GameObject.FindGameObjectWithTag("Arcade").GetComponent<ArcadeRol>();
+			Assert.Equal(i, rol.avance);
+			rivales[i] = PlayerPrefs.GetInt("idComputer");
+			arcade.uPlay();
+			Host.Frame();
+			Assert.Equal("Versus", Application.loadedLevelName);
+			Partido(3, 1).uMenu();
+			Host.Frame();
+			Assert.Equal("Arcade", Application.loadedLevelName);
+		}
+		Assert.Equal(10, rivales.Distinct().Count());
+		Assert.All(rivales.Take(3), id => Assert.InRange(id, 1, 39));
+		Assert.All(rivales.Skip(3).Take(3), id => Assert.InRange(id, 40, 59));
+		Assert.All(rivales.Skip(6), id => Assert.InRange(id, 60, 117));
+		Assert.True(rol.arcadeWin);
+
+		Arcade final = Host.Spawn<Arcade>();
+		final.player1.tag = "Jugador1";
+		PlayerPrefs.SetInt("CostumeSelected", 3);
+		Host.Step(1.1f);
+		Assert.Same(Resources.Load<Sprite>("UniformesMediano/3"), final.player1.GetChild(2).GetComponent<SpriteRenderer>().sprite);
+		Assert.False(final.objPlay.activeSelf);
+		Assert.Equal(1, (int)niveles.getActualLevel(12));
+		puntos = PlayerPrefs.GetInt("Points");
+		GameModeWIns premio = GameObject.Find("PopGameModeWin").GetComponent<GameModeWIns>();
+		Host.Frame();
+		Assert.Equal(puntos + 5000, PlayerPrefs.GetInt("Points"));
+		Assert.Equal(0, tickets.getCantidad(0));
+		premio.dHome();
+		Host.Frame();
+		Assert.Equal("Home", Application.loadedLevelName);
+		Assert.Null(GameObject.FindGameObjectWithTag("Arcade"));
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void Job27_Tournament_BracketAdvancesAndTheFinalPaysThePrize()
+	{
+		Datos();
+		Etiqueta("Prefabs/TorneoRol", "TorneoS");
+		tickets.setCantidad2(1);
+		int puntos = PlayerPrefs.GetInt("Points");
+		Torneo torneo = Host.Spawn<Torneo>();
+		Host.Frame();
+		TorneoSorteo sorteo = GameObject.FindGameObjectWithTag("TorneoS").GetComponent<TorneoSorteo>();
+		Assert.Equal(7, sorteo.indices.Distinct().Count());
+		Assert.Equal(sorteo.indices[0], PlayerPrefs.GetInt("idComputer"));
+		int[] marcador = { 3, 4, 5 };
+		foreach (int goles in marcador)
+		{
+			torneo.uPlay();
+			Host.Frame();
+			Partido(goles, 1).uMenu();
+			Host.Frame();
+			Assert.Equal("Tournament", Application.loadedLevelName);
+			torneo = Host.Spawn<Torneo>();
+			Host.Step(goles == 5 ? 1.1f : 0.02f);
+			if (goles == 3) Assert.Equal(sorteo.indices[sorteo.winCuartos2], PlayerPrefs.GetInt("idComputer"));
+		}
+		Assert.Equal("3-1", torneo.txtC1.text);
+		Assert.Equal("4-1", torneo.txtS1.text);
+		Assert.Equal("5-1", torneo.txtF.text);
+		Assert.Equal(1, (int)niveles.getActualLevel(11));
+		Assert.Equal(0, tickets.getCantidad(1));
+		puntos = PlayerPrefs.GetInt("Points");
+		GameObject.Find("PopGameModeWin").GetComponent<GameModeWIns>();
+		Host.Frame();
+		Assert.Equal(puntos + 3000, PlayerPrefs.GetInt("Points"));
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void Job28_League_FixturesRotateTheTableSortsAndFirstPlacePays()
+	{
+		Datos();
+		Etiqueta("Prefabs/LigaRol", "LigaRol");
+		int puntos = PlayerPrefs.GetInt("Points");
+		Liga liga = null;
+		int[] rivales = new int[9];
+		for (int i = 0; i < 9; i++)
+		{
+			liga = Host.Spawn<Liga>();
+			Host.Frame();
+			rivales[i] = PlayerPrefs.GetInt("idComputer");
+			liga.uPlay();
+			Host.Frame();
+			Partido(10, 0).uMenu();
+			Host.Frame();
+			Assert.Equal("Liga", Application.loadedLevelName);
+		}
+		Assert.Equal(9, rivales.Distinct().Count());
+		Assert.DoesNotContain(5, rivales);
+		liga = Host.Spawn<Liga>();
+		Host.Step(1.1f);
+		int[] tabla = Enumerable.Range(0, 10).Select(i => int.Parse(liga.p.transform.GetChild(i).GetComponent<tk2dTextMesh>().text)).ToArray();
+		Assert.Equal(tabla.OrderByDescending(x => x), tabla);
+		Assert.Equal(27, tabla[0]);
+		Assert.True(tabla.Sum() > 27 + 8 * 3);
+		Assert.Equal(1, PlayerPrefs.GetInt("LigaResultado"));
+		puntos = PlayerPrefs.GetInt("Points");
+		GameModeWIns premio = GameObject.Find("PopGameModeWin").GetComponent<GameModeWIns>();
+		Host.Frame();
+		Assert.Equal("5000", premio.transform.GetChild(0).GetComponent<tk2dTextMesh>().text);
+		Assert.Equal(puntos + 5000, PlayerPrefs.GetInt("Points"));
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void Job30_FirstMatch_PickRonaldoPlayMessiThenTheReward()
+	{
+		Datos();
+		FirstGame primera = Host.Spawn<FirstGame>();
+		Host.Frame();
+		primera.Play();
+		Host.Frame();
+		Assert.Equal("", Application.loadedLevelName);
+		primera.Ronaldo();
+		primera.Play();
+		Host.Frame();
+		Assert.Equal("Versus", Application.loadedLevelName);
+		Assert.Equal(78, PlayerPrefs.GetInt("idPlayer"));
+		Assert.Equal(56, PlayerPrefs.GetInt("idComputer"));
+		Host.Spawn<Versus>();
+		Host.Step(3.1f);
+		Assert.Equal("Game", Application.loadedLevelName);
+
+		Tutorial tutorial = Host.Spawn<Tutorial>();
+		Host.Frame();
+		Assert.Equal(0, tutorial.getPaso(11));
+		tutorial.setPaso(11);
+		Assert.Equal(1, tutorial.getPaso(11));
+
+		int puntos = PlayerPrefs.GetInt("Points");
+		ResultFirstMatch premio = Host.Spawn<ResultFirstMatch>();
+		Host.Frame();
+		Assert.Equal("+500", premio.txtMatchWonCant.text);
+		Assert.Equal(puntos + 3500, PlayerPrefs.GetInt("Points"));
+		Assert.Equal(0, PlayerPrefs.GetInt("idPlayer"));
+		premio.uContinuar();
+		Host.Frame();
+		Assert.Equal("Home", Application.loadedLevelName);
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void Tournament_SemifinalScoresStayAndALossEndsIt()
+	{
+		// the final win keeps the semifinal score; a semifinal loss is written as the semifinal's
+		Datos();
+		PlayerPrefs.SetInt("GameMode", 2);
+		TorneoSorteo sorteo = Host.Spawn<TorneoSorteo>("TorneoS");
+		sorteo.winOctabos = 1;
+		sorteo.winCuartos = 1;
+		sorteo.mS1 = "4-1";
+		Partido(6, 2);
+		Assert.Equal("4-1", sorteo.mS1);
+		Assert.Equal("6-2", sorteo.mF);
+		Assert.Equal(1, sorteo.winSemiFinal);
+
+		sorteo.winCuartos = 0;
+		sorteo.winSemiFinal = 0;
+		Resultados r = Partido(1, 3);
+		Assert.Equal("1-3", sorteo.mS1);
+		Assert.Equal(1, sorteo.loseTorneo);
+		Assert.False(r.btnRematch.gameObject.activeSelf);
+		Torneo torneo = Host.Spawn<Torneo>();
+		Host.Frame();
+		Assert.False(torneo.objPlay.activeSelf);
+		Assert.NotNull(GameObject.Find("popUpLose(Clone)"));
+	}
+
+	[Fact]
+	public void Rewards_ModePrizeIsWhatItShowsAndSurvivalCountsItsMatches()
+	{
+		Datos();
+		int puntos = PlayerPrefs.GetInt("Points");
+		int[] premios = { 5000, 2500, 1000 };
+		for (int lugar = 1; lugar <= 3; lugar++)
+		{
+			PlayerPrefs.SetInt("GameMode", 3);
+			PlayerPrefs.SetInt("LigaResultado", lugar);
+			GameModeWIns pop = Host.Spawn<GameModeWIns>();
+			Host.Frame();
+			puntos += premios[lugar - 1];
+			Assert.Equal(puntos, PlayerPrefs.GetInt("Points"));
+		}
+
+		PlayerPrefs.SetInt("GameMode", 4);
+		Host.Spawn<Survival>("Survival");
+		Host.Frame();
+		PlayerPrefs.SetInt("GolpesDone", 30);
+		Resultados r = Host.Spawn<Resultados>();
+		r.marcador1 = 0;
+		r.marcador2 = 1;
+		r.matchSurvival = 4;
+		r.setResultados();
+		Assert.Equal("110", r.txtRewardCoints.text);
+		Assert.Equal(0, PlayerPrefs.GetInt("GolpesDone"));
+	}
+}
