@@ -312,7 +312,7 @@ public class HomeTests : Scene
 		opciones.ToggleMusic();
 		Assert.Equal(1, PlayerPrefs.GetInt("SoundMusic"));
 		Application.StartScene("Game");
-		Object.Destroy(GameObject.Find("Creditos"));
+		UnityEngine.Object.Destroy(GameObject.Find("Creditos"));
 		Host.Step(0.02f);
 		opciones.ToggleTime();
 		opciones.ToggleMusic();
