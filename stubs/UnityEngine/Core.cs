@@ -48,6 +48,7 @@ namespace UnityEngine
 			if (original is GameObject)
 			{
 				GameObject copy = ((GameObject)original).Copy(parent);
+				GameObject.Remap((GameObject)original, copy);
 				copy.Wake();
 				return copy;
 			}
@@ -55,6 +56,7 @@ namespace UnityEngine
 			{
 				Component c = (Component)original;
 				GameObject copy = c.gameObject.Copy(parent);
+				GameObject.Remap(c.gameObject, copy);
 				copy.Wake();
 				return copy.components[c.gameObject.components.IndexOf(c)];
 			}
@@ -169,6 +171,30 @@ namespace UnityEngine
 			}
 			foreach (Transform child in transform.children.ToArray()) child.gameObject.Copy(copy.transform);
 			return copy;
+		}
+
+		/// <summary>As Unity's Instantiate: references of the copied scripts to objects inside the copied hierarchy point to their copies.</summary>
+		internal static void Remap(GameObject original, GameObject copy)
+		{
+			var map = new Dictionary<Object, Object>();
+			Pair(original, copy, map);
+			foreach (Object o in map.Values.ToArray())
+			{
+				if (!(o is MonoBehaviour)) continue;
+				for (Type t = o.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					{
+						Object v = f.GetValue(o) as Object;
+						Object to;
+						if (!ReferenceEquals(v, null) && map.TryGetValue(v, out to)) f.SetValue(o, to);
+					}
+			}
+		}
+		static void Pair(GameObject o, GameObject c, Dictionary<Object, Object> map)
+		{
+			map[o] = c;
+			for (int i = 0; i < o.components.Count && i < c.components.Count; i++) map[o.components[i]] = c.components[i];
+			for (int i = 0; i < o.transform.children.Count && i < c.transform.children.Count; i++) Pair(o.transform.children[i].gameObject, c.transform.children[i].gameObject, map);
 		}
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
@@ -482,6 +508,7 @@ namespace UnityEngine
 
 		internal void Activate()
 		{
+			if (gameObject.transform.root.gameObject.asset) return; // a prefab asset's scripts do not run
 			if (!awoken) { awoken = true; Host.Call(this, "Awake", null); Host.behaviours.Add(this); }
 			if (enabledValue && !onEnabled && gameObject.activeInHierarchy && !destroyed) { onEnabled = true; Host.Call(this, "OnEnable", null); }
 		}

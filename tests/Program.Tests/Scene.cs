@@ -9,7 +9,7 @@ using Xunit;
 public abstract class Scene : IDisposable
 {
 	protected readonly string prefsFile = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json");
-	protected Scene() { Host.Reset(prefsFile); UnityEngine.Random.InitState(7); }
+	protected Scene() { Host.Reset(prefsFile); UnityEngine.Random.InitState(7); Idioma.instance.updateIdioma(); }
 	public void Dispose() { File.Delete(prefsFile); }
 
 	/// <summary>Ends the run and starts the game again on the same PlayerPrefs file.</summary>
