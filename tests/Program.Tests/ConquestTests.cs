@@ -75,8 +75,20 @@ public class ConquestTests : Scene
 		Assert.Equal(1, PlayerPrefs.GetInt("ConquistaActualV1"));
 		Assert.Equal("Versus", Application.loadedLevelName);
 
-		// phase 2's block: the lock opens the offer; the in-app store answers unpaid, coins pay 12000
+		// a swipe to the left moves the map to the next phase
 		HomeData();
+		Niveles niveles = Host.Spawn<Niveles>();
+		Host.Frame();
+		Input.touchesValue = new[] { new Touch { phase = TouchPhase.Began, position = new Vector2(600, 300) } };
+		Host.Frame();
+		Input.touchesValue = new[] { new Touch { phase = TouchPhase.Ended, position = new Vector2(100, 300) } };
+		Host.Frame();
+		Input.touchesValue = new Touch[0];
+		Host.Step(1);
+		Assert.Equal(1, PlayerPrefs.GetInt("Fase"));
+		Assert.Equal(-12.8f, niveles.niveles.transform.position.x, 3);
+
+		// phase 2's block: the lock opens the offer; the in-app store answers unpaid, coins pay 12000
 		Points points = Host.Spawn<Points>();
 		Blockes fase = Host.Spawn<Blockes>(null, "Fase2");
 		PurchaseBloques compra = Host.Spawn<PurchaseBloques>();
