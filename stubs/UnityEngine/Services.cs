@@ -231,6 +231,8 @@ namespace UnityEngine
 	public static class Resources
 	{
 		static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+		/// <summary>A new world starts from the prefabs and assets as shipped: what a run added to them goes.</summary>
+		static Resources() { Host.Resets += () => loaded.Clear(); }
 		/// <summary>Where the shipped data files are (the build copies src/Resources next to the binaries).</summary>
 		public static string Folder = Path.Combine(AppContext.BaseDirectory, "Resources");
 

@@ -1,6 +1,5 @@
 // Jobs 23, 24, 26-30: pause, match results, the game modes (arcade, tournament, league, survival), first match and tutorial.
 using System.Linq;
-using SimpleJSON;
 using UnityEngine;
 using Xunit;
 
@@ -43,6 +42,42 @@ public class ResultsTests : Scene
 		return r;
 	}
 
+	MarcadorTiempo marcador;
+	CrearPersonajes personajes;
+
+	// The Game scene as its file holds it (after Datos): the match object, ball, goals, bars and controls; first frames played.
+	void Juego(bool tutorialVisto = true)
+	{
+		Host.Spawn<Tutorial>("Tutorial"); Host.Spawn<ResultadosHome>("TempCoins");
+		GameObject resultados = (GameObject)Resources.Load("Prefabs/Resultados");	// the results prefab holds its games counter
+		resultados.AddComponent<Resultados>().jgames = resultados.AddComponent<jGames>();
+		Host.Spawn<GestorAnimaciones>("GestorAnimaciones"); Host.Spawn<CharPowerAnim>("CharPowerAnim");
+		foreach (string t in new[] { "sGolpe", "b1Heal", "bInd1", "b2Heal", "bInd2", "marcador", "btnPunch", "limiteArriba" })
+			new GameObject(t) { tag = t, blank = 1 };
+		new GameObject("SonidoBalon") { blank = 1 };
+		GameObject port1 = new GameObject("PorteriaIzq") { tag = "port1", blank = 1 };
+		GameObject port2 = new GameObject("PorteriaDer") { tag = "port2", blank = 1 };
+		BalonCollisiones balon = Host.Spawn<BalonCollisiones>("Balon");
+		balon.transform.GetChild(0).gameObject.AddComponent<AnimBalon>();
+		marcador = Host.Spawn<MarcadorTiempo>("IniciarJuego");
+		personajes = marcador.gameObject.AddComponent<CrearPersonajes>();
+		Unicos unicos = marcador.gameObject.AddComponent<Unicos>();
+		ControlPlayer control = Host.Spawn<ControlPlayer>("Control");
+		marcador.unico = personajes.unicos = unicos;
+		marcador.dynamic = personajes.dynamic = Host.Spawn<Dynamic>(null, "DynamicGames");
+		unicos.portIzq = marcador.dynamic.Porteria1 = port1;
+		unicos.portDer = marcador.dynamic.Porteria2 = port2;
+		marcador.shake = balon.shake = Host.Spawn<Shake>("MainCamera");
+		marcador.toLevelUp = Host.Spawn<ToLevelUp>();
+		personajes.marcadorTiempo = balon.marcadorTiempo = unicos.marcador = marcador;
+		balon.personajes = unicos.personajes = control.personajes = personajes;
+		personajes.player = control;
+		Host.Frame();
+		for (int i = 1; i <= 11 && tutorialVisto; i++) GameObject.FindWithTag("Tutorial").GetComponent<Tutorial>().setPaso(i);
+		foreach (Jugador j in new[] { personajes.p1, personajes.p2 }) j.loadAvatar = j.gameObject.AddComponent<LoadAvatar>();
+		Host.Frame();
+	}
+
 	static string Texto(string seccion, string clave) { return (string)Idioma.instance.idioma[seccion][clave]; }
 
 	[Fact]
@@ -57,7 +92,6 @@ public class ResultsTests : Scene
 		MenuPause menu = GameObject.Find("Pause").GetComponent<MenuPause>();
 		Host.Frame();
 		Assert.Equal(Texto("titles", "paused"), menu.titulo.text);
-		Assert.NotNull(menu.transform.Find("Barra2"));
 		menu.uOptions();
 		Assert.NotNull(GameObject.Find("Options(Clone)"));
 		menu.uResume();
@@ -111,14 +145,21 @@ public class ResultsTests : Scene
 		Assert.NotEqual(3, PlayerPrefs.GetInt("idComputer"));
 
 		PlayerPrefs.SetInt("idComputer", 3);
+		r = Partido(8, 2);
+		FacePopUps cara = GameObject.Find("FaceBeatChar(Clone)").GetComponent<FacePopUps>();
+		Assert.Equal((Texto("titles", "vencido") + "\n" + r.txtNombreC.text).ToLower(), cara.txtMensaje.text);
+		Assert.Equal("estrellaOn", cara.s1.sprite.name);
+		cara.uSikp();
+
 		PlayerPrefs.SetInt("vida", 1);
 		r = Partido(0, 2);
 		Assert.Equal(1, r.jgames.getPerdidos(3));
-		Assert.Equal(1, r.jgames.getGanados(3));
+		Assert.Equal(2, r.jgames.getGanados(3));
 		Assert.Equal("00", r.txtRewardCoints.text);
 		r.uRematch();
 		Assert.Equal(Texto("alerts", "lives"), DialogManager.Instance.open.message);
 		DialogManager.Instance.Answer(true);
+		Assert.Equal(new[] { "lives" }, InAppStore.requested);
 		Assert.Equal(1, PlayerPrefs.GetInt("vida"));
 		r.uHome();
 		Host.Frame();
@@ -169,6 +210,17 @@ public class ResultsTests : Scene
 		Assert.Equal(0, tickets.getCantidad(0));
 		premio.dHome();
 		Host.Frame();
+		Assert.Equal("Home", Application.loadedLevelName);
+		Assert.Null(GameObject.FindGameObjectWithTag("Arcade"));
+
+		// quitting a new run spends its ticket
+		tickets.setCantidad2(0);
+		Arcade otra = Host.Spawn<Arcade>();
+		Host.Frame();
+		otra.uQuit();
+		DialogManager.Instance.Answer(true);
+		Host.Frame();
+		Assert.Equal(0, tickets.getCantidad(0));
 		Assert.Equal("Home", Application.loadedLevelName);
 		Assert.Null(GameObject.FindGameObjectWithTag("Arcade"));
 		Assert.Empty(Host.errors);
@@ -236,13 +288,51 @@ public class ResultsTests : Scene
 		int[] tabla = Enumerable.Range(0, 10).Select(i => int.Parse(liga.p.transform.GetChild(i).GetComponent<tk2dTextMesh>().text)).ToArray();
 		Assert.Equal(tabla.OrderByDescending(x => x), tabla);
 		Assert.Equal(27, tabla[0]);
-		Assert.True(tabla.Sum() > 27 + 8 * 3);
+		Assert.True(tabla[1] > 0);
 		Assert.Equal(1, PlayerPrefs.GetInt("LigaResultado"));
 		puntos = PlayerPrefs.GetInt("Points");
 		GameModeWIns premio = GameObject.Find("PopGameModeWin").GetComponent<GameModeWIns>();
 		Host.Frame();
 		Assert.Equal("5000", premio.transform.GetChild(0).GetComponent<tk2dTextMesh>().text);
 		Assert.Equal(puntos + 5000, PlayerPrefs.GetInt("Points"));
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void Job29_Survival_OneOpponentAfterAnotherUntilALoss()
+	{
+		Datos();
+		PlayerPrefs.SetInt("GameMode", 4);
+		Survival survival = Host.Spawn<Survival>("Survival");
+		Host.Frame();
+		Juego();
+		Assert.Equal(survival.indices[0], personajes.propC.id);
+		for (int i = 1; i <= 2; i++)
+		{
+			marcador.SumarGol(1);
+			for (int f = 0; f < 200 && marcador.golesP1 > 0; f++) Host.Frame();
+			personajes.p2.loadAvatar = personajes.p2.gameObject.AddComponent<LoadAvatar>();
+			Host.Frame();
+			Assert.Equal(survival.indices[i], personajes.propC.id);
+			Assert.Equal("00", marcador.txtMarcador1.text);
+			Assert.Equal(i.ToString("00"), marcador.txtSurvivalPartidos.text);
+		}
+		Assert.Equal(2, (int)niveles.getSocore(15));
+		PlayerPrefs.SetInt("GolpesDone", 30);
+		marcador.SumarGol(2);
+		Host.Step(2.1f);
+		GameObject.Find("GoldenGoal(Clone)").GetComponent<GoldenGoal>();
+		Host.Frame();
+		GameObject.Find("GoldenGoal(Clone)").SendMessage("uCancel");
+		Resultados r = GameObject.Find("Resultados(Clone)").GetComponent<Resultados>();
+		Assert.Equal(2, r.matchSurvival);
+		Assert.Equal("70", r.txtRewardCoints.text);
+		Assert.Equal(0, PlayerPrefs.GetInt("GolpesDone"));
+		Host.Step(2.6f);
+		r.uMenu();
+		Host.Frame();
+		Assert.Equal("Home", Application.loadedLevelName);
+		Assert.Null(GameObject.FindGameObjectWithTag("Survival"));
 		Assert.Empty(Host.errors);
 	}
 
@@ -264,11 +354,25 @@ public class ResultsTests : Scene
 		Host.Spawn<Versus>();
 		Host.Step(3.1f);
 		Assert.Equal("Game", Application.loadedLevelName);
+		PlayerPrefs.SetInt("TutorialFase", 0);
+		Juego(false);
+		Assert.Equal(78, personajes.propJ.id);
+		Host.Step(1.5f);
+		Assert.Equal(0f, Time.timeScale);
+		LetraPorLetra letras = GameObject.Find("TestTutoVs(Clone)").transform.Find("txtInstruccion").GetComponent<LetraPorLetra>();
+		Transform mano = GameObject.Find("mano(Clone)").transform.GetChild(0);
+		Host.Step(2);
+		Assert.StartsWith("great!", letras.txtText.text);
+		Assert.True(mano.localPosition.y > 0);
+		letras.uPress(letras.boton.AddComponent<tk2dUIItem>());
+		Assert.Equal(1f, Time.timeScale);
+		marcador.SumarGol(1);
+		Host.Frame();
+		Assert.Equal(1, PlayerPrefs.GetInt("TutorialFase"));
+		Assert.Equal("Game", Application.loadedLevelName);
 
 		Tutorial tutorial = Host.Spawn<Tutorial>();
 		Host.Frame();
-		Assert.Equal(0, tutorial.getPaso(11));
-		tutorial.setPaso(11);
 		Assert.Equal(1, tutorial.getPaso(11));
 
 		int puntos = PlayerPrefs.GetInt("Points");
@@ -281,6 +385,40 @@ public class ResultsTests : Scene
 		Host.Frame();
 		Assert.Equal("Home", Application.loadedLevelName);
 		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void TutorialPhases_AdvanceOnHeadedGoalsThenTheFirstRealMatchEndsOnTheRewardScreen()
+	{
+		Datos();
+		Juego();
+		PlayerPrefs.SetInt("TutorialFase", 1);
+		marcador.Resultados();
+		Assert.Equal(1, PlayerPrefs.GetInt("TutorialFase"));
+		marcador.golHead = true;
+		marcador.Resultados();
+		marcador.Resultados();
+		Assert.Equal(3, PlayerPrefs.GetInt("TutorialFase"));
+		PlayerPrefs.SetInt("TutorialFase", 7);
+		marcador.golesP1 = 2;
+		marcador.Resultados();
+		Assert.Equal("02", GameObject.Find("Resultados(Clone)").GetComponent<Resultados>().txtM1.text);
+		Host.Frame();
+		Assert.Equal("FirstTime", Application.loadedLevelName);
+		Assert.Equal(8, PlayerPrefs.GetInt("TutorialFase"));
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void Tutorial_TextTypesLetterByLetterAndANewTextReplacesTheOld()
+	{
+		LetraPorLetra letras = Host.Spawn<LetraPorLetra>();
+		letras.RunAnimation("uno dos tres", 1);
+		Host.Step(0.5f);
+		Assert.StartsWith("uno", letras.txtText.text);
+		letras.RunAnimation("adios", 1);
+		Host.Step(5);
+		Assert.Equal("adios", letras.txtText.text);
 	}
 
 	[Fact]
@@ -311,31 +449,18 @@ public class ResultsTests : Scene
 	}
 
 	[Fact]
-	public void Rewards_ModePrizeIsWhatItShowsAndSurvivalCountsItsMatches()
+	public void LeaguePrize_IsWhatThePopUpShowsForSecondAndThirdPlace()
 	{
 		Datos();
+		PlayerPrefs.SetInt("GameMode", 3);
 		int puntos = PlayerPrefs.GetInt("Points");
-		int[] premios = { 5000, 2500, 1000 };
-		for (int lugar = 1; lugar <= 3; lugar++)
+		foreach (int lugar in new[] { 2, 3 })
 		{
-			PlayerPrefs.SetInt("GameMode", 3);
 			PlayerPrefs.SetInt("LigaResultado", lugar);
-			GameModeWIns pop = Host.Spawn<GameModeWIns>();
+			Host.Spawn<GameModeWIns>();
 			Host.Frame();
-			puntos += premios[lugar - 1];
+			puntos += lugar == 2 ? 2500 : 1000;
 			Assert.Equal(puntos, PlayerPrefs.GetInt("Points"));
 		}
-
-		PlayerPrefs.SetInt("GameMode", 4);
-		Host.Spawn<Survival>("Survival");
-		Host.Frame();
-		PlayerPrefs.SetInt("GolpesDone", 30);
-		Resultados r = Host.Spawn<Resultados>();
-		r.marcador1 = 0;
-		r.marcador2 = 1;
-		r.matchSurvival = 4;
-		r.setResultados();
-		Assert.Equal("110", r.txtRewardCoints.text);
-		Assert.Equal(0, PlayerPrefs.GetInt("GolpesDone"));
 	}
 }

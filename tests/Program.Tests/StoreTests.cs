@@ -1,4 +1,4 @@
-// Stores (issue 9): the character store (job 04), the boots, ball, costume and power stores (05 to 08),
+// Stores (issue 9): the character store (job 04), the boots, ball and costume stores (05 to 07; the power store is in BoostTests),
 // the store hub and locker (09), the secret developer code (13), then the rules they rest on.
 using System.Linq;
 using UnityEngine;
@@ -22,7 +22,7 @@ public class StoreTests : Scene
 	}
 
 	/// <summary>A tk2d button that sends its tap to the target.</summary>
-	static void Press(Component target, string method)
+	internal static void Press(Component target, string method)
 	{
 		tk2dUIItem button = Host.Spawn<tk2dUIItem>(null, method);
 		button.sendMessageTarget = target.gameObject;
@@ -30,11 +30,12 @@ public class StoreTests : Scene
 		button.Press();
 	}
 
-	/// <summary>The character store pop-up as its prefab holds it (the character's data on it).</summary>
+	/// <summary>The character store pop-up as its prefab holds it (the character's data and the Facebook wrapper on it).</summary>
 	static CharacterSelect CharacterStore()
 	{
 		CharacterSelect store = Host.Spawn<CharacterSelect>(null, "CharactersStore");
 		store.prop = store.gameObject.AddComponent<PropiedadesJugador>();
+		store.gameObject.AddComponent<NuestroFacebook>();
 		store.txtBoton.transform.parent = new GameObject("btnComprar").transform;
 		Host.Step(0.1f);
 		return store;
@@ -72,11 +73,13 @@ public class StoreTests : Scene
 
 		// the character for inviting friends: its button invites; the invitation's reward gives it
 		store = CharacterStore();
-		store.gameObject.AddComponent<NuestroFacebook>();
 		Assert.Equal("Mr. Bin", store.txtNombre.text);
 		store.Adelante();
 		store.Adelante();
 		Assert.Equal((113, "invite friends"), (store.prop.id, store.txtBoton.text));
+		Press(store, "comprar");
+		Assert.StartsWith("Login", FB.calls.Last());
+		Assert.False(players.getOwnedId(113));
 		store.Atras();
 		int owned = PlayerPrefs.GetInt("PlayersCompradas");
 		store.regalo();
@@ -87,7 +90,7 @@ public class StoreTests : Scene
 	}
 
 	/// <summary>An item store pop-up as its prefab holds it: the store script with the store lists (AllStores), each item's picture in its frame.</summary>
-	static T ItemStore<T>(string name) where T : Component
+	internal static T ItemStore<T>(string name) where T : Component
 	{
 		T store = Host.Spawn<T>(null, name);
 		store.gameObject.AddComponent<AllStores>();
@@ -126,6 +129,26 @@ public class StoreTests : Scene
 		Assert.Empty(Host.errors);
 	}
 
+	[Fact]
+	public void Job06_BallStore_BuyAndSelectChangesTheBallOfTheMatchAtOnce()
+	{
+		Home(10, 5000);
+		Application.StartScene("Game");
+		Host.Spawn<AudioSource>(null, "SonidoBalon");
+		BalonCollisiones ball = Host.Spawn<BalonCollisiones>("Balon");
+		BallsStore store = ItemStore<BallsStore>("BallsStore");
+		Assert.Equal(("0", "star", "beach", "3000", "berlin"), (ball.GetComponent<SpriteRenderer>().sprite.name, store.txtP1.text, store.txtP2.text, store.txtPrecio2.text, store.txtP3.text));
+		store.BtnPoder2();
+		Press(store, "comprar");
+		Assert.Equal(("0,8", 2, 8, 1), (PlayerPrefs.GetString("BallsAvance"), PlayerPrefs.GetInt("BallsCompradas"), PlayerPrefs.GetInt("BallsSelected"), PlayerPrefs.GetInt("BallsSelect")));
+		Assert.Equal((11, 5000 - 3000 + 72), (PlayerPrefs.GetInt("Master"), PlayerPrefs.GetInt("Points"))); // a level-up pays 72
+		Press(store, "comprar");
+		Assert.Equal(("8", 1.1f), (ball.GetComponent<SpriteRenderer>().sprite.name, ball.GetComponent<Rigidbody2D>().mass));
+		Host.Step(0.02f);
+		Assert.True(store == null);
+		Assert.Empty(Host.errors);
+	}
+
 	/// <summary>The store hub pop-up (tag Store) over Home, as BtnStore opens it.</summary>
 	static Stores Hub()
 	{
@@ -154,30 +177,6 @@ public class StoreTests : Scene
 		Host.Step(0.02f);
 		Assert.Equal("1", hub.player.GetChild(2).GetComponent<SpriteRenderer>().sprite.name);
 		Assert.True(store == null);
-		Assert.Empty(Host.errors);
-	}
-
-	[Fact]
-	public void Job08_PowerStore_TheOrbOpensItBuyAndSelect()
-	{
-		Home(30, 30000);
-		LoadPoer orb = Host.Spawn<LoadPoer>();
-		Host.Step(0.1f);
-		Assert.Equal("poder0", orb.sEsfera.sprite.name);
-		orb.dEsfera();
-		orb.upEsfera();
-		Host.Step(0.02f);
-		Assert.Equal("PowerTienda", Application.loadedLevelName);
-		PowerStore store = ItemStore<PowerStore>("PowerStore");
-		Assert.Equal(("phoenix", "owned", "mole", "10000", "hadouken", "25000"), (store.txtP1.text, store.txtPrecio1.text, store.txtP2.text, store.txtPrecio2.text, store.txtP3.text, store.txtPrecio3.text));
-		store.BtnPoder3();
-		Press(store, "comprar");
-		Assert.Equal((31, 30000 - 25000 + 112), (PlayerPrefs.GetInt("Master"), PlayerPrefs.GetInt("Points")));
-		Assert.Equal(("0,7", 2, 7, 2), (PlayerPrefs.GetString("PowersAvance"), PlayerPrefs.GetInt("PowersCompradas"), PlayerPrefs.GetInt("PowerSelected"), PlayerPrefs.GetInt("PowerSelect")));
-		store.BtnPoder1();
-		Press(store, "comprar");
-		Host.Step(0.02f);
-		Assert.Equal(0, PlayerPrefs.GetInt("PowerSelected"));
 		Assert.Empty(Host.errors);
 	}
 
@@ -212,26 +211,14 @@ public class StoreTests : Scene
 		hub.buyVida();
 		foreach (string store in new[] { "CharactersStore(Clone)", "BootsStore(Clone)", "BallsStore(Clone)", "CustomStore(Clone)", "PowerStore(Clone)", "CoinsStore", "StoreCorazones(Clone)" })
 			Assert.NotNull(GameObject.Find(store));
-		Assert.Empty(Host.errors);
-	}
 
-	[Fact]
-	public void Job06_BallStore_BuyAndSelectChangesTheBallOfTheMatchAtOnce()
-	{
-		Home(10, 5000);
-		Application.StartScene("Game");
-		Host.Spawn<AudioSource>(null, "SonidoBalon");
-		BalonCollisiones ball = Host.Spawn<BalonCollisiones>("Balon");
-		BallsStore store = ItemStore<BallsStore>("BallsStore");
-		Assert.Equal(("0", "star", "beach", "3000", "berlin"), (ball.GetComponent<SpriteRenderer>().sprite.name, store.txtP1.text, store.txtP2.text, store.txtPrecio2.text, store.txtP3.text));
-		store.BtnPoder2();
-		Press(store, "comprar");
-		Assert.Equal(("0,8", 2, 8, 1), (PlayerPrefs.GetString("BallsAvance"), PlayerPrefs.GetInt("BallsCompradas"), PlayerPrefs.GetInt("BallsSelected"), PlayerPrefs.GetInt("BallsSelect")));
-		Assert.Equal((11, 5000 - 3000 + 72), (PlayerPrefs.GetInt("Master"), PlayerPrefs.GetInt("Points"))); // a level-up pays 72
-		Press(store, "comprar");
-		Assert.Equal(("8", 1.1f), (ball.GetComponent<SpriteRenderer>().sprite.name, ball.GetComponent<Rigidbody2D>().mass));
+		// the older store screen (Tienda) opens each store's scene
+		Tienda tienda = Host.Spawn<Tienda>();
+		tienda.prop = tienda.gameObject.AddComponent<PropiedadesJugador>();
 		Host.Step(0.02f);
-		Assert.True(store == null);
+		tienda.uTachon();
+		Host.Step(0.02f);
+		Assert.Equal("TiendaTachones", Application.loadedLevelName);
 		Assert.Empty(Host.errors);
 	}
 

@@ -169,6 +169,7 @@ public class Genkidama : ShootPower {
 
 	private void DescAnim(){
 		loadPower = false;
+		EjecutarPoder ();
 	}
 		
 	private void ActPower(){

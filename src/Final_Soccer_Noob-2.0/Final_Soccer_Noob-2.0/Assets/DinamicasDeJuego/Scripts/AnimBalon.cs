@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class AnimBalon : MonoBehaviour {
 
-	public Animator anim;
+	Animator anim;
 
 	public void playAnimacionName(string nombre){
 		if (anim == null) {
