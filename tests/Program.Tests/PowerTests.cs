@@ -1,5 +1,4 @@
 // Jobs 19 (the power bar, the level-1 and level-2 power shots) and 20 (the special power shots and the trap power), then their rules.
-using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -9,15 +8,15 @@ public class PowerTests : Scene
 	MarcadorTiempo marcador;
 	CrearPersonajes personajes;
 	ControlPlayer control;
-	GameObject balon, port1, port2;
+	GameObject balon, port2;
 	Jugador p1 { get { return personajes.p1; } }
 	Jugador p2 { get { return personajes.p2; } }
 
-	/// <summary>The Game scene of a returning player against opponent idComputer, kicked off and playing.</summary>
+	/// <summary>The Game scene of a returning player against opponent idComputer, as its file holds it; kicked off and playing.</summary>
 	void Match(int idComputer = 2)
 	{
 		PlayerPrefs.SetInt("FirstTime", 1); PlayerPrefs.SetInt("TutorialFase", 8);
-		PlayerPrefs.SetString("Tutorial", "{\"Tutorial\": [{\"1\":\"1\"},{\"2\":\"1\"},{\"3\":\"1\"},{\"4\":\"1\"},{\"5\":\"1\"},{\"6\":\"1\"},{\"7\":\"1\"},{\"8\":\"1\"},{\"9\":\"1\"},{\"10\":\"1\"},{\"11\":\"1\"},{\"12\":\"1\"}]}");
+		PlayerPrefs.SetString("Tutorial", "{\"Tutorial\": [" + string.Join(",", Enumerable.Range(1, 12).Select(i => "{\"" + i + "\":\"1\"}")) + "]}");
 		PlayerPrefs.SetInt("idPlayer", 1); PlayerPrefs.SetInt("idComputer", idComputer);
 		Host.Spawn<MyPlayers>("jsonPlayers"); Host.Spawn<jLevelSystem>("LevelSystem"); Host.Spawn<Tickets>("Tickets");
 		Host.Spawn<Tutorial>("Tutorial"); Host.Spawn<Metricas>("Metricas"); Host.Spawn<ResultadosHome>("TempCoins");
@@ -26,14 +25,14 @@ public class PowerTests : Scene
 			new GameObject(t) { tag = t, blank = 1 };
 		for (int i = 1; i <= 2; i++) GameObject.FindGameObjectWithTag("b" + i + "Heal").GetComponent<_2dxFX_EnergyBar>().BarProgress = 1;
 		new GameObject("SonidoBalon") { blank = 1 };
-		port1 = new GameObject("PorteriaIzq") { tag = "port1", blank = 1 };
+		GameObject port1 = new GameObject("PorteriaIzq") { tag = "port1", blank = 1 };
 		port2 = new GameObject("PorteriaDer") { tag = "port2", blank = 1 };
 		port1.transform.position = new Vector3(-7.5f, -2, 0);
 		port2.transform.position = new Vector3(7.5f, -2, 0);
-		BalonCollisiones ball = Host.Spawn<BalonCollisiones>("Balon", "Balon");
-		balon = ball.gameObject;
-		// the ball's first child shows the power animations
-		ball.transform.FindChild("balonPoder_1").gameObject.AddComponent<AnimBalon>();
+		// the ball as the scene holds it: its body, colliders and sprite, and its child that shows the power shots
+		balon = new GameObject("Balon", typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(PolygonCollider2D), typeof(SpriteRenderer)) { tag = "Balon" };
+		new GameObject("balonPoder_1", typeof(SpriteRenderer), typeof(Animator), typeof(AnimBalon)).transform.SetParent(balon.transform);
+		BalonCollisiones ball = balon.AddComponent<BalonCollisiones>();
 		marcador = Host.Spawn<MarcadorTiempo>("IniciarJuego");
 		personajes = marcador.gameObject.AddComponent<CrearPersonajes>();
 		Unicos unicos = marcador.gameObject.AddComponent<Unicos>();
@@ -48,12 +47,13 @@ public class PowerTests : Scene
 		personajes.player = control;
 		unicos.portIzq = dynamic.Porteria1 = port1;
 		unicos.portDer = dynamic.Porteria2 = port2;
+		personajes.objPower.SetActive(false);
 		Host.Spawn<MarcadorPower_1>(); Host.Spawn<MarcadorPower_2>();
 		Host.Frame();
 		foreach (Jugador j in new[] { p1, p2 })
 		{
 			j.loadAvatar = j.gameObject.AddComponent<LoadAvatar>();
-			// the skeleton prefab's aura: its child "Aura", hidden until a power is armed
+			// the skeleton prefab's aura is its child "Aura", hidden until a power is armed, animated by its own Animator
 			j.aura = j.transform.FindChild("Aura").gameObject;
 			j.aura.SetActive(false);
 			j.aura.GetComponent<Aura>().anim = j.aura.GetComponent<Animator>();
@@ -63,71 +63,291 @@ public class PowerTests : Scene
 		marcador.actKickOff();
 		Host.Step(1.6f);
 		marcador.StartGame();
+		p1.transform.position = new Vector3(-2, -1.9f, 0);
+		p2.transform.position = new Vector3(2, -1.9f, 0);
 	}
 
-	static void Log(object o) { System.IO.File.AppendAllText("/tmp/pw.txt", o + "\n"); }
-	Rigidbody2D Body(GameObject g) { return g.GetComponent<Rigidbody2D>(); }
-
-	[Fact]
-	public void ExploreAI()
+	/// <summary>A match where the player's special power is the given one, his bar full (the full-power boost), the power button pressed.</summary>
+	void Armed(int power)
 	{
-		PlayerPrefs.SetInt("powerAI", 10);
+		PlayerPrefs.SetInt("PowerSelected", power);
 		Match();
-		p2.Boost(2);
-		for (int i = 0; i < 100 && !p2.hasPower; i++) Host.Frame();
-		Log("AI level " + p2.ai.aiLevel + " act " + p2.ai.activaPower + " has " + p2.hasPower + " num " + p2.barra.numPower + " aura " + p2.aura.activeSelf + " t " + Time.time);
-		foreach (var e in Host.errors) Log(e);
+		p1.Boost(2);
+		control.UpPower();
 	}
 
-	[Fact]
-	public void Explore()
+	/// <summary>The ball touches the player.</summary>
+	void Touch(Jugador j)
 	{
-		for (int n = 0; n <= 15; n++)
-		{
-			if (n > 0) Restart();
-			PlayerPrefs.SetInt("PowerSelected", n);
-			Match();
-			p1.Boost(2);
-			Host.Frame();
-			p2.transform.position = new Vector3(2, -1.9f, 0);
-			p1.transform.position = new Vector3(-2, -1.9f, 0);
-			balon.transform.position = new Vector3(-1.5f, -1.5f, 0);
-			Body(balon).force = Vector2.zero;
-			control.UpPower();
-			Log("== " + n + " " + p1.poder3 + " num " + p1.barra.numPower + " aura " + p1.aura.activeSelf + " has " + p1.hasPower + " errs " + Host.errors.Count);
-			Host.Collide(p1.gameObject, balon);
-			for (int i = 0; i < 8; i++)
-			{
-				Host.Step(0.5f);
-				Log(" t" + i + " ball " + balon.transform.position + " act " + balon.activeSelf + " f " + Body(balon).force + " grav " + Body(balon).gravityScale + " trig " + balon.GetComponent<Collider2D>().isTrigger + " isP " + balon.GetComponent<BalonCollisiones>().isPower
-					+ " | p1 " + p1.transform.position + " doing " + p1.doingPower + " has " + p1.hasPower + " | p2 " + p2.transform.position + " sc " + p2.transform.localScale + " doing " + p2.doingPower + " noq " + p2.noqueado + " heal " + GameObject.FindGameObjectWithTag("b2Heal").GetComponent<_2dxFX_EnergyBar>().BarProgress);
-			}
-			Log(string.Join(",", Host.Objects().Where(g => g.name.EndsWith("(Clone)") || g.name.StartsWith("Meteor") || g.name.StartsWith("clone") || g.name.StartsWith("tigre") || g.name.StartsWith("pun") || g.name.StartsWith("car") || g.name.StartsWith("piano") || g.name.StartsWith("Pint")).Select(g => g.name)));
-			foreach (var e in Host.errors) Log(e);
-		}
+		balon.transform.position = j.transform.position + new Vector3(0.5f, 0.4f, 0);
+		Host.Collide(j.gameObject, balon);
 	}
 
+	static Rigidbody2D Body(GameObject g) { return g.GetComponent<Rigidbody2D>(); }
+	static Rigidbody2D Body(Component c) { return c.GetComponent<Rigidbody2D>(); }
+	static float Health(int player) { return GameObject.FindGameObjectWithTag("b" + player + "Heal").GetComponent<_2dxFX_EnergyBar>().BarProgress; }
+	/// <summary>The newest object of that name a power left in the scene.</summary>
+	static GameObject Spawned(string name) { return Host.Objects().LastOrDefault(g => g.name == name); }
+	/// <summary>The script a power's prefab holds, started.</summary>
+	static T Started<T>(string name) where T : Component { T t = Spawned(name).GetComponent<T>(); Host.Frame(); return t; }
+	/// <summary>A part of a player's body with the tag the physics sees it by.</summary>
+	static GameObject Part(Jugador j, string tag) { GameObject g = j.transform.Find(tag).gameObject; g.tag = tag; return g; }
+	static bool AuraPlayed(Jugador j, int level) { return j.aura.GetComponent<Animator>().played.Contains("Aura_" + level); }
+
 	[Fact]
-	public void Job19_PowerBar_FillsToThreeLevels_FiresKickAndHeadShots()
+	public void Job19_PowerBar_FillsToThreeLevels_ButtonArmsTheLevel_TouchFiresKickHeadAndSpecialShots()
 	{
 		Match();
 		BarraPower barra = p1.barra;
-		Log("limite " + barra.limiteTime + " num " + barra.numPower + " porc " + barra.porcentaje);
-		Host.Step(5);
-		Log("limite " + barra.limiteTime + " num " + barra.numPower + " porc " + barra.porcentaje);
-		Host.Step(barra.limiteTime);
-		Log("limite " + barra.limiteTime + " num " + barra.numPower + " porc " + barra.porcentaje);
-		Log("marc " + GameObject.Find("MarcadorPower_1").transform.localScale.x);
+		Transform marca = GameObject.Find("MarcadorPower_1").transform;
+		Animator animBalon = balon.transform.FindChild("balonPoder_1").GetComponent<Animator>();
+
+		// the bar fills with time (one level each 20 - power seconds) and with play; MarcadorPower_1 uncovers it
+		Host.Step(barra.limiteTime - 4);
+		Assert.Equal(0, barra.numPower);
+		float antes = barra.porcentaje;
+		control.dPatear();
+		Host.Step(0.1f);
+		Assert.True(barra.porcentaje > antes + 1);
+		Host.Step(3);
+		Assert.Equal(1, barra.numPower);
+		Assert.Equal(1 - barra.porcentaje / 100, marca.localScale.x, 0.01);
+
+		// level 1: the button arms the kick shot and takes its level; the next touch of the ball fires it
 		control.UpPower();
-		Log("after up: num " + barra.numPower + " porc " + barra.porcentaje + " aura " + p1.aura.activeSelf + " has " + p1.hasPower);
-		Log("enabled " + ((KickShoot)p1.poder1).powerEnabled + " valid " + marcador.validGol + " doing " + p1.doingPower + " active " + p1.gameObject.activeInHierarchy);
-		Host.Collide(p1.gameObject, balon);
-		Log("enabled " + ((KickShoot)p1.poder1).powerEnabled + " errors " + Host.errors.Count + " ts " + Time.timeScale + " inv " + p1.poder1.IsInvoking("EjecutarPoder"));
-		Log("doing " + p1.doingPower + " p1 " + p1.poder1 + " same ball " + (((ShootPower)p1.poder1).ball == balon) + " balls " + GameObject.FindGameObjectsWithTag("Balon").Length);
+		Assert.Equal(0, barra.numPower);
+		Assert.True(p1.aura.activeSelf);
+		Assert.True(AuraPlayed(p1, 1));
+		Touch(p1);
+		Assert.True(personajes.objPower.activeSelf);
+		Assert.True(p1.doingPower);
+		Host.Step(0.45f);
+		Assert.Equal(1500, Body(balon).force.x);
+		Assert.Contains("1", animBalon.played);
+		Assert.False(p1.aura.activeSelf);
+		Assert.False(p1.doingPower || p1.hasPower);
+		// the power ball hurts the opponent it hits
+		Host.Collide(balon, p2.gameObject);
+		Assert.True(Health(2) < 1);
+		Host.Step(1.1f);
+		Assert.False(personajes.objPower.activeSelf);
+
+		// level 2: the head shot
+		Host.Step(2 * barra.limiteTime);
+		Assert.Equal(2, barra.numPower);
+		control.UpPower();
+		Assert.True(AuraPlayed(p1, 2));
+		Assert.Equal(0, barra.numPower);
+		Body(balon).force = Vector2.zero;
+		Touch(p1);
+		Host.Step(0.45f);
+		Assert.Equal(new Vector2(1500, 0), Body(balon).force);
+		Assert.Contains("2", animBalon.played);
+
+		// three levels at most: a full bar fires the special power (Phoenix, the default)
+		Host.Step(4 * barra.limiteTime);
+		Assert.Equal(3, barra.numPower);
+		Assert.True(barra.fullPower);
+		Assert.Equal(0, marca.localScale.x, 0.001);
+		control.UpPower();
+		Assert.True(AuraPlayed(p1, 3));
+		Assert.Equal(0, barra.numPower);
+		Body(balon).force = Vector2.zero;
+		Touch(p1);
+		Host.Step(1.1f);
+		Assert.True(Body(balon).force.x > 0);
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void Job20_SpecialPowers_GoalShotsKnockOutsDamageThrowShrinkBlockAndTheTrap()
+	{
+		// the computer's special power is the one powerAI names
+		PlayerPrefs.SetInt("powerAI", 10);
+		// Mole (1): the mole carries the ball under the pitch and shoots it up beside the opponent's goal
+		Armed(1);
+		Assert.IsType<SnakeShoot>(p2.poder3);
+		Touch(p1);
+		Host.Step(1);
+		Assert.False(balon.activeSelf);
+		Host.Step(3.5f);
+		Assert.True(balon.activeSelf);
+		Assert.Equal(7.5f - 1.2f, balon.transform.position.x, 2);
+		Assert.True(Body(balon).force.x > 0 && Body(balon).force.y > 0);
+
+		// Meteor (2): the ball rises and falls on the opponent's goal in a rain of meteors
+		Restart(); Armed(2);
+		Touch(p1);
 		Host.Step(0.5f);
-		Log("doing " + p1.doingPower + " errors " + Host.errors.Count);
-		Log("ball force " + Body(balon).force + " power " + balon.GetComponent<BalonCollisiones>().isPower + " objPower " + personajes.objPower.activeSelf);
-		foreach (var e in Host.errors) Log(e);
+		Assert.Contains(Host.Objects(), g => g.name == "Meteor");
+		Assert.Equal(new Vector2(20, -9), Body(balon).velocity);
+
+		// Snake (10): the snake holds the opponent and bites him, then lets him go
+		Restart(); Armed(10);
+		Touch(p1);
+		Host.Step(1);
+		Assert.True(p2.doingPower);
+		Assert.True(Health(2) < 1);
+		Host.Step(2);
+		Assert.False(p2.doingPower);
+		Assert.Null(Spawned("Snake(Clone)"));
+
+		// ShunGokuSatsu (5): he dashes at the opponent, hits him ten times and knocks him out; the ball comes back
+		Restart(); Armed(5);
+		Touch(p1);
+		Host.Step(0.6f);
+		Assert.True(p1.transform.position.x > -2);
+		Host.Collide(p1.gameObject, p2.gameObject);
+		Host.Step(0.6f);
+		Assert.True(p2.noqueado);
+		Assert.True(balon.activeSelf);
+		Assert.False(p1.doingPower || p2.doingPower || p1.hasPower);
+
+		// Haduken (7): the fireball hurts the opponent it touches, then the ball is shot
+		Restart(); Armed(7);
+		Touch(p1);
+		Host.Step(1.05f);
+		GameObject bola = Started<HadukenCollition>("haduken(Clone)").gameObject;
+		Host.Trigger(bola, p2.gameObject, "OnTriggerStay2D");
+		Assert.True(Health(2) < 1);
+		Host.Step(1.5f);
+		Assert.Equal(1000, Body(balon).force.x);
+		Assert.False(p1.doingPower);
+
+		// Tennis (4): nine tennis balls fly at the opponent before the ball; one that hits him hurts him
+		Restart(); Armed(4);
+		Touch(p1);
+		Host.Step(2);
+		Assert.Equal(9, Host.Objects().Count(g => g.name == "TennisBall(Clone)"));
+		Assert.Equal(1500, Body(balon).force.x);
+		Host.Collide(Started<ObjectsPowers>("TennisBall(Clone)").gameObject, p2.gameObject);
+		Assert.True(Health(2) < 1);
+
+		// Tiger (8): the tiger throws the opponent up; he is let down 2.5 s later
+		Restart(); Armed(8);
+		Touch(p1);
+		Host.Step(0.5f);
+		Host.Collide(Spawned("tigre1"), p2.gameObject);
+		Assert.Equal(6, p2.transform.position.y);
+		Assert.True(p2.doingPower);
+		Host.Step(2.6f);
+		Assert.Equal(1.38f, p2.transform.position.y);
+		Assert.False(p2.doingPower || Body(p2).isKinematic);
+
+		// Pintura (14): a painting blocks his own goal until a hard shot breaks it
+		Restart(); Armed(14);
+		Touch(p1);
+		Host.Step(0.6f);
+		GameObject pintura = Started<PinturaEffect>("Pintura").gameObject;
+		Assert.True(pintura.transform.position.x < p1.transform.position.x);
+		Assert.False(p1.hasPower);
+		Body(balon).velocity = new Vector2(-10, 0);
+		Host.Collide(pintura, balon);
+		Host.Step(0.2f);
+		Assert.False(pintura);
+
+		// Genkidama (15): the spirit bomb rises over him, then is thrown at the opponent
+		Restart(); Armed(15);
+		Touch(p1);
+		Host.Step(1);
+		Assert.True(balon.transform.position.y > p1.transform.position.y + 2);
+		Host.Step(1);
+		Assert.True(Body(balon).force.x > 0);
+		Assert.False(balon.GetComponent<Collider2D>().isTrigger);
+		Assert.False(p1.hasPower);
+
+		// the trap power places its glove, which goes after half a second
+		p1.gameObject.AddComponent<BoxGloveTrap>().triggerPower();
+		Started<HitPunch>("HitPunch(Clone)");
+		Host.Step(0.5f);
+		Assert.Null(Spawned("HitPunch(Clone)"));
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void PowerCost_EachLevelCostsItsNumber_TheComputerKeepsTheRest_Boss110PaysOne()
+	{
+		// the computer fires the level it drew from a full bar, paying only that level
+		UnityEngine.Random.InitState(2); // a draw below the special
+		Match();
+		int nivel = p2.ai.activaPower;
+		p2.Boost(2);
+		Host.Step(0.2f);
+		Assert.True(AuraPlayed(p2, nivel));
+		Assert.Equal(3 - nivel, p2.barra.numPower);
+
+		// the boss (110) pays one level for any of his powers
+		Restart(); Match(110);
+		p2.Boost(2);
+		Host.Step(0.2f);
+		Assert.True(p2.hasPower);
+		Assert.Equal(2, p2.barra.numPower);
+	}
+
+	[Fact]
+	public void PowerShot_FiresOnlyWhileArmed_NotWhileAGoalIsPending_AndArmsOnce()
+	{
+		Match();
+		// unarmed, a touch of the ball is a plain touch
+		Touch(p1);
+		Host.Step(0.5f);
+		Assert.False(p1.doingPower);
+		Assert.Equal(Vector2.zero, Body(balon).force);
+
+		// armed at level 1; pressing the button again while armed takes nothing
+		Host.Step(p1.barra.limiteTime);
+		control.UpPower();
+		Host.Step(p1.barra.limiteTime);
+		Assert.Equal(1, p1.barra.numPower);
+		control.UpPower();
+		Assert.Equal(1, p1.barra.numPower);
+
+		// a goal is pending: the touch does not fire, the power stays armed
+		Host.Trigger(balon, port2);
+		Assert.True(marcador.validGol);
+		Touch(p1);
+		Host.Step(0.5f);
+		Assert.Equal(Vector2.zero, Body(balon).force);
+		Assert.True(p1.aura.activeSelf);
+
+		// play again: the next touch fires it
+		Host.Step(2);
+		Assert.False(marcador.validGol);
+		Touch(p1);
+		Host.Step(0.45f);
+		Assert.Equal(1500, Body(balon).force.x);
+	}
+
+	[Fact]
+	public void Opponent_IsPutBackAfterTheCarAndThePiano()
+	{
+		// SuperCar (12): the car knocks the opponent out and sends him spinning; 5 s later he stands and plays again
+		Armed(12);
+		Touch(p1);
+		Host.Step(0.5f);
+		Host.Trigger(Spawned("car1"), Part(p2, "areaKo"));
+		Host.Step(0.1f);
+		Assert.True(p2.noqueado);
+		Assert.True(p2.doingPower);
+		Assert.False(Body(p2).fixedAngle);
+		Host.Step(5);
+		Assert.False(p2.doingPower);
+		Assert.True(Body(p2).fixedAngle);
+		Assert.Equal(p2.matMono, p2.GetComponent<BoxCollider2D>().sharedMaterial);
+
+		// Piano (13): the piano knocks him out and halves him once, however often it touches; 4 s later he is whole
+		Restart(); Armed(13);
+		Touch(p1);
+		Host.Step(0.5f);
+		Vector3 escala = p2.transform.localScale;
+		GameObject piano = Started<PianoEffect>("piano1").gameObject;
+		Host.Trigger(piano, Part(p2, "areaKo"));
+		Host.Trigger(piano, Part(p2, "areaKo"));
+		Assert.True(p2.noqueado);
+		Assert.Equal(escala.y / 2, p2.transform.localScale.y);
+		Host.Step(4.1f);
+		Assert.Equal(escala.x, p2.transform.localScale.x);
+		Assert.Equal(escala.y, p2.transform.localScale.y);
 		Assert.Empty(Host.errors);
 	}
 }
