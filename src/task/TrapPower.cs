@@ -1,4 +1,4 @@
-// Base of the trap powers: the match clock and the targets (0 Jugador1, 1 Jugador2, 2 and 3 the goals each side aims at).
+// Base of the trap powers: the match clock (targets: Power.getTarget).
 using UnityEngine;
 
 public class TrapPower : Power {
@@ -8,18 +8,5 @@ public class TrapPower : Power {
 
 	void Awake(){
 		marcadorTiempo = GameObject.FindGameObjectWithTag ("IniciarJuego").GetComponent<MarcadorTiempo> ();
-	}
-
-	public GameObject getTarget(int index){
-		switch (index) {
-		case 0:
-			return GameObject.FindGameObjectWithTag ("Jugador1");
-		case 1:
-			return GameObject.FindGameObjectWithTag ("Jugador2");
-		case 2:
-			return GameObject.FindGameObjectWithTag ("port1");
-		default:
-			return GameObject.FindGameObjectWithTag ("port2");
-		}
 	}
 }

@@ -1,67 +1,10 @@
 // Boosts in a match (job 32) and the power store (job 08: in a match the power changes at once), on the match of issue 7.
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class BoostTests : Scene
+public class BoostTests : MatchScene
 {
-	CrearPersonajes personajes;
-	MarcadorTiempo marcador;
-	Jugador p1;
-
-	// The Game scene as its file holds it (as MatchTests builds it), for a returning player who has seen the tutorial.
-	void Game()
-	{
-		Host.Spawn<Splash>();
-		Host.Step(1);
-		Restart();
-		PlayerPrefs.SetString("Tutorial", "{\"Tutorial\": [{\"1\":\"1\"},{\"2\":\"1\"},{\"3\":\"1\"},{\"4\":\"1\"},{\"5\":\"1\"},{\"6\":\"1\"},{\"7\":\"1\"},{\"8\":\"1\"},{\"9\":\"1\"},{\"10\":\"1\"},{\"11\":\"1\"},{\"12\":\"1\"}]}");
-		PlayerPrefs.SetInt("idPlayer", 1);
-		PlayerPrefs.SetInt("idComputer", 2);
-		Idioma.instance.updateIdioma();
-		Application.StartScene("Game");
-		Host.Spawn<MyPlayers>("jsonPlayers");
-		Host.Spawn<jLevelSystem>("LevelSystem");
-		Host.Spawn<Tickets>("Tickets");
-		Host.Spawn<Tutorial>("Tutorial");
-		Host.Spawn<Metricas>("Metricas");
-		Host.Spawn<GestorDeCompras>("Compras");
-		Host.Spawn<ResultadosHome>("TempCoins");
-		Host.Spawn<GestorAnimaciones>("GestorAnimaciones");
-		Host.Spawn<CharPowerAnim>("CharPowerAnim");
-		Host.Spawn<Shake>("MainCamera");
-		Host.Spawn<AudioSource>("sGolpe");
-		Host.Spawn<AudioSource>(null, "SonidoBalon");
-		foreach (string t in new[] { "b1Heal", "b2Heal", "bInd1", "bInd2", "btnPunch", "marcador" }) Host.Spawn<SpriteRenderer>(t);
-		Host.Spawn<BoxCollider2D>("port1", "PorteriaIzq");
-		Host.Spawn<BoxCollider2D>("port2", "PorteriaDer");
-		BalonCollisiones balon = Host.Spawn<BalonCollisiones>("Balon", "Balon");
-		balon.transform.GetChild(0).gameObject.AddComponent<AnimBalon>();
-		personajes = Host.Spawn<CrearPersonajes>("IniciarJuego");
-		marcador = personajes.gameObject.AddComponent<MarcadorTiempo>();
-		Unicos unicos = Host.Spawn<Unicos>();
-		Dynamic dynamic = Host.Spawn<Dynamic>(null, "DynamicGames");
-		ControlPlayer control = Host.Spawn<ControlPlayer>("Control");
-		personajes.marcadorTiempo = control.marcadorTiempo = balon.marcadorTiempo = unicos.marcador = marcador;
-		personajes.player = control;
-		control.personajes = balon.personajes = unicos.personajes = personajes;
-		personajes.unicos = marcador.unico = unicos;
-		personajes.dynamic = marcador.dynamic = dynamic;
-		balon.shake = marcador.shake = GameObject.FindWithTag("MainCamera").GetComponent<Shake>();
-		marcador.ball = balon;
-		marcador.toLevelUp = Host.Spawn<ToLevelUp>();
-		Host.Frame();
-		p1 = personajes.p1;
-		foreach (Jugador p in new[] { p1, personajes.p2 })
-		{
-			p.loadAvatar = p.GetComponent<LoadAvatar>();
-			p.transform.FindChild("bd1").GetComponent<Punch>();
-			p.transform.FindChild("ColliderPie").GetComponent<Feet>().tag = "Pie";
-		}
-		Host.Frame();
-	}
-
 	/// <summary>The boost pop-up as the match's boost button opens it (Boost/InterfazBoost): its three slots under objSlots.</summary>
 	StoreBoost Boosts()
 	{

@@ -3,77 +3,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class MatchTests : Scene
+public class MatchTests : MatchScene
 {
-	CrearPersonajes personajes;
-	MarcadorTiempo marcador;
-	ControlPlayer control;
-	BalonCollisiones balon;
-	GameObject port1, port2;
-	Jugador p1, p2;
-
-	// The Game scene as its file holds it: the kept managers, the camera, the bars, the goals, the ball, the match
-	// object (CrearPersonajes and MarcadorTiempo), the controls; a returning player who has seen the tutorial.
-	void Game()
-	{
-		Splash splash = Host.Spawn<Splash>();
-		Host.Frame();
-		Object.Destroy(splash.gameObject);
-		Host.Frame();
-		PlayerPrefs.SetString("Tutorial", "{\"Tutorial\": [{\"1\":\"1\"},{\"2\":\"1\"},{\"3\":\"1\"},{\"4\":\"1\"},{\"5\":\"1\"},{\"6\":\"1\"},{\"7\":\"1\"},{\"8\":\"1\"},{\"9\":\"1\"},{\"10\":\"1\"},{\"11\":\"1\"},{\"12\":\"1\"}]}");
-		PlayerPrefs.SetString("jsonPlayers", "{\"data\": {\"Jugadores\":[{\"Id\":\"0\",\"Speed\":\"3\",\"Jump\":\"1\",\"Kick\":\"1\",\"Power\":\"1\",\"Punch\":\"1\",\"Health\":\"1\"},{\"Id\":\"1\",\"Speed\":\"2\",\"Jump\":\"2\",\"Kick\":\"3\",\"Power\":\"1\",\"Punch\":\"5\",\"Health\":\"1\"}]}}");
-		PlayerPrefs.SetInt("idPlayer", 1);
-		PlayerPrefs.SetInt("idComputer", 2);
-		Application.StartScene("Game");
-		Host.Spawn<MyPlayers>("jsonPlayers");
-		Host.Spawn<jLevelSystem>("LevelSystem");
-		Host.Spawn<Tickets>("Tickets");
-		Host.Spawn<Tutorial>("Tutorial");
-		Host.Spawn<Metricas>("Metricas");
-		Host.Spawn<GestorDeCompras>("Compras");
-		Host.Spawn<ResultadosHome>("TempCoins");
-		Host.Spawn<ResultadosHome>("ResultHome");
-		Host.Spawn<jConquista>("jConquista");
-		// the results pop-up's prefab holds its games counter
-		GameObject resultados = (GameObject)Resources.Load("Prefabs/Resultados");
-		resultados.AddComponent<Resultados>().jgames = resultados.AddComponent<jGames>();
-		Host.Spawn<GestorAnimaciones>("GestorAnimaciones");
-		Host.Spawn<CharPowerAnim>("CharPowerAnim");
-		Host.Spawn<Shake>("MainCamera");
-		Host.Spawn<AudioSource>("sGolpe");
-		Host.Spawn<AudioSource>(null, "SonidoBalon");
-		foreach (string t in new[] { "b1Heal", "b2Heal", "bInd1", "bInd2", "btnPunch", "marcador" }) Host.Spawn<SpriteRenderer>(t);
-		foreach (string t in new[] { "b1Heal", "b2Heal" }) GameObject.FindWithTag(t).GetComponent<_2dxFX_EnergyBar>().BarProgress = 1;
-		port1 = Host.Spawn<BoxCollider2D>("port1", "PorteriaIzq").gameObject;
-		port2 = Host.Spawn<BoxCollider2D>("port2", "PorteriaDer").gameObject;
-		balon = Host.Spawn<BalonCollisiones>("Balon", "Balon");
-		balon.transform.GetChild(0).gameObject.AddComponent<AnimBalon>();
-		personajes = Host.Spawn<CrearPersonajes>("IniciarJuego");
-		marcador = personajes.gameObject.AddComponent<MarcadorTiempo>();
-		Unicos unicos = Host.Spawn<Unicos>();
-		Dynamic dynamic = Host.Spawn<Dynamic>(null, "DynamicGames");
-		control = Host.Spawn<ControlPlayer>("Control");
-		personajes.marcadorTiempo = control.marcadorTiempo = balon.marcadorTiempo = unicos.marcador = marcador;
-		personajes.player = control;
-		control.personajes = balon.personajes = unicos.personajes = personajes;
-		personajes.unicos = marcador.unico = unicos;
-		personajes.dynamic = marcador.dynamic = dynamic;
-		balon.shake = marcador.shake = GameObject.FindWithTag("MainCamera").GetComponent<Shake>();
-		marcador.ball = balon;
-		marcador.toLevelUp = Host.Spawn<ToLevelUp>();
-		Host.Frame();
-		p1 = personajes.p1;
-		p2 = personajes.p2;
-		// the skeleton prefab holds the avatar drawer, the hand (Punch) and the foot (Feet, tagged Pie)
-		foreach (Jugador p in new[] { p1, p2 })
-		{
-			p.loadAvatar = p.GetComponent<LoadAvatar>();
-			p.transform.FindChild("bd1").GetComponent<Punch>();
-			p.transform.FindChild("ColliderPie").GetComponent<Feet>().tag = "Pie";
-		}
-		Host.Frame();
-	}
-
 	[Fact]
 	public void Job17_Match_SetUpKickOffControlsGoalsDamageKnockOutsCoinsAndTheEnd()
 	{
@@ -148,15 +79,6 @@ public class MatchTests : Scene
 		Assert.Equal(new[] { 1, 0 }, new[] { resultados.marcador1, resultados.marcador2 });
 		Assert.Equal(1, PlayerPrefs.GetInt("ConsecutiveWins"));
 		Assert.Empty(Host.errors);
-	}
-
-	// the intro's animation events: kick-off, then the players may play after 1.5 s and the clock runs
-	void KickOff()
-	{
-		personajes.KickOff();
-		marcador.actKickOff();
-		Host.Step(1.6f);
-		marcador.StartGame();
 	}
 
 	[Fact]

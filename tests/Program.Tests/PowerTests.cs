@@ -3,66 +3,15 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class PowerTests : Scene
+public class PowerTests : MatchScene
 {
-	MarcadorTiempo marcador;
-	CrearPersonajes personajes;
-	ControlPlayer control;
-	GameObject balon, port2;
-	Jugador p1 { get { return personajes.p1; } }
-	Jugador p2 { get { return personajes.p2; } }
-
-	/// <summary>The Game scene of a returning player against opponent idComputer, as its file holds it; kicked off and playing.</summary>
+	/// <summary>The Game scene against opponent idComputer, its goals at the ends of the pitch; kicked off and playing.</summary>
 	void Match(int idComputer = 2)
 	{
-		PlayerPrefs.SetInt("FirstTime", 1); PlayerPrefs.SetInt("TutorialFase", 8);
-		PlayerPrefs.SetString("Tutorial", "{\"Tutorial\": [" + string.Join(",", Enumerable.Range(1, 12).Select(i => "{\"" + i + "\":\"1\"}")) + "]}");
-		PlayerPrefs.SetInt("idPlayer", 1); PlayerPrefs.SetInt("idComputer", idComputer);
-		Host.Spawn<MyPlayers>("jsonPlayers"); Host.Spawn<jLevelSystem>("LevelSystem"); Host.Spawn<Tickets>("Tickets");
-		Host.Spawn<Tutorial>("Tutorial"); Host.Spawn<Metricas>("Metricas"); Host.Spawn<ResultadosHome>("TempCoins");
-		Host.Spawn<GestorAnimaciones>("GestorAnimaciones"); Host.Spawn<CharPowerAnim>("CharPowerAnim");
-		foreach (string t in new[] { "sGolpe", "b1Heal", "bInd1", "b2Heal", "bInd2", "marcador", "btnPunch", "limiteArriba" })
-			new GameObject(t) { tag = t, blank = 1 };
-		for (int i = 1; i <= 2; i++) GameObject.FindGameObjectWithTag("b" + i + "Heal").GetComponent<_2dxFX_EnergyBar>().BarProgress = 1;
-		new GameObject("SonidoBalon") { blank = 1 };
-		GameObject port1 = new GameObject("PorteriaIzq") { tag = "port1", blank = 1 };
-		port2 = new GameObject("PorteriaDer") { tag = "port2", blank = 1 };
+		Game(idComputer);
 		port1.transform.position = new Vector3(-7.5f, -2, 0);
 		port2.transform.position = new Vector3(7.5f, -2, 0);
-		// the ball as the scene holds it: its body, colliders and sprite, and its child that shows the power shots
-		balon = new GameObject("Balon", typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(PolygonCollider2D), typeof(SpriteRenderer)) { tag = "Balon" };
-		new GameObject("balonPoder_1", typeof(SpriteRenderer), typeof(Animator), typeof(AnimBalon)).transform.SetParent(balon.transform);
-		BalonCollisiones ball = balon.AddComponent<BalonCollisiones>();
-		marcador = Host.Spawn<MarcadorTiempo>("IniciarJuego");
-		personajes = marcador.gameObject.AddComponent<CrearPersonajes>();
-		Unicos unicos = marcador.gameObject.AddComponent<Unicos>();
-		Dynamic dynamic = Host.Spawn<Dynamic>(null, "DynamicGames");
-		control = Host.Spawn<ControlPlayer>("Control");
-		marcador.unico = personajes.unicos = unicos;
-		marcador.dynamic = personajes.dynamic = dynamic;
-		marcador.shake = ball.shake = Host.Spawn<Shake>("MainCamera");
-		marcador.toLevelUp = Host.Spawn<ToLevelUp>();
-		personajes.marcadorTiempo = ball.marcadorTiempo = unicos.marcador = marcador;
-		ball.personajes = unicos.personajes = control.personajes = personajes;
-		personajes.player = control;
-		unicos.portIzq = dynamic.Porteria1 = port1;
-		unicos.portDer = dynamic.Porteria2 = port2;
-		personajes.objPower.SetActive(false);
-		Host.Spawn<MarcadorPower_1>(); Host.Spawn<MarcadorPower_2>();
-		Host.Frame();
-		foreach (Jugador j in new[] { p1, p2 })
-		{
-			j.loadAvatar = j.gameObject.AddComponent<LoadAvatar>();
-			// the skeleton prefab's aura is its child "Aura", hidden until a power is armed, animated by its own Animator
-			j.aura = j.transform.FindChild("Aura").gameObject;
-			j.aura.SetActive(false);
-			j.aura.GetComponent<Aura>().anim = j.aura.GetComponent<Animator>();
-		}
-		Host.Frame();
-		personajes.KickOff();
-		marcador.actKickOff();
-		Host.Step(1.6f);
-		marcador.StartGame();
+		KickOff();
 		p1.transform.position = new Vector3(-2, -1.9f, 0);
 		p2.transform.position = new Vector3(2, -1.9f, 0);
 	}
@@ -85,13 +34,6 @@ public class PowerTests : Scene
 
 	static Rigidbody2D Body(GameObject g) { return g.GetComponent<Rigidbody2D>(); }
 	static Rigidbody2D Body(Component c) { return c.GetComponent<Rigidbody2D>(); }
-	static float Health(int player) { return GameObject.FindGameObjectWithTag("b" + player + "Heal").GetComponent<_2dxFX_EnergyBar>().BarProgress; }
-	/// <summary>The newest object of that name a power left in the scene.</summary>
-	static GameObject Spawned(string name) { return Host.Objects().LastOrDefault(g => g.name == name); }
-	/// <summary>The script a power's prefab holds, started.</summary>
-	static T Started<T>(string name) where T : Component { T t = Spawned(name).GetComponent<T>(); Host.Frame(); return t; }
-	/// <summary>A part of a player's body with the tag the physics sees it by.</summary>
-	static GameObject Part(Jugador j, string tag) { GameObject g = j.transform.Find(tag).gameObject; g.tag = tag; return g; }
 	static bool AuraPlayed(Jugador j, int level) { return j.aura.GetComponent<Animator>().played.Contains("Aura_" + level); }
 
 	[Fact]

@@ -1,4 +1,4 @@
-// Base of the power shots: power value, speeds and force, the match clock, the ball and the targets (0 Jugador1, 1 Jugador2, 2 and 3 the goals each side aims at).
+// Base of the power shots: power value, speeds and force, the match clock and the ball (targets: Power.getTarget).
 using UnityEngine;
 
 public class ShootPower : Power {
@@ -18,18 +18,5 @@ public class ShootPower : Power {
 
 	public GameObject getBall(){
 		return GameObject.FindGameObjectWithTag ("Balon");
-	}
-
-	public GameObject getTarget(int index){
-		switch (index) {
-		case 0:
-			return GameObject.FindGameObjectWithTag ("Jugador1");
-		case 1:
-			return GameObject.FindGameObjectWithTag ("Jugador2");
-		case 2:
-			return GameObject.FindGameObjectWithTag ("port1");
-		default:
-			return GameObject.FindGameObjectWithTag ("port2");
-		}
 	}
 }
