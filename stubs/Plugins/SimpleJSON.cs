@@ -3,7 +3,7 @@
 // The node tree: JSONNode is the base; JSONClass is an object (keys kept in insertion order),
 // JSONArray a list, JSONData a leaf (string, number, bool or JSON null). Reading a missing key
 // or an index past the end gives an empty "lazy" node that compares equal to null and, when
-// written into (a key, an index, Add, Value or AsInt/AsFloat/...), creates itself inside its parent.
+// written into (a key, an index, Add, Value or AsInt), creates itself inside its parent.
 //
 // The parser is lenient the way the game's hand-written default strings need it to be:
 // - a closing bracket of either kind closes the innermost open container, extra closers are ignored;
@@ -14,8 +14,6 @@
 //   trailing commas and unclosed containers are all accepted.
 // Proper JSON parses exactly. ToString() writes compact, valid JSON that parses back to the same values.
 
-using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
@@ -30,7 +28,7 @@ namespace SimpleJSON
 		Null
 	}
 
-	public class JSONNode : IEnumerable
+	public class JSONNode
 	{
 		// ---- structure ----
 
@@ -66,85 +64,35 @@ namespace SimpleJSON
 			Add(null, item);
 		}
 
-		public virtual JSONNode Remove(string key)
-		{
-			return null;
-		}
-
-		public virtual JSONNode Remove(int index)
-		{
-			return null;
-		}
-
-		public virtual JSONNode Remove(JSONNode node)
-		{
-			return null;
-		}
-
-		public virtual bool HasKey(string key)
-		{
-			return false;
-		}
-
 		public virtual IEnumerable<JSONNode> Childs
 		{
 			get { yield break; }
-		}
-
-		public virtual IEnumerable<string> Keys
-		{
-			get { yield break; }
-		}
-
-		public IEnumerator GetEnumerator()
-		{
-			foreach (JSONNode child in Childs)
-				yield return child;
 		}
 
 		// ---- typed access ----
 
 		public virtual int AsInt
 		{
-			get { return ToInt(Value); }
-			set { SetLiteral(value.ToString(CultureInfo.InvariantCulture), JSONDataKind.Number); }
-		}
-
-		public virtual long AsLong
-		{
-			get { return ToLong(Value); }
+			get
+			{
+				double d = ToNumber(Value);
+				if (double.IsNaN(d))
+					return 0;
+				if (d >= int.MaxValue)
+					return int.MaxValue;
+				if (d <= int.MinValue)
+					return int.MinValue;
+				return (int)d;
+			}
 			set { SetLiteral(value.ToString(CultureInfo.InvariantCulture), JSONDataKind.Number); }
 		}
 
 		public virtual float AsFloat
 		{
-			get { return (float)ToDouble(Value); }
-			set { SetLiteral(value.ToString("R", CultureInfo.InvariantCulture), JSONDataKind.Number); }
+			get { return (float)ToNumber(Value); }
 		}
 
-		public virtual double AsDouble
-		{
-			get { return ToDouble(Value); }
-			set { SetLiteral(value.ToString("R", CultureInfo.InvariantCulture), JSONDataKind.Number); }
-		}
-
-		public virtual bool AsBool
-		{
-			get { return ToBool(Value); }
-			set { SetLiteral(value ? "true" : "false", JSONDataKind.Bool); }
-		}
-
-		public virtual JSONArray AsArray
-		{
-			get { return this as JSONArray; }
-		}
-
-		public virtual JSONClass AsObject
-		{
-			get { return this as JSONClass; }
-		}
-
-		// Used by the As... setters: a leaf takes the text and kind, a lazy node becomes a leaf.
+		// Used by the AsInt setter: a leaf takes the text and kind, a lazy node becomes a leaf.
 		internal virtual void SetLiteral(string text, JSONDataKind kind)
 		{
 			Value = text;
@@ -167,19 +115,12 @@ namespace SimpleJSON
 		public override string ToString()
 		{
 			StringBuilder sb = new StringBuilder();
-			WriteTo(sb, null, 0);
+			WriteTo(sb);
 			return sb.ToString();
 		}
 
-		public virtual string ToString(string indent)
-		{
-			StringBuilder sb = new StringBuilder();
-			WriteTo(sb, indent ?? "", 0);
-			return sb.ToString();
-		}
-
-		// indent == null writes compact JSON; otherwise one item per line, indent repeated per level.
-		internal virtual void WriteTo(StringBuilder sb, string indent, int level)
+		// Writes compact JSON.
+		internal virtual void WriteTo(StringBuilder sb)
 		{
 		}
 
@@ -206,25 +147,12 @@ namespace SimpleJSON
 			return node.Value;
 		}
 
+		// C# null, a lazy node not yet created and a JSON null all equal null; otherwise a node equals only itself.
 		public static bool operator ==(JSONNode a, object b)
 		{
-			bool aNull = a is null || a.IsNullLike;
 			if (b is null)
-				return aNull;
-			JSONNode nb = b as JSONNode;
-			if (!(nb is null))
-			{
-				bool bNull = nb.IsNullLike;
-				if (aNull || bNull)
-					return aNull && bNull;
-				return ReferenceEquals(a.Resolved, nb.Resolved);
-			}
-			if (aNull)
-				return false;
-			string s = b as string;
-			if (s != null)
-				return a.Resolved is JSONData && a.Value == s;
-			return false;
+				return a is null || a.IsNullLike;
+			return ReferenceEquals(a, b);
 		}
 
 		public static bool operator !=(JSONNode a, object b)
@@ -244,57 +172,8 @@ namespace SimpleJSON
 
 		// ---- helpers ----
 
-		internal static int ToInt(string text)
-		{
-			if (string.IsNullOrEmpty(text))
-				return 0;
-			text = text.Trim();
-			int i;
-			if (int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out i))
-				return i;
-			double d;
-			if (double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out d))
-			{
-				if (double.IsNaN(d))
-					return 0;
-				if (d >= int.MaxValue)
-					return int.MaxValue;
-				if (d <= int.MinValue)
-					return int.MinValue;
-				return (int)d;
-			}
-			bool b;
-			if (bool.TryParse(text, out b))
-				return b ? 1 : 0;
-			return 0;
-		}
-
-		internal static long ToLong(string text)
-		{
-			if (string.IsNullOrEmpty(text))
-				return 0;
-			text = text.Trim();
-			long l;
-			if (long.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out l))
-				return l;
-			double d;
-			if (double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out d))
-			{
-				if (double.IsNaN(d))
-					return 0;
-				if (d >= long.MaxValue)
-					return long.MaxValue;
-				if (d <= long.MinValue)
-					return long.MinValue;
-				return (long)d;
-			}
-			bool b;
-			if (bool.TryParse(text, out b))
-				return b ? 1 : 0;
-			return 0;
-		}
-
-		internal static double ToDouble(string text)
+		// The number a text stands for: JSON or C# number syntax, true/false as 1/0, anything else 0.
+		internal static double ToNumber(string text)
 		{
 			if (string.IsNullOrEmpty(text))
 				return 0;
@@ -306,20 +185,6 @@ namespace SimpleJSON
 			if (bool.TryParse(text, out b))
 				return b ? 1 : 0;
 			return 0;
-		}
-
-		internal static bool ToBool(string text)
-		{
-			if (string.IsNullOrEmpty(text))
-				return false;
-			text = text.Trim();
-			bool b;
-			if (bool.TryParse(text, out b))
-				return b;
-			double d;
-			if (double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out d))
-				return d != 0;
-			return false;
 		}
 
 		// What a container stores for an assigned node: never C# null nor a lazy placeholder.
@@ -359,15 +224,6 @@ namespace SimpleJSON
 				}
 			}
 			sb.Append('"');
-		}
-
-		internal static void NewLine(StringBuilder sb, string indent, int level)
-		{
-			if (indent == null)
-				return;
-			sb.Append('\n');
-			for (int i = 0; i < level; i++)
-				sb.Append(indent);
 		}
 	}
 
@@ -427,41 +283,6 @@ namespace SimpleJSON
 			m_Items[key] = item;
 		}
 
-		public override JSONNode Remove(string key)
-		{
-			JSONNode node;
-			if (key == null || !m_Items.TryGetValue(key, out node))
-				return null;
-			m_Items.Remove(key);
-			m_Keys.Remove(key);
-			return node;
-		}
-
-		public override JSONNode Remove(int index)
-		{
-			if (index < 0 || index >= m_Keys.Count)
-				return null;
-			return Remove(m_Keys[index]);
-		}
-
-		public override JSONNode Remove(JSONNode node)
-		{
-			if (node is null)
-				return null;
-			JSONNode real = node.Resolved;
-			for (int i = 0; i < m_Keys.Count; i++)
-			{
-				if (ReferenceEquals(m_Items[m_Keys[i]], real))
-					return Remove(m_Keys[i]);
-			}
-			return null;
-		}
-
-		public override bool HasKey(string key)
-		{
-			return key != null && m_Items.ContainsKey(key);
-		}
-
 		public override IEnumerable<JSONNode> Childs
 		{
 			get
@@ -473,25 +294,17 @@ namespace SimpleJSON
 			}
 		}
 
-		public override IEnumerable<string> Keys
-		{
-			get { return new List<string>(m_Keys); }
-		}
-
-		internal override void WriteTo(StringBuilder sb, string indent, int level)
+		internal override void WriteTo(StringBuilder sb)
 		{
 			sb.Append('{');
 			for (int i = 0; i < m_Keys.Count; i++)
 			{
 				if (i > 0)
 					sb.Append(',');
-				NewLine(sb, indent, level + 1);
 				WriteString(sb, m_Keys[i]);
-				sb.Append(indent == null ? ":" : ": ");
-				m_Items[m_Keys[i]].WriteTo(sb, indent, level + 1);
+				sb.Append(':');
+				m_Items[m_Keys[i]].WriteTo(sb);
 			}
-			if (m_Keys.Count > 0)
-				NewLine(sb, indent, level);
 			sb.Append('}');
 		}
 	}
@@ -517,10 +330,9 @@ namespace SimpleJSON
 			}
 		}
 
-		// An array has no keys: reading one gives a lazy node, writing one appends.
+		// An array has no keys: reading one gives a lazy node (as for any node), writing one appends.
 		public override JSONNode this[string key]
 		{
-			get { return new JSONLazy(this, key); }
 			set { m_List.Add(Storable(value)); }
 		}
 
@@ -534,45 +346,20 @@ namespace SimpleJSON
 			m_List.Add(Storable(item));
 		}
 
-		public override JSONNode Remove(int index)
-		{
-			if (index < 0 || index >= m_List.Count)
-				return null;
-			JSONNode node = m_List[index];
-			m_List.RemoveAt(index);
-			return node;
-		}
-
-		public override JSONNode Remove(JSONNode node)
-		{
-			if (node is null)
-				return null;
-			JSONNode real = node.Resolved;
-			for (int i = 0; i < m_List.Count; i++)
-			{
-				if (ReferenceEquals(m_List[i], real))
-					return Remove(i);
-			}
-			return null;
-		}
-
 		public override IEnumerable<JSONNode> Childs
 		{
 			get { return new List<JSONNode>(m_List); }
 		}
 
-		internal override void WriteTo(StringBuilder sb, string indent, int level)
+		internal override void WriteTo(StringBuilder sb)
 		{
 			sb.Append('[');
 			for (int i = 0; i < m_List.Count; i++)
 			{
 				if (i > 0)
 					sb.Append(',');
-				NewLine(sb, indent, level + 1);
-				m_List[i].WriteTo(sb, indent, level + 1);
+				m_List[i].WriteTo(sb);
 			}
-			if (m_List.Count > 0)
-				NewLine(sb, indent, level);
 			sb.Append(']');
 		}
 	}
@@ -585,36 +372,7 @@ namespace SimpleJSON
 
 		public JSONData(string value)
 		{
-			m_Data = value ?? "";
-			m_Kind = value == null ? JSONDataKind.Null : JSONDataKind.String;
-		}
-
-		public JSONData(int value)
-		{
-			m_Data = value.ToString(CultureInfo.InvariantCulture);
-			m_Kind = JSONDataKind.Number;
-		}
-
-		public JSONData(long value)
-		{
-			m_Data = value.ToString(CultureInfo.InvariantCulture);
-			m_Kind = JSONDataKind.Number;
-		}
-
-		public JSONData(float value)
-		{
-			SetLiteral(value.ToString("R", CultureInfo.InvariantCulture), JSONDataKind.Number);
-		}
-
-		public JSONData(double value)
-		{
-			SetLiteral(value.ToString("R", CultureInfo.InvariantCulture), JSONDataKind.Number);
-		}
-
-		public JSONData(bool value)
-		{
-			m_Data = value ? "true" : "false";
-			m_Kind = JSONDataKind.Bool;
+			Value = value;
 		}
 
 		internal JSONData(string text, JSONDataKind kind)
@@ -639,14 +397,8 @@ namespace SimpleJSON
 
 		internal override void SetLiteral(string text, JSONDataKind kind)
 		{
-			if (text == null)
-				kind = JSONDataKind.Null;
-			if (kind == JSONDataKind.Number && !JSONParser.IsStrictNumber(text))
-				kind = JSONDataKind.String;
-			if (kind == JSONDataKind.Bool && text != "true" && text != "false")
-				kind = JSONDataKind.String;
+			m_Data = text;
 			m_Kind = kind;
-			m_Data = kind == JSONDataKind.Null ? "" : text;
 		}
 
 		internal override bool IsNullLike
@@ -654,7 +406,7 @@ namespace SimpleJSON
 			get { return m_Kind == JSONDataKind.Null; }
 		}
 
-		internal override void WriteTo(StringBuilder sb, string indent, int level)
+		internal override void WriteTo(StringBuilder sb)
 		{
 			switch (m_Kind)
 			{
@@ -766,44 +518,9 @@ namespace SimpleJSON
 			m_Real.Add(key, item);
 		}
 
-		public override JSONNode Remove(string key)
-		{
-			return m_Real is null ? null : m_Real.Remove(key);
-		}
-
-		public override JSONNode Remove(int index)
-		{
-			return m_Real is null ? null : m_Real.Remove(index);
-		}
-
-		public override JSONNode Remove(JSONNode node)
-		{
-			return m_Real is null ? null : m_Real.Remove(node);
-		}
-
-		public override bool HasKey(string key)
-		{
-			return !(m_Real is null) && m_Real.HasKey(key);
-		}
-
 		public override IEnumerable<JSONNode> Childs
 		{
 			get { return m_Real is null ? new List<JSONNode>() : m_Real.Childs; }
-		}
-
-		public override IEnumerable<string> Keys
-		{
-			get { return m_Real is null ? new List<string>() : m_Real.Keys; }
-		}
-
-		public override JSONArray AsArray
-		{
-			get { return m_Real is null ? (JSONArray)Create(new JSONArray()) : m_Real.AsArray; }
-		}
-
-		public override JSONClass AsObject
-		{
-			get { return m_Real is null ? (JSONClass)Create(new JSONClass()) : m_Real.AsObject; }
 		}
 
 		public override string ToString()
@@ -811,17 +528,12 @@ namespace SimpleJSON
 			return m_Real is null ? "" : m_Real.ToString();
 		}
 
-		public override string ToString(string indent)
-		{
-			return m_Real is null ? "" : m_Real.ToString(indent);
-		}
-
-		internal override void WriteTo(StringBuilder sb, string indent, int level)
+		internal override void WriteTo(StringBuilder sb)
 		{
 			if (m_Real is null)
 				sb.Append("null");
 			else
-				m_Real.WriteTo(sb, indent, level);
+				m_Real.WriteTo(sb);
 		}
 	}
 

@@ -4,6 +4,7 @@ using UnityEngine;
 public class Bullet : MonoBehaviour {
 
 	GameObject bala;
+	protected string prefab = "Unicos/Mario/bala";
 	MarcadorTiempo marcador;
 	float padingX = -1.2f;
 	float fixY = .2f;
@@ -18,7 +19,7 @@ public class Bullet : MonoBehaviour {
 		if (marcador.terminoJuego || !marcador.canPlayPlayer) {
 			return;
 		}
-		bala = (GameObject)Instantiate (Resources.Load ("Unicos/Mario/bala"));
+		bala = (GameObject)Instantiate (Resources.Load (prefab));
 		bala.transform.position = new Vector2 (transform.position.x + padingX, transform.position.y + fixY);
 	}
 }
