@@ -184,15 +184,30 @@ public class ConquestTests : Scene
 	[Fact]
 	public void Job34_Leaderboards_TabsPageFiveCategoriesAndARowOpensTheFullRanking()
 	{
+		LeaderboardsControl control = null;
+		Categorias categorias = null;
+		BotonAcceso fila = null;
+		System.Action open = () => {
+			control = Host.Spawn<LeaderboardsControl>();
+			control.productos.SetActive(false);
+			categorias = Host.Spawn<Categorias>();
+			fila = categorias.b1.GetComponent<BotonAcceso>();
+			fila.general = control.general;
+			fila.prudctos = control.productos;
+			Host.Step(0.1f);
+		};
+		// no ranking stored yet (no server has answered a sync): a row opens an empty ranking
+		open();
+		fila.uButton();
+		Host.Step(0.2f);
+		Assert.True(control.productos.activeSelf);
+		Assert.Equal(0, control.productos.GetComponent<Productos>().lista.transform.childCount);
+		Assert.Empty(Host.errors);
+
+		Restart();
 		PlayerPrefs.SetString("Friends", Tabla(2));
 		PlayerPrefs.SetString("World", Tabla(4));
-		LeaderboardsControl control = Host.Spawn<LeaderboardsControl>();
-		control.productos.SetActive(false);
-		Categorias categorias = Host.Spawn<Categorias>();
-		BotonAcceso fila = categorias.b1.GetComponent<BotonAcceso>();
-		fila.general = control.general;
-		fila.prudctos = control.productos;
-		Host.Step(0.1f);
+		open();
 		Assert.Equal("overall rank", fila.nombre.text);
 		Assert.Equal("98", fila.p2.text);
 		Assert.False(fila.p3.gameObject.activeSelf);

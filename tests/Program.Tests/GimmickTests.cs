@@ -27,6 +27,26 @@ public class GimmickTests : MatchScene
 		Host.Trigger(Next<Regalo>("DinamicasDeJuego/Prefabs/Fase4/Greench/reg").gameObject, p1);
 		Assert.Equal(10, PlayerPrefs.GetInt("Points"));
 
+		// Doli (2): her painting breaks under a hard shot, and she paints the next one.
+		Restart(); Game(2);
+		GameObject pintura = Next<PinturaEffect>("Powers/Pintura").gameObject;
+		balon.GetComponent<Rigidbody2D>().velocity = new Vector2(10, 0);
+		Host.Collide(pintura, balon);
+		Host.Step(0.2f);
+		Assert.False(pintura);
+		Assert.True(Until(() => Spawned("Powers/Pintura")));
+
+		// Rodolfo (84): the gift his sleigh drops shrinks the player who takes it (a debuff) for four seconds.
+		Restart(); Game(84);
+		RenoEffect gift = Next<RenoEffect>("DinamicasDeJuego/Prefabs/Fase4/Reno/regReno");
+		float scale = p1.transform.localScale.x;
+		UnityEngine.Random.InitState(Enumerable.Range(0, 100).First(seed => { UnityEngine.Random.InitState(seed); return UnityEngine.Random.Range(0, 8) == 3; }));
+		Host.Trigger(gift.gameObject, p1);
+		Assert.Equal(scale - 0.3f, p1.transform.localScale.x, 3);
+		Assert.False(gift.GetComponent<SpriteRenderer>().enabled || gift.GetComponent<BoxCollider2D>().enabled);
+		Host.Step(4.1f);
+		Assert.Equal(scale, p1.transform.localScale.x, 3);
+
 		// Guaje (15): the bull knocks the player out and throws him.
 		Restart(); Game(15);
 		Host.Trigger(Spawned("DinamicasDeJuego/Prefabs/Fase3/Guaje/Toro").GetComponent<ToroEffect>().gameObject, Part(p1, "areaKo"));

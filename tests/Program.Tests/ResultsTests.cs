@@ -84,6 +84,7 @@ public class ResultsTests : Scene
 	public void Job23_Pause_StopsTimeThenResumesRematchesOrQuits()
 	{
 		Datos();
+		PlayerPrefs.SetInt("GameMode", 3);
 		Pause pause = Host.Spawn<Pause>(null, "btnPause");
 		pause.TpauseUp();
 		pause.TpauseUp();
@@ -92,6 +93,7 @@ public class ResultsTests : Scene
 		MenuPause menu = GameObject.Find("Pause").GetComponent<MenuPause>();
 		Host.Frame();
 		Assert.Equal(Texto("titles", "paused"), menu.titulo.text);
+		Assert.Equal(new[] { "Barra0", "Barra1", "Barra14", "Barra3", "Barra4" }, menu.transform.Cast<Transform>().Select(c => c.name)); // the league's bar in a league match
 		menu.uOptions();
 		Assert.NotNull(GameObject.Find("Options(Clone)"));
 		menu.uResume();

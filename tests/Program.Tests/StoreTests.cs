@@ -71,7 +71,7 @@ public class StoreTests : Scene
 		Assert.Equal((1, 1), (PlayerPrefs.GetInt("idPlayer"), PlayerPrefs.GetInt("Indice")));
 		Assert.True(store == null);
 
-		// the character for inviting friends: its button invites; the invitation's reward gives it
+		// the character for inviting friends: its button invites (refused signed out); a sent invitation gives it
 		store = CharacterStore();
 		Assert.Equal("Mr. Bin", store.txtNombre.text);
 		store.Adelante();
@@ -82,7 +82,7 @@ public class StoreTests : Scene
 		Assert.False(players.getOwnedId(113));
 		store.Atras();
 		int owned = PlayerPrefs.GetInt("PlayersCompradas");
-		store.regalo();
+		store.SendMessage("Respuesta", new FBResult("{\"request\":\"1\",\"to\":[\"2\"]}", null)); // the SDK's answer to a sent invitation
 		Assert.True(players.getOwnedId(113));
 		Assert.False(players.getOwnedId(7));
 		Assert.Equal(owned + 1, PlayerPrefs.GetInt("PlayersCompradas"));
@@ -216,6 +216,7 @@ public class StoreTests : Scene
 		Tienda tienda = Host.Spawn<Tienda>();
 		tienda.prop = tienda.gameObject.AddComponent<PropiedadesJugador>();
 		Host.Step(0.02f);
+		Assert.Equal(("Balones_8", "3", "1"), (tienda.balon.sprite.name, tienda.uniforme.sprite.name, tienda.tachones1.sprite.name));
 		tienda.uTachon();
 		Host.Step(0.02f);
 		Assert.Equal("TiendaTachones", Application.loadedLevelName);

@@ -71,6 +71,8 @@ public class NuestroFacebook : MonoBehaviour {
 	void Respuesta (FBResult result) {
 		if (result.Error != null) {
 			print ("Facebook error " + result.Error);
+		} else if (accion == 2) {
+			SendMessage ("regalo", SendMessageOptions.DontRequireReceiver);
 		}
 	}
 

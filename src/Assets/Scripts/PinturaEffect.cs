@@ -18,6 +18,9 @@ public class PinturaEffect : MonoBehaviour {
 	}
 
 	void Destruir(){
+		if (dDoli) {
+			dDoli.PinturaDestruida ();
+		}
 		Object.DestroyObject (gameObject);
 	}
 }

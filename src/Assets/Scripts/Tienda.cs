@@ -29,15 +29,15 @@ public class Tienda : MonoBehaviour {
 		sprites = Resources.LoadAll<Sprite> ("Balones");
 		estampa.sprite = Resources.Load<Sprite>("FinalSoccer/Estampa/"+PlayerPrefs.GetInt("idPlayer"));
 		estampa.sprite = Resources.Load<Sprite>("FinalSoccer/Estampa/"+prop.id);
-		balon.sprite = sprites[PlayerPrefs.GetInt("BalonSelected")];
+		balon.sprite = sprites[PlayerPrefs.GetInt("BallsSelected")];
 		txtNombre.text = prop.nombre;
 		txtPais.text = prop.nombrePais;
 		print ("En cual voy "+PlayerPrefs.GetInt ("Siguiente"));
-		if(PlayerPrefs.GetInt("UniformeSelected")>0){
-			uniforme.sprite = Resources.Load<Sprite>("UniformesTienda/"+PlayerPrefs.GetInt("UniformeSelected"));
+		if(PlayerPrefs.GetInt("CostumeSelected")>0){
+			uniforme.sprite = Resources.Load<Sprite>("UniformesTienda/"+PlayerPrefs.GetInt("CostumeSelected"));
 		}
-		if(PlayerPrefs.GetInt("TachonSelected")>0){
-			tachones1.sprite = Resources.Load<Sprite>("TachonesMedianos/"+PlayerPrefs.GetInt("TachonSelected"));
+		if(PlayerPrefs.GetInt("BootsSelected")>0){
+			tachones1.sprite = Resources.Load<Sprite>("TachonesMedianos/"+PlayerPrefs.GetInt("BootsSelected"));
 			tachones2.sprite = tachones1.sprite;
 		}
 	} 

@@ -15,11 +15,13 @@ public class Productos : MonoBehaviour {
 		} else {
 			catego = friends;
 		}
-		titulo.text = (string)Idioma.instance.idioma ["stats"] [(string)catego ["nombre"]];
-
 		foreach (Transform fila in lista.transform) {
 			DestroyObject (fila.gameObject);
 		}
+		if (catego == null) {
+			return;
+		}
+		titulo.text = (string)Idioma.instance.idioma ["stats"] [(string)catego ["nombre"]];
 
 		JSONNode ar = catego ["marcadores"];
 		for (int i = 0; i < ar.Count; i++) {

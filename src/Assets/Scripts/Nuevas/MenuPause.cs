@@ -52,10 +52,10 @@ private jLevelSystem levelSystem;
 							CrearBarras (5, -x, y);
 							break;
 					case 3: 
-							CrearBarras (15, -x, y);
+							CrearBarras (14, -x, y);
 							break;
 					case 4: 
-							CrearBarras (14, -x, y);
+							CrearBarras (15, -x, y);
 							break;
 			}
 				

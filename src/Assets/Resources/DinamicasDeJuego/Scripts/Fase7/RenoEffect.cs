@@ -49,15 +49,21 @@ public class RenoEffect : MonoBehaviour {
 		if (coll.gameObject.tag == "Jugador1" && obtenido == false) {
 			obtenido = true;
 			Regalos (1);
-			DestroyObject (gameObject);
+			Ocultar ();
 			Invoke ("cd", 1);
 
 		} else if (coll.gameObject.tag == "Jugador2" && obtenido == false) {
 			Regalos (2);
-			DestroyObject (gameObject);
+			Ocultar ();
 			obtenido = true;
 			Invoke ("cd", 1);
 		}
+	}
+
+	void Ocultar(){
+		GetComponent<SpriteRenderer> ().enabled = false;
+		GetComponent<BoxCollider2D> ().enabled = false;
+		DestroyObject (gameObject, 5);
 	}
 
 	void cd(){
