@@ -179,7 +179,7 @@ namespace UnityEngine
 		public bool IsSleeping() { return sleeping; }
 		public bool IsAwake() { return !sleeping; }
 	}
-	public class Rigidbody : Component { public Vector3 velocity; public bool isKinematic, useGravity = true; public void AddForce(Vector3 f) { } }
+	public class Rigidbody : Component { public Vector3 velocity, force; public bool isKinematic, useGravity = true; public void AddForce(Vector3 f) { force += f; } }
 
 	public class Collider2D : Behaviour
 	{

@@ -431,7 +431,7 @@ namespace UnityEngine
 
 		public Transform GetChild(int index)
 		{
-			if (index >= children.Count && gameObject.blank > 0)
+			if (index >= children.Count && gameObject.blank > 0 && !destroyed)
 				while (children.Count <= index) Blank("Child" + children.Count);
 			return children[index];
 		}

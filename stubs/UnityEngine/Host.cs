@@ -73,6 +73,7 @@ namespace UnityEngine
 		/// <summary>Fills the unset public and [SerializeField] fields of engine or plugin types, GameObject, and arrays of them, with blank placeholders.</summary>
 		public static void Fill(Component c)
 		{
+			bool asset = c.transform.root.gameObject.asset;
 			for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
@@ -86,26 +87,29 @@ namespace UnityEngine
 						Type e = f.FieldType.GetElementType();
 						if (!Fillable(e)) continue;
 						Array a = Array.CreateInstance(e, SheetSize);
-						for (int i = 0; i < SheetSize; i++) a.SetValue(Placeholder(e, f.Name + i), i);
+						for (int i = 0; i < SheetSize; i++) a.SetValue(Placeholder(e, f.Name + i, asset), i);
 						f.SetValue(c, a);
 					}
-					else if (Fillable(f.FieldType)) f.SetValue(c, Placeholder(f.FieldType, f.Name));
+					else if (Fillable(f.FieldType)) f.SetValue(c, Placeholder(f.FieldType, f.Name, asset));
 				}
 		}
 		static bool Fillable(Type t) { return typeof(Object).IsAssignableFrom(t) && !IsGameType(t) && t != typeof(Object); }
 
-		/// <summary>A blank placeholder of an engine or plugin type: an asset named after its path, or a component on a blank object.</summary>
-		public static object Placeholder(Type t, string name)
+		/// <summary>A blank placeholder of an engine or plugin type: an asset named after its path, or a component on a blank object
+		/// (an asset's own when filled into an asset: it stays with the asset, out of the scene).</summary>
+		public static object Placeholder(Type t, string name, bool asset = false)
 		{
-			if (t == typeof(GameObject)) { GameObject go = new GameObject(name); go.blank = 2; return go; }
-			if (typeof(Component).IsAssignableFrom(t))
-			{
-				GameObject go = new GameObject(name); go.blank = 2;
-				return go.GetComponent(t);
-			}
+			if (t == typeof(GameObject)) return Blank(name, asset);
+			if (typeof(Component).IsAssignableFrom(t)) return Blank(name, asset).GetComponent(t);
 			Object o = (Object)Activator.CreateInstance(t, true);
 			o.name = name;
 			return o;
+		}
+		static GameObject Blank(string name, bool asset)
+		{
+			GameObject go = new GameObject(name) { blank = 2, asset = asset };
+			if (asset) objects.Remove(go);
+			return go;
 		}
 
 		// ---- messages ----

@@ -149,8 +149,10 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode k) { return held.Contains(k); }
 		public static bool GetKeyDown(KeyCode k) { return down.Contains(k); }
 		public static bool GetKeyUp(KeyCode k) { return up.Contains(k); }
-		public static bool GetKey(string k) { return false; }
-		public static bool GetKeyDown(string k) { return false; }
+		public static bool GetKey(string k) { return GetKey(Key(k)); }
+		public static bool GetKeyDown(string k) { return GetKeyDown(Key(k)); }
+		/// <summary>The key of a name as Unity reads it: "a", "1", "space".</summary>
+		static KeyCode Key(string k) { KeyCode c; return k.Length == 1 && char.IsDigit(k[0]) ? KeyCode.Alpha0 + (k[0] - '0') : Enum.TryParse(k, true, out c) ? c : KeyCode.None; }
 		public static bool GetMouseButton(int b) { return GetKey(KeyCode.Mouse0 + b); }
 		public static bool GetMouseButtonDown(int b) { return GetKeyDown(KeyCode.Mouse0 + b); }
 		public static bool GetMouseButtonUp(int b) { return GetKeyUp(KeyCode.Mouse0 + b); }

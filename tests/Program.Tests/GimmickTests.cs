@@ -42,6 +42,8 @@ public class GimmickTests : MatchScene
 		// Yo Ming (100): hoops stand for both goals; through the back of his hoop the ball counts three.
 		Restart(); Game(100);
 		Assert.False(port1.activeSelf); Assert.False(port2.activeSelf);
+		// the left hoop's prefab holds its goal, tagged as its script tags it (the computer looks it up as it starts)
+		GameObject.Find("PorteriaYoMing1").transform.Find("porteria-trasera").tag = "port1";
 		GameObject trasera = GameObject.Find("PorteriaYoMing2").transform.Find("porteria-trasera").gameObject;
 		trasera.AddComponent<PorteriaYoMing>();
 		Host.Frame();
@@ -74,6 +76,16 @@ public class GimmickTests : MatchScene
 		Assert.True(personajes.p1.arma);
 		Host.Trigger(arma, p2);
 		Assert.True(Health(2) < 1);
+
+		// Toti (80): a tap on his tower pushes it; his stage prefab holds the tower's body, push and tap area.
+		Restart(); Game(80);
+		DynamicToti toti = Spawned("DinamicasDeJuego/Prefabs/Fase7/Toti/EscenarioToti").GetComponent<DynamicToti>();
+		toti.torre = toti.transform.Find("Torre").GetComponent<Rigidbody>();
+		toti.fuerza = new Vector3(-300, 0, 0);
+		toti.torre.GetComponent<ForceTower>().toti = toti;
+		Host.Frame();
+		toti.torre.GetComponent<tk2dUIItem>().Press();
+		Assert.Equal(-300, toti.torre.force.x);
 		Assert.Empty(Host.errors);
 	}
 
@@ -84,9 +96,9 @@ public class GimmickTests : MatchScene
 		Game(10);
 		GameObject barril = Spawned("Unicos/Chavo/barril");
 		Assert.False(port2.activeSelf);
-		float x = barril.transform.position.x;
-		marcador.SendMessage("CambioCancha");
-		Assert.Equal(-x, barril.transform.position.x);
+		barril.transform.position = new Vector3(6.5f, -2.4f, 0);	// the prefab stands it at the right end
+		Host.Call(marcador, "CambioCancha", null);
+		Assert.Equal(-6.5f, barril.transform.position.x);
 		Assert.Equal("port1", barril.tag);
 		Assert.False(port1.activeSelf); Assert.True(port2.activeSelf);
 
@@ -107,9 +119,9 @@ public class GimmickTests : MatchScene
 		Restart(); Game(48);
 		GameObject aro = Spawned("Unicos/Jordan/Aro");
 		Assert.False(port2.activeSelf);
-		x = aro.transform.position.x;
-		marcador.SendMessage("CambioCancha");
-		Assert.Equal(-x, aro.transform.position.x);
+		aro.transform.position = new Vector3(6.5f, 0, 0);	// the prefab stands it at the right end
+		Host.Call(marcador, "CambioCancha", null);
+		Assert.Equal(-6.5f, aro.transform.position.x);
 		Assert.Equal("port1", aro.tag);
 
 		// Mario (65): the pipe stands for his goal; mushrooms come out and make the player grow.

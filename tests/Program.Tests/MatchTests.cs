@@ -37,6 +37,12 @@ public class MatchTests : MatchScene
 		Host.Step(0.5f);
 		Input.touchesValue = new Touch[0];
 		Assert.True(p1.transform.position.x > x + 0.5f);
+		// on a keyboard, the D key held moves him right too
+		x = p1.transform.position.x;
+		Input.Press(KeyCode.D);
+		Host.Step(0.5f);
+		Input.Release(KeyCode.D);
+		Assert.True(p1.transform.position.x > x + 0.5f);
 
 		// jump from the pitch
 		GameObject piso = new GameObject("piso") { tag = "plataforma" };

@@ -98,6 +98,10 @@ public class PowerTests : MatchScene
 		Touch(p1);
 		Host.Step(1.1f);
 		Assert.True(Body(balon).force.x > 0);
+		// the developers' key 2 fills the bar at once
+		Input.Press(KeyCode.Alpha2);
+		Host.Frame();
+		Assert.Equal(3, barra.numPower);
 		Assert.Empty(Host.errors);
 	}
 

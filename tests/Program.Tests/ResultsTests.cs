@@ -10,9 +10,11 @@ public class ResultsTests : Scene
 	jConquista conquista;
 	ResultadosHome monedas;
 
-	// What Splash and the kept data objects leave behind before any menu or match.
+	// What Splash and the kept data objects leave behind before any menu or match; the results prefab holds its games counter.
 	void Datos()
 	{
+		GameObject resultados = (GameObject)Resources.Load("Prefabs/Resultados");
+		resultados.AddComponent<Resultados>().jgames = resultados.AddComponent<jGames>();
 		Splash splash = Host.Spawn<Splash>();
 		Host.Frame();
 		Object.Destroy(splash.gameObject);
@@ -49,8 +51,6 @@ public class ResultsTests : Scene
 	void Juego(bool tutorialVisto = true)
 	{
 		Host.Spawn<Tutorial>("Tutorial"); Host.Spawn<ResultadosHome>("TempCoins");
-		GameObject resultados = (GameObject)Resources.Load("Prefabs/Resultados");	// the results prefab holds its games counter
-		resultados.AddComponent<Resultados>().jgames = resultados.AddComponent<jGames>();
 		Host.Spawn<GestorAnimaciones>("GestorAnimaciones"); Host.Spawn<CharPowerAnim>("CharPowerAnim");
 		foreach (string t in new[] { "sGolpe", "b1Heal", "bInd1", "b2Heal", "bInd2", "marcador", "btnPunch", "limiteArriba" })
 			new GameObject(t) { tag = t, blank = 1 };
@@ -400,6 +400,8 @@ public class ResultsTests : Scene
 		marcador.Resultados();
 		Assert.Equal(3, PlayerPrefs.GetInt("TutorialFase"));
 		PlayerPrefs.SetInt("TutorialFase", 7);
+		Host.Frame();	// the phase's goal plays the Game scene again: the first real match
+		Juego();
 		marcador.golesP1 = 2;
 		marcador.Resultados();
 		Assert.Equal("02", GameObject.Find("Resultados(Clone)").GetComponent<Resultados>().txtM1.text);

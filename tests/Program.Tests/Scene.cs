@@ -12,6 +12,6 @@ public abstract class Scene : IDisposable
 	protected Scene() { Host.Reset(prefsFile); UnityEngine.Random.InitState(7); Idioma.instance.updateIdioma(); }
 	public void Dispose() { File.Delete(prefsFile); }
 
-	/// <summary>Ends the run and starts the game again on the same PlayerPrefs file.</summary>
-	protected void Restart() { PlayerPrefs.Save(); Host.Reset(prefsFile); }
+	/// <summary>Ends the run, no script having failed in it, and starts the game again on the same PlayerPrefs file.</summary>
+	protected void Restart() { Assert.Empty(Host.errors); PlayerPrefs.Save(); Host.Reset(prefsFile); }
 }
