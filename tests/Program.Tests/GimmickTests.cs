@@ -146,7 +146,7 @@ public class GimmickTests : MatchScene
 
 		// Mario (65): the pipe stands for his goal; mushrooms come out and make the player grow.
 		Restart(); Game(65);
-		Assert.NotNull(Spawned("Unicos/Mario/Tubo"));
+		Spawned("Unicos/Mario/Tubo").tag = "port2";	// the pipe's prefab is tagged as the goal it stands for (the computer looks it up as it starts)
 		Assert.False(port2.activeSelf);
 		Assert.True(Until(() => Spawned("Unicos/Mario/hongo")));
 		GameObject hongo = Spawned("Unicos/Mario/hongo");
@@ -156,6 +156,8 @@ public class GimmickTests : MatchScene
 		Host.Step(1);
 		Assert.True(p1.transform.localScale.y > escala);
 		Assert.False(hongo);
+		KickOff();
+		Host.Step(5);	// the computer plays toward the pipe
 
 		// Luigi (62): a yellow block gives a mushroom; once the match runs, bullets fly in from the sides.
 		Restart(); Game(62);
