@@ -9,5 +9,4 @@ public static class FlurryManager
 	static FlurryManager() { Host.Resets += () => events.Clear(); }
 	public static void logEvent(string name) { events.Add(name); }
 	public static void logEvent(string name, Hashtable parameters) { events.Add(name); }
-	public static void logEvent(string name, bool timed) { events.Add(name); }
 }

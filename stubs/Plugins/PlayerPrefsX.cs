@@ -20,16 +20,10 @@ public static class PlayerPrefsX
 		string s = PlayerPrefs.GetString(key, "");
 		return s == "" ? new int[0] : s.Split('|').Select(int.Parse).ToArray();
 	}
-	public static int[] GetIntArray(string key, int defaultValue, int defaultSize)
-	{
-		return PlayerPrefs.HasKey(key) ? GetIntArray(key) : Enumerable.Repeat(defaultValue, defaultSize).ToArray();
-	}
 
 	public static bool SetColor(string key, Color c) { PlayerPrefs.SetString(key, Join(c.r, c.g, c.b, c.a)); return true; }
 	public static Color GetColor(string key) { float[] v = Floats(key, 4); return new Color(v[0], v[1], v[2], v[3]); }
-	public static Color GetColor(string key, Color defaultValue) { return PlayerPrefs.HasKey(key) ? GetColor(key) : defaultValue; }
 
 	public static bool SetVector3(string key, Vector3 v) { PlayerPrefs.SetString(key, Join(v.x, v.y, v.z)); return true; }
 	public static Vector3 GetVector3(string key) { float[] v = Floats(key, 3); return new Vector3(v[0], v[1], v[2]); }
-	public static Vector3 GetVector3(string key, Vector3 defaultValue) { return PlayerPrefs.HasKey(key) ? GetVector3(key) : defaultValue; }
 }

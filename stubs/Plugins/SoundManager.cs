@@ -20,12 +20,8 @@ public static class SoundManager
 	public static bool IsSFXMuted() { return sfxMuted; }
 	public static void MuteMusic() { musicMuted = !musicMuted; }
 	public static void MuteSFX() { sfxMuted = !sfxMuted; }
-	public static void MuteMusic(bool mute) { musicMuted = mute; }
-	public static void MuteSFX(bool mute) { sfxMuted = mute; }
 	public static void SetVolume(float v) { volume = v; }
-	public static float GetVolume() { return volume; }
 	public static void StopMusic() { played.Add("StopMusic"); }
-	public static void PlayConnection(string name) { played.Add(name); }
 	public static void PlayConnection(string name, bool immediately) { played.Add(name); }
 	public static void PlayConnection(string name, bool immediately, int level) { played.Add(name); }
 	/// <summary>A clip picked from a named group (a blank placeholder named after the group).</summary>

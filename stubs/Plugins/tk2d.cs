@@ -5,14 +5,12 @@ public class tk2dTextMesh : MonoBehaviour
 {
 	public string text = "";
 	public Color color = Color.white;
-	public int maxChars = 256;
-	public void Commit() { }
 }
 
 public class tk2dUIItem : MonoBehaviour
 {
 	public GameObject sendMessageTarget;
-	public string SendMessageOnDownMethodName = "", SendMessageOnUpMethodName = "", SendMessageOnClickMethodName = "", SendMessageOnReleaseMethodName = "";
+	public string SendMessageOnDownMethodName = "", SendMessageOnUpMethodName = "", SendMessageOnClickMethodName = "";
 	/// <summary>Host: a tap on the button: down, up and click are sent to the target with this item.</summary>
 	public void Press()
 	{
@@ -27,5 +25,4 @@ public class tk2dUITextInput : MonoBehaviour
 	public string Text = "";
 	public bool IsFocus;
 	public GameObject cursor;
-	public int maxCharacterLength = 30;
 }

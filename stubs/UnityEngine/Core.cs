@@ -9,15 +9,12 @@ using System.Reflection;
 namespace UnityEngine
 {
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum HideFlags { None, HideAndDontSave, DontSave }
 
 	public class Object
 	{
 		string objectName;
 		internal bool destroyed;
 		public virtual string name { get { return objectName; } set { objectName = value; } }
-		public HideFlags hideFlags;
-		public int GetInstanceID() { return GetHashCode(); }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
 		static bool Dead(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
@@ -29,11 +26,7 @@ namespace UnityEngine
 
 		public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null); }
 		public static Object Instantiate(Object original) { return Clone(original, null); }
-		public static Object Instantiate(Object original, Transform parent) { return Clone(original, parent); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Place(Clone(original, null), position, rotation); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Place(Clone(original, null), position, rotation); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Place(Clone(original, parent), position, rotation); }
 
 		static Object Place(Object o, Vector3 position, Quaternion rotation)
 		{
@@ -72,7 +65,6 @@ namespace UnityEngine
 			if (t > 0) Host.Later(t, () => Destroy(obj, 0));
 			else Host.Destroy(obj);
 		}
-		public static void DestroyImmediate(Object obj) { if (!Dead(obj)) Host.DestroyNow(obj); }
 		public static void DestroyObject(Object obj) { Destroy(obj, 0); }
 		public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
 		public static void DontDestroyOnLoad(Object target)
@@ -82,7 +74,6 @@ namespace UnityEngine
 		}
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
-		public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
 		public static Object[] FindObjectsOfType(Type type)
 		{
 			var found = new List<Object>();
@@ -107,7 +98,6 @@ namespace UnityEngine
 		public int blank;
 		public string tag = "Untagged";
 		public int layer;
-		public bool isStatic;
 		public Transform transform { get; private set; }
 
 		public GameObject() : this("New Game Object") { }
@@ -125,7 +115,6 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return activeSelfValue; } }
 		public bool activeInHierarchy { get { return !destroyed && activeSelfValue && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
 		public void SetActive(bool value)
 		{
@@ -224,26 +213,6 @@ namespace UnityEngine
 			return null;
 		}
 		public T[] GetComponents<T>() { return components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray(); }
-		public Component[] GetComponents(Type type) { return components.Where(c => type.IsInstanceOfType(c) && !c.destroyed).ToArray(); }
-		public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T)); }
-		public T GetComponentInChildren<T>(bool includeInactive) { return GetComponentInChildren<T>(); }
-		public Component GetComponentInChildren(Type type)
-		{
-			foreach (Component c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
-			foreach (Transform child in transform.children)
-			{
-				if (!child.gameObject.activeInHierarchy) continue;
-				Component found = child.gameObject.GetComponentInChildren(type);
-				if (found != null) return found;
-			}
-			return GetComponent(type);
-		}
-		public T GetComponentInParent<T>()
-		{
-			for (Transform t = transform; t != null; t = t.parent)
-				foreach (Component c in t.gameObject.components) if (c is T) return (T)(object)c;
-			return default(T);
-		}
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
 		{
@@ -258,8 +227,6 @@ namespace UnityEngine
 				if (includeInactive || child.gameObject.activeInHierarchy) child.gameObject.Collect(list, includeInactive);
 		}
 
-		public bool CompareTag(string t) { return tag == t; }
-
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
@@ -270,18 +237,6 @@ namespace UnityEngine
 				if (c is MonoBehaviour && Host.Call(c, methodName, value)) received = true;
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.DontRequireReceiver); }
-		public void BroadcastMessage(string methodName, object value) { BroadcastMessage(methodName, value, SendMessageOptions.DontRequireReceiver); }
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
-		{
-			if (!activeInHierarchy) return;
-			SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-			foreach (Transform child in transform.children.ToArray()) child.gameObject.BroadcastMessage(methodName, value, options);
-		}
-		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.DontRequireReceiver)
-		{
-			for (Transform t = transform; t != null; t = t.parent) t.gameObject.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
 		}
 
 		static IEnumerable<GameObject> Live() { return Host.objects.ToArray().Where(g => !g.destroyed && g.activeInHierarchy && !g.transform.root.gameObject.asset); }
@@ -301,11 +256,7 @@ namespace UnityEngine
 		}
 		public static GameObject FindGameObjectWithTag(string tag) { return Live().FirstOrDefault(g => g.tag == tag); }
 		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-		public static GameObject[] FindGameObjectsWithTag(string tag) { return Live().Where(g => g.tag == tag).ToArray(); }
-		public static GameObject CreatePrimitive(PrimitiveType type) { return new GameObject(type.ToString()); }
 	}
-
-	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 
 	public class Component : Object
 	{
@@ -323,21 +274,10 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
-		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
-		public T GetComponentInChildren<T>(bool includeInactive) { return gameObject.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
-		public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
-		public bool CompareTag(string t) { return gameObject.tag == t; }
 		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { gameObject.SendMessage(methodName, value, options); }
 		public void SendMessage(string methodName, SendMessageOptions options) { gameObject.SendMessage(methodName, options); }
-		public void BroadcastMessage(string methodName) { gameObject.BroadcastMessage(methodName); }
-		public void BroadcastMessage(string methodName, object value) { gameObject.BroadcastMessage(methodName, value); }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -389,9 +329,6 @@ namespace UnityEngine
 		}
 		public Quaternion localRotation { get { return Quaternion.Euler(localEuler); } set { localEulerAngles = value.eulerAngles; } }
 		public Quaternion rotation { get { return Quaternion.Euler(eulerAngles); } set { eulerAngles = value.eulerAngles; } }
-		public Vector3 right { get { float a = eulerAngles.z * Mathf.Deg2Rad; return new Vector3(Mathf.Cos(a), Mathf.Sin(a), 0); } }
-		public Vector3 up { get { float a = eulerAngles.z * Mathf.Deg2Rad; return new Vector3(-Mathf.Sin(a), Mathf.Cos(a), 0); } }
-		public Vector3 forward { get { return Vector3.forward; } }
 
 		public Vector3 TransformPoint(Vector3 p)
 		{
@@ -407,27 +344,9 @@ namespace UnityEngine
 			Vector3 s = lossyScale;
 			return new Vector3(Div(r.x, s.x), Div(r.y, s.y), Div(r.z, s.z));
 		}
-		public Vector3 TransformDirection(Vector3 d) { return TransformPoint(d) - position; }
 
 		public void Translate(Vector3 v) { position += v; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-		public void Translate(Vector3 v, Space space) { position += v; }
 		public void Translate(Vector3 v, Transform relativeTo) { position += v; }
-		public void Translate(float x, float y, float z, Space space) { Translate(new Vector3(x, y, z)); }
-		public void Rotate(Vector3 e) { localEulerAngles = localEuler + e; }
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-		public void Rotate(Vector3 e, Space space) { Rotate(e); }
-		public void Rotate(float x, float y, float z, Space space) { Rotate(new Vector3(x, y, z)); }
-		public void Rotate(Vector3 axis, float angle) { Rotate(axis * angle); }
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			float a = angle * axis.z * Mathf.Deg2Rad;
-			Vector3 d = position - point;
-			position = point + new Vector3(d.x * Mathf.Cos(a) - d.y * Mathf.Sin(a), d.x * Mathf.Sin(a) + d.y * Mathf.Cos(a), d.z);
-			Rotate(axis * angle);
-		}
-		public void LookAt(Transform target) { }
-		public void LookAt(Vector3 target) { }
 
 		public Transform GetChild(int index)
 		{
@@ -455,16 +374,9 @@ namespace UnityEngine
 			child.transform.SetParent(this, false);
 			return child.transform;
 		}
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentValue) if (t == p) return true; return false; }
-		public void DetachChildren() { foreach (Transform c in children.ToArray()) c.SetParent(null); }
 		public int GetSiblingIndex() { return parentValue == null ? 0 : parentValue.children.IndexOf(this); }
-		public void SetSiblingIndex(int i) { if (parentValue == null) return; parentValue.children.Remove(this); parentValue.children.Insert(Math.Min(i, parentValue.children.Count), this); }
-		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 	}
-
-	public enum Space { World, Self }
 
 	public class Behaviour : Component
 	{
@@ -497,7 +409,6 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool awoken, started, onEnabled;
-		public bool useGUILayout = true;
 
 		internal override Component CloneFor(GameObject owner)
 		{
@@ -523,8 +434,6 @@ namespace UnityEngine
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Host.AddInvoke(this, methodName, time, repeatRate); }
 		public void CancelInvoke() { Host.invokes.RemoveAll(i => i.owner == this); }
 		public void CancelInvoke(string methodName) { Host.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
-		public bool IsInvoking() { return Host.invokes.Any(i => i.owner == this); }
-		public bool IsInvoking(string methodName) { return Host.invokes.Any(i => i.owner == this && i.method == methodName); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine, null); }
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
@@ -535,10 +444,8 @@ namespace UnityEngine
 			IEnumerator e = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
 			return Host.StartCoroutine(this, e, methodName);
 		}
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
 		public void StopCoroutine(string methodName) { foreach (Coroutine c in Host.coroutines.Where(c => c.owner == this && c.methodName == methodName)) c.done = true; }
 		public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in Host.coroutines.Where(c => c.owner == this && c.routine == routine)) c.done = true; }
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
 		public void StopAllCoroutines() { foreach (Coroutine c in Host.coroutines.Where(c => c.owner == this)) c.done = true; }
 
 		public static void print(object message) { Debug.Log(message); }

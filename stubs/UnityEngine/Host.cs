@@ -172,10 +172,8 @@ namespace UnityEngine
 			object w = c.waiting;
 			if (w == null) return true;
 			if (w is WaitForSeconds) return Time.timeValue >= c.resumeAt - 1e-6;
-			if (w is WaitForSecondsRealtime) return Time.unscaledTimeValue >= c.resumeAt - 1e-6;
 			if (w is WWW) return ((WWW)w).isDone;
 			if (w is Coroutine) return ((Coroutine)w).done;
-			if (w is CustomYieldInstruction) return !((CustomYieldInstruction)w).keepWaiting;
 			return true;
 		}
 
@@ -193,7 +191,6 @@ namespace UnityEngine
 				if (y is IEnumerator) { c.stack.Push((IEnumerator)y); continue; }
 				c.waiting = y;
 				if (y is WaitForSeconds) c.resumeAt = Time.timeValue + ((WaitForSeconds)y).seconds;
-				if (y is WaitForSecondsRealtime) c.resumeAt = Time.unscaledTimeValue + ((WaitForSecondsRealtime)y).seconds;
 				return;
 			}
 			c.done = true;
@@ -303,8 +300,6 @@ namespace UnityEngine
 			Deliver(a, message, Collider2(b));
 			Deliver(b, message, Collider2(a));
 		}
-		/// <summary>Delivers OnMouseDown / OnMouseUp to an object.</summary>
-		public static void Mouse(GameObject a, string message = "OnMouseDown") { Deliver(a, message, null); }
 
 		internal static Collider2D Collider2(GameObject g) { return g.GetComponent<Collider2D>() ?? g.AddComponent<BoxCollider2D>(); }
 		static Collider Collider3(GameObject g) { return g.GetComponent<Collider>() ?? g.AddComponent<BoxCollider>(); }

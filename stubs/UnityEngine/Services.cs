@@ -2,7 +2,6 @@
 // Debug, Resources (shipped data files; anything else a blank placeholder), WWW (no network), yield
 // instructions, attributes and the plain asset types.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -14,19 +13,16 @@ namespace UnityEngine
 	public static class Time
 	{
 		internal static double timeValue, unscaledTimeValue, levelLoadTime;
-		static float delta, unscaledDelta;
+		static float delta;
 		public static float timeScale = 1;
 		public static float fixedDeltaTime = Host.FrameTime;
 		public static int frameCount;
-		internal static void Reset() { timeValue = unscaledTimeValue = levelLoadTime = 0; delta = unscaledDelta = 0; timeScale = 1; frameCount = 0; fixedDeltaTime = Host.FrameTime; }
-		internal static void Advance(float dt) { unscaledDelta = dt; delta = dt * timeScale; timeValue += delta; unscaledTimeValue += dt; frameCount++; }
+		internal static void Reset() { timeValue = unscaledTimeValue = levelLoadTime = 0; delta = 0; timeScale = 1; frameCount = 0; fixedDeltaTime = Host.FrameTime; }
+		internal static void Advance(float dt) { delta = dt * timeScale; timeValue += delta; unscaledTimeValue += dt; frameCount++; }
 		public static float time { get { return (float)timeValue; } }
 		public static float deltaTime { get { return delta; } }
-		public static float unscaledTime { get { return (float)unscaledTimeValue; } }
-		public static float unscaledDeltaTime { get { return unscaledDelta; } }
 		public static float realtimeSinceStartup { get { return (float)unscaledTimeValue; } }
 		public static float timeSinceLevelLoad { get { return (float)(timeValue - levelLoadTime); } }
-		public static float fixedTime { get { return (float)timeValue; } }
 	}
 
 	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer, LinuxEditor, WebGLPlayer }
@@ -41,25 +37,15 @@ namespace UnityEngine
 		/// <summary>Recorded for the host.</summary>
 		public static readonly List<string> openedURLs = new List<string>();
 		public static bool quitRequested;
-		public static bool isEditor { get { return false; } }
-		public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
-		public static string version = "2.26";
-		public static string persistentDataPath { get { return Path.GetTempPath(); } }
-		public static string dataPath { get { return AppContext.BaseDirectory; } }
-		public static int targetFrameRate = 60;
-		public static bool runInBackground;
 		internal static void Reset() { loadedLevelNameValue = ""; platform = RuntimePlatform.LinuxPlayer; systemLanguage = SystemLanguage.English; openedURLs.Clear(); quitRequested = false; }
 		/// <summary>Host: names the scene being played.</summary>
 		public static void StartScene(string name) { loadedLevelNameValue = name; }
 
 		public static string loadedLevelName { get { return loadedLevelNameValue; } }
-		public static int loadedLevel { get { return Array.IndexOf(Host.BuildScenes, loadedLevelNameValue); } }
 		public static void LoadLevel(string name) { Debug.Log("LoadLevel " + name); Host.pendingScene = name; }
 		public static void LoadLevel(int index) { LoadLevel(Host.BuildScenes[index]); }
-		public static void LoadLevelAsync(string name) { LoadLevel(name); }
 		public static void OpenURL(string url) { openedURLs.Add(url); Debug.Log("OpenURL " + url); }
 		public static void Quit() { quitRequested = true; Debug.Log("Quit"); }
-		public static void CaptureScreenshot(string file) { }
 	}
 
 	public static class PlayerPrefs
@@ -103,8 +89,6 @@ namespace UnityEngine
 		}
 
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteKey(string key) { values.Remove(key); dirty = true; }
-		public static void DeleteAll() { values.Clear(); dirty = true; }
 		public static void SetInt(string key, int value) { values[key] = value; dirty = true; }
 		public static void SetFloat(string key, float value) { values[key] = value; dirty = true; }
 		public static void SetString(string key, string value) { values[key] = value ?? ""; dirty = true; }
@@ -119,10 +103,8 @@ namespace UnityEngine
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position, deltaPosition;
 		public TouchPhase phase;
-		public int tapCount;
 	}
 
 	public static class Input
@@ -133,7 +115,6 @@ namespace UnityEngine
 		public static Touch[] touchesValue = new Touch[0];
 		public static Vector3 mousePosition;
 		public static Vector3 acceleration;
-		public static bool multiTouchEnabled;
 		internal static void Reset() { held.Clear(); down.Clear(); up.Clear(); pressNext.Clear(); releaseNext.Clear(); touchesValue = new Touch[0]; mousePosition = Vector3.zero; acceleration = Vector3.zero; }
 		/// <summary>Host: presses a key from the next frame on.</summary>
 		public static void Press(KeyCode k) { pressNext.Add(k); }
@@ -151,10 +132,6 @@ namespace UnityEngine
 		public static bool GetKeyUp(KeyCode k) { return up.Contains(k); }
 		public static bool GetKey(string k) { return false; }
 		public static bool GetKeyDown(string k) { return false; }
-		public static bool GetMouseButton(int b) { return GetKey(KeyCode.Mouse0 + b); }
-		public static bool GetMouseButtonDown(int b) { return GetKeyDown(KeyCode.Mouse0 + b); }
-		public static bool GetMouseButtonUp(int b) { return GetKeyUp(KeyCode.Mouse0 + b); }
-		public static float GetAxis(string axis) { return 0; }
 		public static int touchCount { get { return touchesValue.Length; } }
 		public static Touch[] touches { get { return touchesValue; } }
 		public static Touch GetTouch(int i) { return touchesValue[i]; }
@@ -173,60 +150,29 @@ namespace UnityEngine
 		/// <summary>Every line logged, for the host to read; each also goes to standard output.</summary>
 		public static readonly List<string> lines = new List<string>();
 		public static void Log(object message) { string s = message == null ? "Null" : message.ToString(); lines.Add(s); Console.WriteLine(s); }
-		public static void Log(object message, Object context) { Log(message); }
-		public static void LogWarning(object message) { Log(message); }
-		public static void LogWarning(object message, Object context) { Log(message); }
 		public static void LogError(object message) { Log(message); }
-		public static void LogError(object message, Object context) { Log(message); }
-		public static void LogException(Exception e) { Log(e); }
-		public static void DrawLine(Vector3 a, Vector3 b) { }
-		public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-		public static void DrawRay(Vector3 a, Vector3 b) { }
-		public static void Break() { }
-		public static bool isDebugBuild { get { return false; } }
 	}
 
 	public class TextAsset : Object
 	{
 		public string text = "";
-		public byte[] bytes { get { return Encoding.UTF8.GetBytes(text); } }
 	}
 	public class Sprite : Object
 	{
 		public Texture2D texture;
 		public Rect rect;
-		public Bounds bounds;
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, rect = rect, name = texture == null ? "" : texture.name }; }
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) { return Create(texture, rect, pivot); }
 	}
-	public class AudioClip : Object { public float length = 1; }
+	public class AudioClip : Object { }
 	public class Texture : Object { public int width = 64, height = 64; }
 	public class Texture2D : Texture
 	{
-		Color[] pixels;
 		public Texture2D() { }
-		public Texture2D(int width, int height) { this.width = width; this.height = height; pixels = new Color[width * height]; }
-		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
-		public FilterMode filterMode;
-		public void SetPixel(int x, int y, Color c) { if (pixels != null) pixels[y * width + x] = c; }
-		public Color GetPixel(int x, int y) { return pixels == null ? Color.clear : pixels[y * width + x]; }
-		public void SetPixels(Color[] c) { pixels = (Color[])c.Clone(); }
-		public void SetPixels32(Color32[] c) { pixels = c.Select(x => (Color)x).ToArray(); }
-		public Color[] GetPixels() { return pixels == null ? new Color[0] : (Color[])pixels.Clone(); }
-		public void Apply() { }
-		public bool LoadImage(byte[] data) { return data != null && data.Length > 0; }
-		public byte[] EncodeToPNG() { return new byte[0]; }
+		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 	}
-	public enum TextureFormat { RGB24, RGBA32, ARGB32 }
-	public enum FilterMode { Point, Bilinear, Trilinear }
-	public class PhysicsMaterial2D : Object { public float friction = 0.4f, bounciness; }
-	public class Material : Object { public Color color = Color.white; public Shader shader; public Material() { } public Material(Material m) { color = m.color; } public Material(Shader s) { shader = s; } public void SetColor(string n, Color c) { color = c; } public void SetFloat(string n, float v) { } public float GetFloat(string n) { return 0; } }
-	public class Shader : Object { public static Shader Find(string n) { return new Shader { name = n }; } }
-	public class Font : Object { }
+	public class PhysicsMaterial2D : Object { }
 	public class GUISkin : Object { }
-	public class GUIStyle { }
-	public class RuntimeAnimatorController : Object { }
-	public class AnimationClip : Object { public float length = 1; }
 
 	public static class Resources
 	{
@@ -269,22 +215,10 @@ namespace UnityEngine
 			for (int i = 0; i < sheet.Length; i++) sheet[i] = Load<T>(path + "/" + path.Substring(path.LastIndexOf('/') + 1) + "_" + i);
 			return sheet;
 		}
-		public static Object[] LoadAll(string path) { return LoadAll<Object>(path); }
-		public static void UnloadUnusedAssets() { }
 	}
 
 	public class YieldInstruction { }
 	public class WaitForSeconds : YieldInstruction { public readonly float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
-	public class WaitForSecondsRealtime : YieldInstruction { public readonly float seconds; public WaitForSecondsRealtime(float seconds) { this.seconds = seconds; } }
-	public class WaitForEndOfFrame : YieldInstruction { }
-	public class WaitForFixedUpdate : YieldInstruction { }
-	public abstract class CustomYieldInstruction : IEnumerator
-	{
-		public abstract bool keepWaiting { get; }
-		public object Current { get { return null; } }
-		public bool MoveNext() { return keepWaiting; }
-		public void Reset() { }
-	}
 
 	/// <summary>No network here: a file:// URL is read from disk; any other request completes on the next frame with an error.</summary>
 	public class WWW : IDisposable
@@ -301,8 +235,6 @@ namespace UnityEngine
 		readonly int frame;
 		public Texture2D texture { get { return new Texture2D(64, 64); } }
 		public WWW(string url) : this(url, (WWWForm)null) { }
-		public WWW(string url, byte[] postData) : this(url, (WWWForm)null) { }
-		public WWW(string url, byte[] postData, Dictionary<string, string> headers) : this(url, (WWWForm)null) { }
 		public WWW(string url, WWWForm form)
 		{
 			this.url = url;
@@ -318,11 +250,8 @@ namespace UnityEngine
 			else error = "Cannot resolve destination host";
 		}
 		public bool isDone { get { return Time.frameCount > frame; } }
-		public float progress { get { return isDone ? 1 : 0; } }
-		public Dictionary<string, string> responseHeaders { get { return new Dictionary<string, string>(); } }
 		public void LoadImageIntoTexture(Texture2D t) { }
 		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
-		public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
 		public void Dispose() { }
 	}
 
@@ -331,28 +260,16 @@ namespace UnityEngine
 		public readonly Dictionary<string, string> fields = new Dictionary<string, string>();
 		public void AddField(string name, string value) { fields[name] = value; }
 		public void AddField(string name, int value) { fields[name] = value.ToString(); }
-		public void AddBinaryData(string name, byte[] data) { fields[name] = Convert.ToBase64String(data); }
-		public void AddBinaryData(string name, byte[] data, string file, string mime) { AddBinaryData(name, data); }
-		public Dictionary<string, string> headers { get { return new Dictionary<string, string>(); } }
-		public byte[] data { get { return Encoding.UTF8.GetBytes(string.Join("&", fields.Select(f => f.Key + "=" + f.Value))); } }
 	}
 
 	public static class Screen
 	{
 		public static int width = 1280, height = 720;
-		public static bool fullScreen;
-		public static int sleepTimeout;
-		public static ScreenOrientation orientation;
-		public static float dpi = 160;
 	}
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = LandscapeLeft }
-	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 
 	public static class SystemInfo
 	{
 		public static string deviceUniqueIdentifier = "host-device";
-		public static string deviceModel = "host";
-		public static string operatingSystem = "host";
 	}
 
 	public static class Handheld
@@ -364,12 +281,7 @@ namespace UnityEngine
 
 	public struct LayerMask
 	{
-		public int value;
 		public static int NameToLayer(string name) { int i = Array.IndexOf(Layers, name); return i; }
-		public static string LayerToName(int layer) { return layer >= 0 && layer < Layers.Length ? Layers[layer] : ""; }
-		public static int GetMask(params string[] names) { int m = 0; foreach (string n in names) { int l = NameToLayer(n); if (l >= 0) m |= 1 << l; } return m; }
-		public static implicit operator int(LayerMask m) { return m.value; }
-		public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
 		/// <summary>The project's layers, as the host names them.</summary>
 		public static string[] Layers = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "Player1", "Player2", "Balon", "Piso", "Porteria", "Poder", "Jugador", "Pies" };
 	}
@@ -377,25 +289,12 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-	[AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string t) { } }
-	[AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-	[AttributeUsage(AttributeTargets.Field)] public class TextAreaAttribute : Attribute { public TextAreaAttribute() { } public TextAreaAttribute(int a, int b) { } }
-	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Class, AllowMultiple = true)] public class SpaceAttribute : Attribute { public SpaceAttribute() { } public SpaceAttribute(float h) { } }
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
-	[AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)] public class DisallowMultipleComponent : Attribute { }
-	[AttributeUsage(AttributeTargets.Method)] public class ContextMenu : Attribute { public ContextMenu(string n) { } }
-	[AttributeUsage(AttributeTargets.Class)] public class AddComponentMenu : Attribute { public AddComponentMenu(string n) { } }
 }
 
 namespace UnityEngine.SceneManagement
 {
-	public struct Scene { public string name; public int buildIndex; }
 	public static class SceneManager
 	{
-		public static void LoadScene(string name) { Application.LoadLevel(name); }
-		public static void LoadScene(int index) { Application.LoadLevel(index); }
-		public static Scene GetActiveScene() { return new Scene { name = Application.loadedLevelName, buildIndex = Application.loadedLevel }; }
 	}
 }
 
@@ -409,10 +308,6 @@ namespace UnityEngine.Analytics
 		public static readonly List<KeyValuePair<string, IDictionary<string, object>>> events = new List<KeyValuePair<string, IDictionary<string, object>>>();
 		public static Gender gender = Gender.Unknown;
 		public static AnalyticsResult CustomEvent(string name, IDictionary<string, object> data) { events.Add(new KeyValuePair<string, IDictionary<string, object>>(name, data)); return AnalyticsResult.Ok; }
-		public static AnalyticsResult CustomEvent(string name) { return CustomEvent(name, null); }
-		public static AnalyticsResult CustomEvent(string name, Vector3 position) { return CustomEvent(name, null); }
 		public static AnalyticsResult SetUserGender(Gender g) { gender = g; return AnalyticsResult.Ok; }
-		public static AnalyticsResult SetUserBirthYear(int y) { return AnalyticsResult.Ok; }
-		public static AnalyticsResult SetUserId(string id) { return AnalyticsResult.Ok; }
 	}
 }

@@ -6,12 +6,12 @@ namespace UnityEngine
 {
 	public class RectTransform : Transform
 	{
-		public Vector2 anchoredPosition, sizeDelta, anchorMin, anchorMax, pivot, offsetMin, offsetMax;
+		public Vector2 anchoredPosition, sizeDelta;
 		public Rect rect { get { return new Rect(0, 0, sizeDelta.x, sizeDelta.y); } }
 		internal override Component CloneFor(GameObject owner) { RectTransform r = new RectTransform(); r.gameObjectValue = owner; r.anchoredPosition = anchoredPosition; r.sizeDelta = sizeDelta; return r; }
 	}
 	public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
-	public class Canvas : Behaviour { public int sortingOrder; public RenderMode renderMode; public Camera worldCamera; public string sortingLayerName = "Default"; }
+	public class Canvas : Behaviour { public RenderMode renderMode; public Camera worldCamera; }
 }
 
 namespace UnityEngine.Events
@@ -20,19 +20,16 @@ namespace UnityEngine.Events
 	{
 		readonly List<Action> listeners = new List<Action>();
 		public void AddListener(Action a) { listeners.Add(a); }
-		public void RemoveListener(Action a) { listeners.Remove(a); }
-		public void RemoveAllListeners() { listeners.Clear(); }
 		public void Invoke() { foreach (Action a in listeners.ToArray()) a(); }
 	}
 }
 
 namespace UnityEngine.UI
 {
-	public class Graphic : Behaviour { public Color color = Color.white; public bool raycastTarget = true; public RectTransform rectTransform { get { return GetComponent<RectTransform>(); } } }
-	public class Text : Graphic { public string text = ""; public int fontSize = 14; public Font font; }
-	public class Image : Graphic { public Sprite sprite, overrideSprite; public float fillAmount = 1; public bool preserveAspect; }
-	public class RawImage : Graphic { public Texture texture; }
-	public class Selectable : Behaviour { public bool interactable = true; }
+	public class Graphic : Behaviour { }
+	public class Text : Graphic { public string text = ""; }
+	public class Image : Graphic { public Sprite sprite; }
+	public class Selectable : Behaviour { }
 	public class Button : Selectable
 	{
 		public class ButtonClickedEvent : Events.UnityEvent { }
@@ -42,9 +39,6 @@ namespace UnityEngine.UI
 	public class ScrollRect : Behaviour
 	{
 		public RectTransform content;
-		public Vector2 normalizedPosition, velocity;
-		public float horizontalNormalizedPosition, verticalNormalizedPosition;
-		public bool horizontal = true, vertical = true;
+		public Vector2 velocity;
 	}
-	public class Slider : Selectable { public float value, minValue, maxValue = 1; }
 }
