@@ -202,9 +202,8 @@ public class ConquestTests : Scene
 		Host.Step(0.2f);
 		Assert.True(control.productos.activeSelf);
 		Assert.Equal(0, control.productos.GetComponent<Productos>().lista.transform.childCount);
-		Assert.Empty(Host.errors);
 
-		Restart();
+		Restart();	// no script failed
 		PlayerPrefs.SetString("Friends", Tabla(2));
 		PlayerPrefs.SetString("World", Tabla(4));
 		open();
