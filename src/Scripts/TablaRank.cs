@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class TablaRanks : MonoBehaviour {
+public class TablaRank : MonoBehaviour {
 
     public Transform barra;
     private float posX, pading, posBarraX;

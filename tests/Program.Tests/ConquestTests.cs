@@ -1,4 +1,5 @@
 // Jobs 31 (conquest map), 33 (Facebook, never signed in) and 34 (leaderboards), then the rules they rest on.
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -170,6 +171,21 @@ public class ConquestTests : Scene
 		Host.Step(0.1f);
 		Assert.Equal(0, hex.players.transform.childCount);
 		Assert.Equal(4, FB.calls.Count(c => c.StartsWith("Login")));
+
+		// a synced friend's pin, tapped twice, opens the friend's avatar in the synced colours, also on a phone whose language writes decimals with a comma
+		PlayerPrefs.SetString("jAvatar", "[{\"id\":\"55\",\"level\":\"7\",\"colorPiel\":\"0.5,0.25,1\"}]");
+		Pin pin = Host.Spawn<Pin>();
+		pin.hex = hex;
+		pin.face = pin.gameObject.AddComponent<NuestroFacebook>();
+		pin.faceId = "55";
+		Host.Frame();
+		pin.SendMessage("uBtnBack");
+		pin.SendMessage("uBtnBack");
+		CultureInfo cultura = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("es-ES");
+		Host.Frame();
+		CultureInfo.CurrentCulture = cultura;
+		Assert.Equal(new Color(0.5f, 0.25f, 1f), GameObject.Find("PopAvatar").GetComponent<AvatarFacebook>().cara.color);
 		Assert.Empty(Host.errors);
 	}
 

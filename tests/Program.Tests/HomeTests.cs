@@ -195,7 +195,7 @@ public class HomeTests : Scene
 		home.dRank();
 		GameObject ranks = GameObject.Find("Ranks");
 		Assert.Single(Host.Objects(), o => o.name == "Ranks");
-		TablaRanks tabla = ranks.GetComponent<TablaRanks>();
+		TablaRank tabla = ranks.GetComponent<TablaRank>();
 		Host.Step(0.1f);
 		Transform fila = ranks.transform.GetChild(5);
 		Assert.Equal(("0030", "reserve"), (fila.GetChild(0).GetComponent<tk2dTextMesh>().text, fila.GetChild(1).GetComponent<tk2dTextMesh>().text));

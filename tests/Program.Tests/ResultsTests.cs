@@ -153,7 +153,7 @@ public class ResultsTests : Scene
 		Assert.Equal("estrellaOn", cara.s1.sprite.name);
 		cara.uSikp();
 
-		PlayerPrefs.SetInt("vida", 1);
+		PlayerPrefs.SetInt("vida", 0);
 		r = Partido(0, 2);
 		Assert.Equal(1, r.jgames.getPerdidos(3));
 		Assert.Equal(2, r.jgames.getGanados(3));
@@ -162,7 +162,7 @@ public class ResultsTests : Scene
 		Assert.Equal(Texto("alerts", "lives"), DialogManager.Instance.open.message);
 		DialogManager.Instance.Answer(true);
 		Assert.Equal(new[] { "lives" }, InAppStore.requested);
-		Assert.Equal(1, PlayerPrefs.GetInt("vida"));
+		Assert.Equal(0, PlayerPrefs.GetInt("vida"));
 		r.uHome();
 		Host.Frame();
 		Assert.Equal("Home", Application.loadedLevelName);

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 using SimpleJSON;
 
 public class AvatarFacebook : MonoBehaviour {
@@ -24,7 +25,7 @@ public class AvatarFacebook : MonoBehaviour {
         {
             jAvatar = JSONNode.Parse(PlayerPrefs.GetString("jAvatar"));
 
-            if (jAvatar.ToString().Length > 0)
+            if (jAvatar != null && jAvatar.ToString().Length > 0)
             {
                 print("Entrando al json " + jAvatar.ToString());
                 for (int j = 0; j < jAvatar.Count; j++)
@@ -48,7 +49,7 @@ public class AvatarFacebook : MonoBehaviour {
                             string stringpte = (string)jsonObj["colorPiel"];
                             string[] rgbSplitpte = stringpte.Split(',');                           
 
-                            Color sombraPiel = new Color(float.Parse(rgbSplitpte[0]), float.Parse(rgbSplitpte[1]), float.Parse(rgbSplitpte[2]));
+                            Color sombraPiel = new Color(float.Parse(rgbSplitpte[0], CultureInfo.InvariantCulture), float.Parse(rgbSplitpte[1], CultureInfo.InvariantCulture), float.Parse(rgbSplitpte[2], CultureInfo.InvariantCulture));
                             cara.color = sombraPiel;
                         }
 
@@ -56,7 +57,7 @@ public class AvatarFacebook : MonoBehaviour {
                         { 
                             string stringcab = (string)jsonObj["colorCabello"];
                             string[] rgbSplitcab = stringcab.Split(',');
-                            Color colorCabello = new Color(float.Parse(rgbSplitcab[0]), float.Parse(rgbSplitcab[1]), float.Parse(rgbSplitcab[2]));
+                            Color colorCabello = new Color(float.Parse(rgbSplitcab[0], CultureInfo.InvariantCulture), float.Parse(rgbSplitcab[1], CultureInfo.InvariantCulture), float.Parse(rgbSplitcab[2], CultureInfo.InvariantCulture));
                             cabello.color = colorCabello;
                         }
 
@@ -64,7 +65,7 @@ public class AvatarFacebook : MonoBehaviour {
                         {
                             string stringojos = (string)jsonObj["colorOjos"];
                             string[] rgbSplitojos = stringojos.Split(',');
-                            Color colorOjos = new Color(float.Parse(rgbSplitojos[0]), float.Parse(rgbSplitojos[1]), float.Parse(rgbSplitojos[2]));
+                            Color colorOjos = new Color(float.Parse(rgbSplitojos[0], CultureInfo.InvariantCulture), float.Parse(rgbSplitojos[1], CultureInfo.InvariantCulture), float.Parse(rgbSplitojos[2], CultureInfo.InvariantCulture));
                             ojos.color = colorOjos;
                         }
                        

@@ -20,10 +20,10 @@ public class Blockes : MonoBehaviour {
 		candado.transform.localScale = new Vector2(candado.transform.localScale.x - 0.1f,candado.transform.localScale.y - 0.1f);
 	}
 	public void Bloque (tk2dUIItem boton){
+		candado.transform.localScale = new Vector2(candado.transform.localScale.x + 0.1f,candado.transform.localScale.y + 0.1f);
 		if (scroll.scrollDrag) {
 			return;
 		}
-		candado.transform.localScale = new Vector2(candado.transform.localScale.x + 0.1f,candado.transform.localScale.y + 0.1f);
 		if (popup.activeInHierarchy) {
 			popup.SetActive(false);
 		} else {

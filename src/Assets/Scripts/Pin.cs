@@ -41,6 +41,8 @@ public class Pin : MonoBehaviour {
 		WWW www = new WWW(url);
 		// Wait until it has finished downloading.
 		yield return www;
+		if (www.error != null)
+			yield break;
 
 		Sprite sprite = new Sprite ();
 		sprite = Sprite.Create (www.texture,new Rect(0,0,50,50),new Vector2(.5f,.5f));

@@ -72,6 +72,8 @@ public class BotonProducto : MonoBehaviour {
 	IEnumerator getPicture(string url, SpriteRenderer spritex){
 		WWW www = new WWW(url);
 		yield return www;
+		if (www.error != null)
+			yield break;
 		Sprite sprite = new Sprite();
 		sprite = Sprite.Create(www.texture, new Rect(0, 0, 50, 50), new Vector2(0.5f, 0.5f), 100);
 		spritex.sprite = sprite;

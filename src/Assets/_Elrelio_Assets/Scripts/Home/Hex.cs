@@ -237,6 +237,8 @@ public class Hex : MonoBehaviour {
 		WWW www = new WWW (url);
 
 		yield return www;
+		if (www.error != null)
+			yield break;
 
 		Sprite sprite = new Sprite ();
 

@@ -583,13 +583,13 @@ public class Resultados : MonoBehaviour
                 } else {
                     jugador.transform.GetChild (3).GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite> ("FinalSoccer/Seleccion/Golpeados/" + propJ.id);
                 }
-                if (PlayerPrefs.GetInt ("BootsSelected") > 0 && jugador.tag == "Jugador1") {
-                    jugador.transform.GetChild (4).GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite> ("TachonesMedianos/" + PlayerPrefs.GetInt ("BootsSelected"));
-                    jugador.transform.GetChild (5).GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite> ("TachonesMedianos/" + PlayerPrefs.GetInt ("BootsSelected"));
-                } else {
-                    jugador.transform.GetChild (4).GetComponent<SpriteRenderer> ().sprite = piezasJugador [4];
-                    jugador.transform.GetChild (5).GetComponent<SpriteRenderer> ().sprite = piezasJugador [5];
-                }
+            }
+            if (PlayerPrefs.GetInt ("BootsSelected") > 0 && jugador.tag == "Jugador1") {
+                jugador.transform.GetChild (4).GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite> ("TachonesMedianos/" + PlayerPrefs.GetInt ("BootsSelected"));
+                jugador.transform.GetChild (5).GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite> ("TachonesMedianos/" + PlayerPrefs.GetInt ("BootsSelected"));
+            } else {
+                jugador.transform.GetChild (4).GetComponent<SpriteRenderer> ().sprite = piezasJugador [4];
+                jugador.transform.GetChild (5).GetComponent<SpriteRenderer> ().sprite = piezasJugador [5];
             }
         }
 
@@ -700,7 +700,7 @@ public class Resultados : MonoBehaviour
                 SMGameEnvironment.Instance.SceneManager.LoadScreen("Game");
 
             } else {
-                if (PlayerPrefs.GetInt ("vida") > 1) {
+                if (PlayerPrefs.GetInt ("vida") >= 1) {
                     FlurryManager.logEvent ("Reinicio Juego vs ", new System.Collections.Hashtable { { "Nombre", jsonPlayers.getNombre (PlayerPrefs.GetInt ("idComputer")) } });
 
 
@@ -799,6 +799,8 @@ public class Resultados : MonoBehaviour
             }
         }
 
+        contrincantes = 0;
+        jugadoresDisponibles = 0;
         for (int x = 1; x < jsonPlayers.totalPlayers; x++) {
             if (PlayerPrefs.GetInt ("Master") >= jsonPlayers.getLevelToUnlock (x)) {
                 if (PlayerPrefs.GetInt ("Desarrolladores") == 0) {

@@ -62,6 +62,8 @@ public class fbUpdateConquest : MonoBehaviour
 	{
 		WWW www = new WWW(url);
 		yield return www;
+		if (www.error != null)
+			yield break;
 		Sprite sprite = new Sprite();
 		sprite =Sprite.Create (www.texture, new Rect (0F, 0F, 50, 50), new Vector2 (0.5f, 0.5f), 100.0F);
 		spritex.sprite = sprite;

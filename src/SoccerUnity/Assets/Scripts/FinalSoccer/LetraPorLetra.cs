@@ -31,6 +31,7 @@ public class LetraPorLetra : MonoBehaviour {
     public void RunAnimation(string newText, int paso)
     {       
         StopCoroutine("TypeText");
+        StopCoroutine("AnimarPiojo");
         stop = false;
         texto = string.Empty;
         texto = newText;
