@@ -60,6 +60,7 @@ public class BoostTests : MatchScene
 		Assert.Equal((false, 1f), (store.gameObject.activeSelf, Time.timeScale));
 		SimpleJSON.JSONNode stock = SimpleJSON.JSON.Parse(PlayerPrefs.GetString("Consumibles"))["data"]["Consumibles"];
 		Assert.Equal(("0", "2", "2"), (stock[0]["Stock"].Value, stock[1]["Stock"].Value, stock[6]["Stock"].Value));
+		Assert.Equal(("0", "8"), (stock[3]["Stock"].Value, stock[3]["Paquetes"][3]["Cantidad"].Value)); // the first run's data as meant: every boost with its stock and packs
 		Assert.NotNull(GameObject.Find("Portero(Clone)"));
 		Assert.True(p1.inmune);
 		Assert.Equal(p1.transform, GameObject.Find("Escudo(Clone)").transform.parent);

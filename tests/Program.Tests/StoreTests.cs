@@ -223,6 +223,23 @@ public class StoreTests : Scene
 		Assert.Empty(Host.errors);
 	}
 
+	[Fact]
+	public void Stores_WithNoTutorialObjectTheLockerAndCharacterStoreStillOpen()
+	{
+		Home(5, 800);
+		Host.Spawn<GestorDeCompras>("Compras");
+		Object.Destroy(GameObject.FindWithTag("Tutorial"));
+		BtnStore button = Host.Spawn<BtnStore>();
+		Host.Step(0.1f);
+		button.GetComponent<tk2dUIItem>().Press();
+		Locker locker = GameObject.Find("Locker").GetComponent<Locker>();
+		Host.Step(0.1f);
+		Assert.Equal("01/117", locker.txtPlayers.text);
+		CharacterSelect store = CharacterStore();
+		Assert.Equal(-10, store.btnSpeed.transform.localPosition.z);
+		Assert.Empty(Host.errors);
+	}
+
 	/// <summary>A pop-up's back button, as the pop-up prefab holds it, tapped.</summary>
 	static void Back(GameObject popUp)
 	{

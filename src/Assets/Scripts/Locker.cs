@@ -54,7 +54,7 @@ public class Locker : MonoBehaviour {
 			objTuto = GameObject.FindGameObjectWithTag("Tutorial");
 			if(objTuto)
 				tuto = objTuto.GetComponent<Tutorial>();
-			if(tuto.getPaso(8)==0){
+			if(tuto && tuto.getPaso(8)==0){
 				alerta = Instantiate(Resources.Load<GameObject> ("Tutorial/TestTutoVs")) as GameObject;
 				alerta.GetComponent<BoxCollider>().enabled = true;
 				alerta.transform.Find("txtInstruccion").GetComponent<LetraPorLetra>().RunAnimation("touch here to enter to the skills and players store",8);

@@ -158,7 +158,7 @@ public class CharacterSelect : MonoBehaviour
 				tuto = objTuto.GetComponent<Tutorial> ();
 			}
 
-			if (tuto.getPaso (9) == 0) {
+			if (tuto && tuto.getPaso (9) == 0) {
 				alerta = Instantiate (Resources.Load<GameObject> ("Tutorial/TestTutoVs")) as GameObject;
 				alerta.GetComponent<BoxCollider> ().enabled = true;
 				alerta.transform.Find ("txtInstruccion").GetComponent<LetraPorLetra> ().RunAnimation ("touch here to buy this skill", 9);
