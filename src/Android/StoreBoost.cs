@@ -282,7 +282,7 @@ public class StoreBoost : MonoBehaviour {
 		for (int i = 0; i < jConsumible.Count; i++) {
 			JSONNode temp = jConsumible[i];
 			if (id == temp ["Id"].AsInt) {
-				nombre = temp ["Nombre"].ToString();
+				nombre = temp ["Nombre"].Value;
 				i = jConsumible.Count;
 			}
 		}

@@ -76,7 +76,7 @@ public class Stores : MonoBehaviour {
         //Destruir tutorial
         objTuto = GameObject.FindGameObjectWithTag("popTuto");
         mano = GameObject.FindGameObjectWithTag("mano");
-        if(objTuto) {
+        if(mano) {
             DestroyObject(mano);
         }
         if(objTuto) {

@@ -55,7 +55,7 @@ public class StoreTests : Scene
 		Assert.Contains("{\"Id\":\"1\",\"Speed\":\"2\"", PlayerPrefs.GetString("jsonPlayers"));
 		Assert.Equal(2, PlayerPrefs.GetInt("PlayersCompradas"));
 		Assert.Equal((6, 5000 - 450 + 62), (PlayerPrefs.GetInt("Master"), PlayerPrefs.GetInt("Points"))); // the purchase levels Master up, which pays 62
-		Assert.Equal(("owned", "$600", "2/10"), (store.txtPlayerPrecio.text, store.txtSpeedPrecio.text, store.txtSpeedProgreso.text));
+		Assert.Equal(("owned", "$600", "02/10"), (store.txtPlayerPrecio.text, store.txtSpeedPrecio.text, store.txtSpeedProgreso.text));
 
 		PlayerPrefs.SetInt("Master", 200);
 		PlayerPrefs.SetInt("Points", 100000);
@@ -64,7 +64,7 @@ public class StoreTests : Scene
 		Assert.Contains("{\"Id\":\"1\",\"Speed\":\"10\"", PlayerPrefs.GetString("jsonPlayers"));
 		int points = PlayerPrefs.GetInt("Points");
 		Press(store, "buyKick");
-		Assert.Equal(("2/10", points - 400), (store.txtKickProgreso.text, PlayerPrefs.GetInt("Points")));
+		Assert.Equal(("02/10", points - 400), (store.txtKickProgreso.text, PlayerPrefs.GetInt("Points")));
 
 		Press(store, "comprar");
 		Host.Step(0.02f);
@@ -328,9 +328,9 @@ public class StoreTests : Scene
 		characters = CharacterStore();
 		Press(characters, "buySpeed");
 		int points = PlayerPrefs.GetInt("Points");
-		Assert.Equal("4/10", characters.txtSpeedProgreso.text);
+		Assert.Equal("04/10", characters.txtSpeedProgreso.text);
 		Press(characters, "buySpeed");
-		Assert.Equal(("4/10", points), (characters.txtSpeedProgreso.text, PlayerPrefs.GetInt("Points")));
+		Assert.Equal(("04/10", points), (characters.txtSpeedProgreso.text, PlayerPrefs.GetInt("Points")));
 		Assert.Equal("20", characters.transform.FindChild("candado").GetComponent<Candado>().txtLvlUnlock.text);
 		Assert.Empty(Host.errors);
 	}

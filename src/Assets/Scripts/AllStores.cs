@@ -67,7 +67,7 @@ public class AllStores : MonoBehaviour {
 		foreach (JSONNode node in character["data"].Childs) {
 			consumible.Add (node);
 		}
-		json ["data"] ["Jugadores"] = consumible;
+		json ["data"] ["Consumibles"] = consumible;
 		PlayerPrefs.SetString ("Consumibles", json.ToString ());
 	}
 	private void saveJson(){

@@ -202,6 +202,7 @@ public class Metricas : MonoBehaviour
 				if (pauseStatus) {//if it's pausing, register the session
 						print ("Estado del Juego BackGround");
 						StartCoroutine (RegistrarSession (fecha));
+						PlayerPrefs.SetString ("Fecha", fecha.ToString ("yyyy-MM-dd HH:mm:ss"));
 				} else {//resuming, register the session again
 						if (inicia) {//Si ya corrio el metodo start
 								print ("Estado del Juego Regresa");

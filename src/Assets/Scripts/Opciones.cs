@@ -303,7 +303,7 @@ public class Opciones : MonoBehaviour {
 	}
 	public void uBack(){
 		if (efectos != PlayerPrefs.GetInt ("SoundEffects")) {
-			if (efectos == 1) {
+			if (PlayerPrefs.GetInt ("SoundEffects") == 1) {
 				FlurryManager.logEvent ("Prendio Efectos");
 				UnityEngine.Analytics.Analytics.CustomEvent("Prendio_Efectos",new Dictionary<string, object>(){});
 			} else {
@@ -312,7 +312,7 @@ public class Opciones : MonoBehaviour {
 			}
 		}
 		if (musica != PlayerPrefs.GetInt ("SoundMusic")) {
-			if (musica == 1) {
+			if (PlayerPrefs.GetInt ("SoundMusic") == 1) {
 				FlurryManager.logEvent ("Prendio Musica");
 				UnityEngine.Analytics.Analytics.CustomEvent("Prendio_Musica",new Dictionary<string, object>(){});
 			} else {
@@ -321,7 +321,7 @@ public class Opciones : MonoBehaviour {
 			}
 		}
 		if (vibrar != PlayerPrefs.GetInt ("Vibrar")) {
-			if (vibrar == 1) {
+			if (PlayerPrefs.GetInt ("Vibrar") == 1) {
 				FlurryManager.logEvent ("Prendio Prendio");
 				UnityEngine.Analytics.Analytics.CustomEvent("Prendio_Prendio",new Dictionary<string, object>(){});
 			} else {

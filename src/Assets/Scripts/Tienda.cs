@@ -45,7 +45,9 @@ public class Tienda : MonoBehaviour {
 	public void dshowPopUp(){
 		btnMasEspampa.sprite = sMasOn;
 		sFoto.clip = clipFoto;
-		sFoto.Play();
+		if(PlayerPrefs.GetInt("SoundEffects")==1){
+			sFoto.Play();
+		}
 
 	}
 	public void UpshowPopUp(){
@@ -55,7 +57,9 @@ public class Tienda : MonoBehaviour {
 
 	public void dBack(){
 		sFoto.clip = clipBack;
-		sFoto.Play();
+		if(PlayerPrefs.GetInt("SoundEffects")==1){
+			sFoto.Play();
+		}
 		btnBack.sprite = sBackOn;
 	}
 	public void Back(){
@@ -71,7 +75,9 @@ public class Tienda : MonoBehaviour {
 
 	public void dBalon(){
 		sFoto.clip = sRebote;
-		sFoto.Play();
+		if(PlayerPrefs.GetInt("SoundEffects")==1){
+			sFoto.Play();
+		}
 		btnMasBalon.sprite = sMasOn;
 	}
 	public void Balon(){

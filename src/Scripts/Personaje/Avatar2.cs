@@ -100,13 +100,6 @@ public class Avatar2 : MonoBehaviour
 
     public void  Aceptar()
     {
-		StartCoroutine(metricas.PlayerProfile(genero));
-		if(genero == "Mujer"){
-			Analytics.SetUserGender(Gender.Female);
-		}else{
-			Analytics.SetUserGender(Gender.Male);
-		}
-
         if (!PlayerPrefs.HasKey("Avatar1") && !PlayerPrefs.HasKey("Avatar") && movimiento <= 1)
         {
             DialogManager.Instance.ShowSubmitDialog((string)Idioma.instance.idioma["alerts"]["attention"],
@@ -118,6 +111,13 @@ public class Avatar2 : MonoBehaviour
            
           return;
         }
+
+		StartCoroutine(metricas.PlayerProfile(genero));
+		if(genero == "Mujer"){
+			Analytics.SetUserGender(Gender.Female);
+		}else{
+			Analytics.SetUserGender(Gender.Male);
+		}
 
         PlayerPrefs.SetString("Avatar1", "avatar");
         if (Application.loadedLevelName != "Home"){

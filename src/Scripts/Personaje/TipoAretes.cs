@@ -58,7 +58,7 @@ public class TipoAretes : MonoBehaviour
 
     public void minScale(tk2dUIItem boton)
     {
-        boton.gameObject.transform.localScale = new Vector3(gameObject.transform.localScale.x - 0.1f, gameObject.transform.localScale.y - 0.1f, gameObject.transform.localScale.z);
+        boton.gameObject.transform.localScale = new Vector3(boton.gameObject.transform.localScale.x - 0.1f, boton.gameObject.transform.localScale.y - 0.1f, boton.gameObject.transform.localScale.z);
     }
 
 
@@ -87,7 +87,7 @@ public class TipoAretes : MonoBehaviour
 
         }
 
-        boton.gameObject.transform.localScale = new Vector3(gameObject.transform.localScale.x + 0.1f, gameObject.transform.localScale.y + 0.1f, gameObject.transform.localScale.z);
+        boton.gameObject.transform.localScale = new Vector3(boton.gameObject.transform.localScale.x + 0.1f, boton.gameObject.transform.localScale.y + 0.1f, boton.gameObject.transform.localScale.z);
         SoundManager.PlaySFX("playerline");
         avatar.ContarMovimiento();
     }
@@ -109,7 +109,7 @@ public class TipoAretes : MonoBehaviour
             setTipo(index);
         }
 
-        boton.gameObject.transform.localScale = new Vector3(gameObject.transform.localScale.x + 0.1f, gameObject.transform.localScale.y + 0.1f, gameObject.transform.localScale.z);
+        boton.gameObject.transform.localScale = new Vector3(boton.gameObject.transform.localScale.x + 0.1f, boton.gameObject.transform.localScale.y + 0.1f, boton.gameObject.transform.localScale.z);
         SoundManager.PlaySFX("playerline");
         avatar.ContarMovimiento();
     }

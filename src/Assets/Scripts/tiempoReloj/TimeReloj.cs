@@ -84,7 +84,7 @@ public class TimeReloj : MonoBehaviour {
 			PlayerPrefs.SetInt("vida",costo);
 			
 		}
-		PlayerPrefs.SetString("timepoPerdio",DateTime.Now.ToString());
+		PlayerPrefs.SetString("timepoPerdio",DateTime.Parse(PlayerPrefs.GetString("timepoPerdio")).AddMinutes(NumMinutos).ToString());
 		
 	}
 

@@ -115,6 +115,8 @@ public class GoldenGoal : MonoBehaviour {
 
 	void uBuy ()
 	{
+		btnBuy.localScale = new Vector2(1,1);
+
 		if (PlayerPrefs.GetInt ("Points") >= precio) {
 			marcador.GoldeOro ();
 

@@ -857,12 +857,12 @@ public class CharacterSelect : MonoBehaviour
 			btnHealth.gameObject.SetActive (true);
 		}
 
-		txtSpeedProgreso.text = string.Format ("{0:00}", (prop.speed + "/10"));
-		txtKickProgreso.text = string.Format ("{0:00}", (prop.kick + "/10"));
-		txtJumpProgreso.text = string.Format ("{0:00}", (prop.jump + "/10"));
-		txtPowerProgreso.text = string.Format ("{0:00}", (prop.power + "/10"));
-		txtPunchProgreso.text = string.Format ("{0:00}", (prop.punch + "/10"));
-		txtHealthProgreso.text = string.Format ("{0:00}", (prop.health + "/10"));
+		txtSpeedProgreso.text = string.Format ("{0:00}", prop.speed) + "/10";
+		txtKickProgreso.text = string.Format ("{0:00}", prop.kick) + "/10";
+		txtJumpProgreso.text = string.Format ("{0:00}", prop.jump) + "/10";
+		txtPowerProgreso.text = string.Format ("{0:00}", prop.power) + "/10";
+		txtPunchProgreso.text = string.Format ("{0:00}", prop.punch) + "/10";
+		txtHealthProgreso.text = string.Format ("{0:00}", prop.health) + "/10";
 
 		speedBar.localScale = new Vector2 (1 - prop.speed / 10.0f, 1);
 		kickBar.localScale = new Vector2 (1 - prop.kick / 10.0f, 1);

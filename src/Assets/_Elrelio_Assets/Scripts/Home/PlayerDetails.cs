@@ -32,7 +32,7 @@ public class PlayerDetails : MonoBehaviour {
 		txtNombre.text = prop.nombre;
 		txtPais.text = (string)Idioma.instance.idioma ["countries"] [prop.nombrePais];
 		imgBandera.sprite = Resources.Load<Sprite> ("Home/Banderas/" + prop.pais);
-		txtSkills.text = string.Format ("{0:00}", prop.speed + prop.kick + prop.jump + prop.power + prop.punch + prop.health + "/60");
+		txtSkills.text = string.Format ("{0:00}", prop.speed + prop.kick + prop.jump + prop.power + prop.punch + prop.health) + "/60";
 		txtNivel.text = string.Format ("{0:000}", level);
 
 		if (estrellas == 3) {
