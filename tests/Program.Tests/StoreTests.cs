@@ -55,7 +55,7 @@ public class StoreTests : Scene
 		Assert.Contains("{\"Id\":\"1\",\"Speed\":\"2\"", PlayerPrefs.GetString("jsonPlayers"));
 		Assert.Equal(2, PlayerPrefs.GetInt("PlayersCompradas"));
 		Assert.Equal((6, 5000 - 450 + 62), (PlayerPrefs.GetInt("Master"), PlayerPrefs.GetInt("Points"))); // the purchase levels Master up, which pays 62
-		Assert.Equal(("owned", "$600", "2/10"), (store.txtPlayerPrecio.text, store.txtSpeedPrecio.text, store.txtSpeedProgreso.text));
+		Assert.Equal(("owned", "$600", "02/10"), (store.txtPlayerPrecio.text, store.txtSpeedPrecio.text, store.txtSpeedProgreso.text));
 
 		PlayerPrefs.SetInt("Master", 200);
 		PlayerPrefs.SetInt("Points", 100000);
@@ -64,7 +64,7 @@ public class StoreTests : Scene
 		Assert.Contains("{\"Id\":\"1\",\"Speed\":\"10\"", PlayerPrefs.GetString("jsonPlayers"));
 		int points = PlayerPrefs.GetInt("Points");
 		Press(store, "buyKick");
-		Assert.Equal(("2/10", points - 400), (store.txtKickProgreso.text, PlayerPrefs.GetInt("Points")));
+		Assert.Equal(("02/10", points - 400), (store.txtKickProgreso.text, PlayerPrefs.GetInt("Points")));
 
 		Press(store, "comprar");
 		Host.Step(0.02f);
@@ -223,6 +223,23 @@ public class StoreTests : Scene
 		Assert.Empty(Host.errors);
 	}
 
+	[Fact]
+	public void Stores_WithNoTutorialObjectTheLockerAndCharacterStoreStillOpen()
+	{
+		Home(5, 800);
+		Host.Spawn<GestorDeCompras>("Compras");
+		Object.Destroy(GameObject.FindWithTag("Tutorial"));
+		BtnStore button = Host.Spawn<BtnStore>();
+		Host.Step(0.1f);
+		button.GetComponent<tk2dUIItem>().Press();
+		Locker locker = GameObject.Find("Locker").GetComponent<Locker>();
+		Host.Step(0.1f);
+		Assert.Equal("01/117", locker.txtPlayers.text);
+		CharacterSelect store = CharacterStore();
+		Assert.Equal(-10, store.btnSpeed.transform.localPosition.z);
+		Assert.Empty(Host.errors);
+	}
+
 	/// <summary>A pop-up's back button, as the pop-up prefab holds it, tapped.</summary>
 	static void Back(GameObject popUp)
 	{
@@ -311,9 +328,9 @@ public class StoreTests : Scene
 		characters = CharacterStore();
 		Press(characters, "buySpeed");
 		int points = PlayerPrefs.GetInt("Points");
-		Assert.Equal("4/10", characters.txtSpeedProgreso.text);
+		Assert.Equal("04/10", characters.txtSpeedProgreso.text);
 		Press(characters, "buySpeed");
-		Assert.Equal(("4/10", points), (characters.txtSpeedProgreso.text, PlayerPrefs.GetInt("Points")));
+		Assert.Equal(("04/10", points), (characters.txtSpeedProgreso.text, PlayerPrefs.GetInt("Points")));
 		Assert.Equal("20", characters.transform.FindChild("candado").GetComponent<Candado>().txtLvlUnlock.text);
 		Assert.Empty(Host.errors);
 	}
