@@ -45,6 +45,7 @@ public class ConquestTests : Scene
 	{
 		FirstRun();
 		PlayerPrefs.SetInt("Master", 5);
+		PlayerPrefs.SetInt("BootsSelected", 3);
 		PlayerPrefs.SetInt("ConquistaSiguienteV1", 1);
 		PlayerPrefs.SetString("Avance", "{\"data\":{\"Avance\":[{\"Id\":\"7\",\"Stars\":\"3\"},{\"Id\":\"1\",\"Stars\":\"1\"}]}}");
 		HomeData();
@@ -57,8 +58,9 @@ public class ConquestTests : Scene
 		Assert.True(kike.candado.gameObject.activeSelf);
 		Assert.Equal("32", kike.candado.txtLvlUnlock.text);
 		Assert.Equal(new Color(0.3f, 0.3f, 0.3f, 1f), kike.loadCharacter.transform.GetChild(0).GetComponent<SpriteRenderer>().color);
-		// the opponent's rig does not wear the player's avatar (idPlayer 0)
+		// the opponent's rig does not wear the player's avatar (idPlayer 0), nor his boots
 		Assert.Null(chuy.loadCharacter.GetComponent<LoadAvatar>().ojos.sprite);
+		Assert.Equal("1_4", bin.loadCharacter.transform.GetChild(4).GetComponent<SpriteRenderer>().sprite?.name);
 
 		kike.PressUp();
 		Assert.Equal("Attention!", DialogManager.Instance.open.title);

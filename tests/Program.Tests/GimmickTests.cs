@@ -126,6 +126,7 @@ public class GimmickTests : MatchScene
 		Restart(); Game(68);
 		Assert.NotNull(Spawned("Unicos/Dracula/ataud"));
 		Assert.False(p2.activeSelf);
+		Host.Collide(balon, new GameObject("LimiteIzquierdo"));	// the ball off a side wall while he waits
 		Assert.True(Until(() => Health(1) < 1));
 		float antes = Health(1);
 		Host.Step(1);
@@ -193,6 +194,14 @@ public class GimmickTests : MatchScene
 		Assert.Equal(escala / 2, p1.transform.localScale.y);
 		Host.Trigger(cara, pie);
 		Host.Trigger(cara, Part(p1, "Hand"));
+		Assert.Equal(escala / 2, p1.transform.localScale.y);
+		Host.Step(4.1f);
+		Assert.Equal(escala, p1.transform.localScale.y);
+		// the face goes and the next one comes; hit late in its run, the player gets his size back as it goes
+		Assert.True(Until(() => !cara));
+		cara = Next<EinsEffect>("DinamicasDeJuego/Prefabs/Eins").gameObject;
+		Host.Step(3.5f);
+		Host.Trigger(cara, pie);
 		Assert.Equal(escala / 2, p1.transform.localScale.y);
 		Host.Step(4.1f);
 		Assert.Equal(escala, p1.transform.localScale.y);

@@ -204,7 +204,7 @@ public class ControlPlayer : MonoBehaviour
 
     string text = string.Empty, oldtext = string.Empty;
 
-    void FixedUpdate()
+    void Update()
     {
         text = (string)Idioma.instance.idioma["buttons"]["left"];
         if (text != oldtext)
@@ -217,9 +217,10 @@ public class ControlPlayer : MonoBehaviour
             txtJump.text = (string)Idioma.instance.idioma["buttons"]["jump"];
             txtPunch.text = (string)Idioma.instance.idioma["buttons"]["punch"];
         }
-        if (!start)
+        if (!start || Time.timeScale == 0)
             return;
         doubleTapD = false;
+        stateCaminar = 0;
         //dpad derecho
         for (int i = 0; i < Input.touchCount; i++)
         {

@@ -46,9 +46,8 @@ public class Eins : MonoBehaviour {
 		if (!caraChistosa) {
 			caraChistosa = Instantiate (Resources.Load<GameObject> ("DinamicasDeJuego/Prefabs/Eins"));
 			SoundManager.PlaySFX("Painting");
-		} else {
-			random = Random.Range (5, 9);
-			Invoke ("SpawnCaraChistosa", random);
 		}
+		random = Random.Range (5, 9);
+		Invoke ("SpawnCaraChistosa", random);
 	}
 }

@@ -48,7 +48,7 @@ public class EinsEffect : MonoBehaviour {
 	} 
 	/// <summary>
 	/// Ecoje la escala del pixel en dimetro cuadrato para disminuir el tama;o y la cooredenada y
-	/// Restaura en cuatro segundos el tama;o del jugador <see cref="EinsEffect"/>
+	/// Restaura en cuatro segundos (o al irse la cara, si antes) el tama;o del jugador <see cref="EinsEffect"/>
 	/// </summary>
 	public void Effect(){
 		jugador.gameObject.transform.localScale = new Vector2 (jugador.gameObject.transform.localScale.x/2, jugador.gameObject.transform.localScale.y/2);
@@ -57,5 +57,11 @@ public class EinsEffect : MonoBehaviour {
 	}
 	void RestorePlayer(){
 		jugador.gameObject.transform.localScale = new Vector2 (jugador.gameObject.transform.localScale.x*2, jugador.gameObject.transform.localScale.y*2);
+		jugador = null;
+	}
+	void OnDestroy(){
+		if (stun && jugador) {
+			RestorePlayer ();
+		}
 	}
 }

@@ -48,7 +48,7 @@ public class LoadCharacter : MonoBehaviour {
 		}
 		player.transform.GetChild(3).GetComponent<SpriteRenderer>().sprite = piezasEsqueleto[3];//Aguja
 		
-		if(PlayerPrefs.GetInt("BootsSelected") == 0){
+		if(PlayerPrefs.GetInt("BootsSelected") == 0 || idPlayer != 1){
 			player.transform.GetChild(4).GetComponent<SpriteRenderer>().sprite = piezasEsqueleto[4];//TachonArr
 			player.transform.GetChild(5).GetComponent<SpriteRenderer>().sprite = piezasEsqueleto[5];//Tachon adelante
 		}else if(idPlayer == 1){

@@ -46,6 +46,9 @@ void Update(){
 			jugador1.Dracula(30f);
 			jugador1.Sangrar ();
 		SoundManager.PlaySFX (SoundManager.LoadFromGroup ("Noqueo"));
+			foreach (ContactPoint2D contact in coll.contacts){
+				c=contact;
+			}
 			headDir = coll.transform.position - transform.position;
 			headDir.Normalize();
 			if(headDir.y < 0 ) {
@@ -56,6 +59,7 @@ void Update(){
 		else if(coll.gameObject.tag == "Balon"){
 			explosion =(GameObject) Instantiate(Resources.Load("Prefabs/GolMenos/Explosion"));
 			explosion.transform.position=this.transform.position;
+			Destroy(explosion,0.3f);
 		SoundManager.PlaySFX("ExplosionMisil");
 		
 		Destroy (this.gameObject);

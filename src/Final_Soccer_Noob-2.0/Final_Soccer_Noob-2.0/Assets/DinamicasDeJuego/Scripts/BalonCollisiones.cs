@@ -89,9 +89,9 @@ public class BalonCollisiones : MonoBehaviour {
 
 	void FixedUpdate() { 
 
-		if (GetComponent<Rigidbody2D> ().angularVelocity > maxAngularVelocity) {
+		if (Mathf.Abs (GetComponent<Rigidbody2D> ().angularVelocity) > maxAngularVelocity) {
 			// Si la velocidad angular supera el límite establecido, le asignamos directamente la velocidad máxima.
-			GetComponent<Rigidbody2D> ().angularVelocity = maxAngularVelocity;
+			GetComponent<Rigidbody2D> ().angularVelocity = Mathf.Sign (GetComponent<Rigidbody2D> ().angularVelocity) * maxAngularVelocity;
 		}
 	
 	}
@@ -220,7 +220,7 @@ public class BalonCollisiones : MonoBehaviour {
 			if (ai == null) {
 				setAi ();
 			}
-				if (this.name == "Balon") {
+				if (this.name == "Balon" && ai != null) {
 					StartCoroutine (ai.MoveTime (ai.PlayerDireccion, 2));
 
 				}
