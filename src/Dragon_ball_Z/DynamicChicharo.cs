@@ -41,9 +41,10 @@ public class DynamicChicharo : MonoBehaviour {
 		compuerta.isTrigger = true;
 		Invoke ("CerrarCompuerta", 0.4f);
 		chicharo = (GameObject)Instantiate(Resources.Load("DinamicasDeJuego/Prefabs/Fase7/Chicharo/chicharo1"));
+		vel -= 0.1f;
 		if (vel <= 0.8f) {
 			vel = 0.8f;
 		}
-		Invoke ("AbrirCompuerta", vel-=0.1f);
+		Invoke ("AbrirCompuerta", vel);
 	}
 }

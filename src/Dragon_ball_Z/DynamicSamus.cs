@@ -33,6 +33,7 @@ public class DynamicSamus : MonoBehaviour {
 		body = poder.GetComponent<Rigidbody2D> ();
 		body.gravityScale = 0;
 		body.AddForce (new Vector2 (-800, 0));
+		Object.DestroyObject (poder, 3);
 		Invoke ("Cd", 0.1f);
 		collider.isTrigger = true;
 		SoundManager.StopSFXObject (poder);

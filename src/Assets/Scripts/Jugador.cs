@@ -1024,7 +1024,7 @@ public class Jugador : Power
 						sPatada.clip = sonidosNoqueo [UnityEngine.Random.Range (0, sonidosNoqueo.Length - 1)];
 						if (!sPatada.isPlaying) {
 								if (tag == "Jugador1") {
-										if (PlayerPrefs.GetInt ("idPlayer") == 0) {
+										if (PlayerPrefs.GetInt ("idPlayer") != 0 || PlayerPrefs.GetInt ("Sexo") == 0) {
 				
 												if (PlayerPrefs.GetInt ("SoundEffects") == 1) {
 														sPatada.Play ();

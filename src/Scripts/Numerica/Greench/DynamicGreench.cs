@@ -59,6 +59,10 @@ public class DynamicGreench : MonoBehaviour {
 	}
 
 	void Regalos(){
+		if(this.marcador.terminoJuego){
+			Invoke ("Regalos",Random.Range (9,12));
+			return;
+		}
 		regalo = (GameObject)Instantiate (Resources.Load ("DinamicasDeJuego/Prefabs/Fase4/Greench/reg"));
 		regalo.transform.position = new Vector2 (pos[contador],regalo.transform.position.y);
 		contador++;

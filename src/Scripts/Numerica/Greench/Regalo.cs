@@ -62,7 +62,7 @@ public class Regalo : MonoBehaviour {
 		print ("rango force "+a);
 		Vector2 diretion = new Vector2(porteria.transform.position.x, porteria.transform.position.y+Random.Range(0.1f,1.3f)) - new Vector2(balon.transform.position.x, balon.transform.position.y);
 		dirFuerza =(Vector2)diretion * a ;
-		cloneBall.GetComponent<Rigidbody2D> ().AddForceAtPosition (new Vector2(a,Random.Range(800,900)) ,new Vector2(balon.transform.position.x-0.08f, balon.transform.position.y));
+		cloneBall.GetComponent<Rigidbody2D> ().AddForceAtPosition (new Vector2(a,Random.Range(800,900)) ,new Vector2(cloneBall.transform.position.x-0.08f, cloneBall.transform.position.y));
 		Destroy (cloneBall, 2.0f);
 	}
 	void OnTriggerEnter2D(Collider2D coll){

@@ -42,8 +42,8 @@ public class HalfTime : MonoBehaviour
         txtNombre1.text = propJ.nombre;
         txtNombre2.text = propC.nombre;
 
-        txtSkills1.text = string.Format("{0:00}", (propJ.speed + propJ.kick + propJ.jump + propJ.power + propJ.punch + propJ.health + "/60"));
-        txtSkills2.text = string.Format("{0:00}", (propC.speed + propC.kick + propC.jump + propC.power + propC.punch + propC.health + "/60"));
+        txtSkills1.text = string.Format("{0:00}/60", propJ.speed + propJ.kick + propJ.jump + propJ.power + propJ.punch + propJ.health);
+        txtSkills2.text = string.Format("{0:00}/60", propC.speed + propC.kick + propC.jump + propC.power + propC.punch + propC.health);
 
         power1.sprite = spritesPower[PlayerPrefs.GetInt("PowerSelected")];
         power2.sprite = spritesPower[PlayerPrefs.GetInt("powerAI")];

@@ -31,12 +31,12 @@ public class DynamicIbra : MonoBehaviour {
 			anim.Play ("patadaVoladora");
 			SoundManager.PlaySFX("patadaVoladora",false,0,float.MaxValue,float.MaxValue,new Vector3(),null,SoundDuckingSetting.DoNotDuck,0,1);
 			cuerpo = gameObject.GetComponent<Rigidbody2D> ();
-			cuerpo.velocity = new Vector2 (0, 0);
 			if(cuerpo.velocity.y<0){
 				cuerpo.AddForce (new Vector2 (15000 * transform.localScale.x, 1000));
 			}else{
 				cuerpo.AddForce (new Vector2 (15000 * transform.localScale.x, 4000));
 			}
+			cuerpo.velocity = new Vector2 (0, 0);
 			Invoke ("Cd", 1);
 		} else {
 			Invoke ("PatadaVoladora", Random.Range (0.1f, 0.3f));

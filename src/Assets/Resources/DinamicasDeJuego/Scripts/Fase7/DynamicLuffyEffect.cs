@@ -46,6 +46,7 @@ public class DynamicLuffyEffect : MonoBehaviour {
 				dest = new Vector2 (jugador1.transform.position.x + 1.5f, transform.position.y);
 				transform.position = Vector3.MoveTowards (transform.position, dest, velRedHank * Time.deltaTime);
 				if (Vector3.Distance (transform.position, dest) <= 0) {
+					childBd.enabled = true;
 					DestroyObject (gameObject);
 				}
 			}
