@@ -286,7 +286,7 @@ public class MeteorShoot : ShootPower {
 	}
     void AnimMeteor()
     {
-        if (countMeteor <= cantidadMeteoros && meteoros[countMeteor]!=null)
+        if (countMeteor < cantidadMeteoros && meteoros[countMeteor]!=null)
         {
             meteoros[countMeteor].GetComponent<SpriteRenderer>().enabled = true;
             meteoros[countMeteor].GetComponent<Collider2D>().isTrigger = false;
@@ -311,6 +311,7 @@ public class MeteorShoot : ShootPower {
             if (Vector2.Distance(ball.transform.position, dest) < .5f)
             {
 	
+                CancelInvoke("EjecutarPoder");
                 EjecutarPoder();
             }
         }

@@ -127,6 +127,13 @@ public class PowerTests : MatchScene
 		Host.Step(0.5f);
 		Assert.Contains(Host.Objects(), g => g.name == "Meteor");
 		Assert.Equal(new Vector2(20, -9), Body(balon).velocity);
+		// one rain: its meteors fall one each 0.2 s
+		GameObject meteoro = Spawned("Meteor");
+		Assert.True(Until(() => Spawned("Meteor") != meteoro, 1));
+		meteoro = Spawned("Meteor");
+		float caida = Time.time;
+		Assert.True(Until(() => Spawned("Meteor") != meteoro, 1));
+		Assert.True(Time.time - caida > 0.15f);
 
 		// Snake (10): the snake holds the opponent and bites him, then lets him go
 		Restart(); Armed(10);
@@ -137,6 +144,16 @@ public class PowerTests : MatchScene
 		Host.Step(2);
 		Assert.False(p2.doingPower);
 		Assert.Null(Spawned("Snake(Clone)"));
+		// each time he uses it again, it bites as the first time and knocks the opponent out
+		for (int i = 0; i < 2; i++)
+		{
+			Until(() => !p2.noqueado);
+			p1.Boost(2);
+			control.UpPower();
+			Touch(p1);
+			Assert.True(Until(() => p2.noqueado, 3));
+			Host.Step(3);
+		}
 
 		// ShunGokuSatsu (5): he dashes at the opponent, hits him ten times and knocks him out; the ball comes back
 		Restart(); Armed(5);
@@ -201,6 +218,7 @@ public class PowerTests : MatchScene
 		Assert.True(Body(balon).force.x > 0);
 		Assert.False(balon.GetComponent<Collider2D>().isTrigger);
 		Assert.False(p1.hasPower);
+		Assert.False(Body(p1).isKinematic);
 
 		// the trap power places its glove, which goes after half a second
 		p1.gameObject.AddComponent<BoxGloveTrap>().triggerPower();
@@ -228,6 +246,15 @@ public class PowerTests : MatchScene
 		Host.Step(0.2f);
 		Assert.True(p2.hasPower);
 		Assert.Equal(2, p2.barra.numPower);
+
+		// charged by time to three levels, he pays one: his bar still shows the two he keeps
+		Restart();
+		UnityEngine.Random.InitState(3); // a draw of the special
+		Match(110);
+		Assert.True(Until(() => p2.hasPower, 40));
+		Host.Step(0.2f);
+		Assert.Equal(2, p2.barra.numPower);
+		Assert.InRange(GameObject.Find("MarcadorPower_2").transform.localScale.x, 0.25f, 1 / 3f);
 	}
 
 	[Fact]

@@ -141,7 +141,7 @@ public class BarraPower : MonoBehaviour
 	public void reducirPoder(float numero)
 	{
 		porcentaje -= (100f/3f) * numero;
-		count -= resetcount;
+		count -= Mathf.Clamp(limiteTime * 10 * numero, 0, resetcount);
 		powerActivado = (int)numero;
 		numPower -= int.Parse(numero.ToString());
 		if(numPower < 0)

@@ -165,7 +165,7 @@ public class SnakeShoot : ShootPower {
 	void FinishPower(){
 		Destroy (snake);
 		enemigo.doingPower = false;
-		hits = 8;
+		hits = 6;
 	}
 
 	void Update(){

@@ -99,6 +99,7 @@ public class Genkidama : ShootPower {
 	private void ResetPlayer(){
 		jugador.doingPower = false;
 		GetComponent<Rigidbody2D>().gravityScale = 1;
+		GetComponent<Rigidbody2D>().isKinematic = false;
 
 	}
 
