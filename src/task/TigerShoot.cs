@@ -67,7 +67,7 @@ public class TigerShoot : ShootPower
 
 		time=marcadorTiempo.tiempoPartido;
 		if(target)
-			ai=getTarget(1).GetComponent<AI_Noob>();
+			ai=target.GetComponent<AI_Noob>();
 		
 		if(time==-1 && !secondTime)
 		{

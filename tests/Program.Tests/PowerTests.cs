@@ -25,6 +25,13 @@ public class PowerTests : MatchScene
 		control.UpPower();
 	}
 
+	/// <summary>The second half, as half-time leaves it: the ends changed and the clock on its second half (-1).</summary>
+	void SecondHalf()
+	{
+		Host.Call(marcador, "CambioCancha", null);
+		marcador.tiempoPartido = -1;
+	}
+
 	/// <summary>The ball touches the player.</summary>
 	void Touch(Jugador j)
 	{
@@ -255,6 +262,56 @@ public class PowerTests : MatchScene
 		Host.Step(0.2f);
 		Assert.Equal(2, p2.barra.numPower);
 		Assert.InRange(GameObject.Find("MarcadorPower_2").transform.localScale.x, 0.25f, 1 / 3f);
+	}
+
+	[Fact]
+	public void SecondHalf_PowersTurnToTheOtherEnd_HadukenEachTime_PinturaOnHisNewGoal()
+	{
+		// Haduken (7), fired twice in the second half: each time the fireball and the ball go left, toward the end he now attacks
+		PlayerPrefs.SetInt("PowerSelected", 7);
+		Match();
+		SecondHalf();
+		for (int i = 0; i < 2; i++)
+		{
+			p1.Boost(2);
+			control.UpPower();
+			Body(balon).force = Vector2.zero;
+			Touch(p1);
+			Host.Step(1.05f);
+			Assert.True(Spawned("haduken(Clone)").transform.position.x < p1.transform.position.x);
+			Host.Step(1.5f);
+			Assert.True(balon.transform.position.x < p1.transform.position.x);
+			Assert.Equal(-1000, Body(balon).force.x);
+		}
+
+		// Pintura (14): the painting blocks his own goal, now at the right end
+		Restart();
+		PlayerPrefs.SetInt("PowerSelected", 14);
+		Match();
+		SecondHalf();
+		p1.Boost(2);
+		control.UpPower();
+		Touch(p1);
+		Host.Step(0.6f);
+		Assert.True(Spawned("Pintura").transform.position.x > p1.transform.position.x);
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void ComputerSuperPunch_LeavesTheComputerPlaying()
+	{
+		// the computer's special is the super punch (9); he fires it from a full bar
+		PlayerPrefs.SetInt("powerAI", 9);
+		UnityEngine.Random.InitState(0); // a draw of the special
+		Match();
+		Assert.Equal(3, p2.ai.activaPower);
+		p2.Boost(2);
+		Host.Step(0.2f);
+		Touch(p2);
+		// his punch flies at the player; he himself is not sent running back to his own goal
+		Host.Step(2);
+		Assert.True(p2.transform.position.x < 5);
+		Assert.Empty(Host.errors);
 	}
 
 	[Fact]

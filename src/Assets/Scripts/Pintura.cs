@@ -67,7 +67,7 @@ public class Pintura : ShootPower {
 	}
 
 	public void PrepararPoder(){
-		time = 1;
+		time = marcadorTiempo.tiempoPartido;
 		if(time == -1 && !secondTime){
 			padingX = -padingX;
 			secondTime = true;

@@ -65,7 +65,7 @@ public class SuperPunch : ShootPower {
 
 	public void PrepararPoder(){
 		time = marcadorTiempo.tiempoPartido;
-		ai = getTarget (1).GetComponent<AI_Noob>();
+		ai = targetEnemy.GetComponent<AI_Noob>();
 		if (tag == "Jugador1") {
 			target = getTarget (3);
 		}else{
@@ -164,7 +164,8 @@ public class SuperPunch : ShootPower {
 			EjecutarPoder ();
 			loadPower = true;			
 			powerEnabled = false;
-			StartCoroutine(ai.MoveTime(ai.PlayerDireccion, 2f));
+			if (ai)
+				StartCoroutine(ai.MoveTime(ai.PlayerDireccion, 2f));
 			charcAnim.AnimacionPoder(gameObject.tag, marcadorTiempo.tiempoPartido);
 			setAnimationBall(iv.ToString());
 		}

@@ -47,6 +47,7 @@ public class Haduken : ShootPower {
 		if(time == -1 && !secondTime){
 			padingX = -padingX;
 			fixPos = -fixPos;
+			force = -force;
 			secondTime = true;
 		}
 		GetComponent<Rigidbody2D>().velocity = Vector2.zero;
@@ -73,6 +74,7 @@ public class Haduken : ShootPower {
 		animBalon = ball.transform.FindChild("balonPoder_1");
 		
 		powerEnabled = true;
+		secondTime = false;
 
 		if(jugador.esHuevoPascua == false){
 			if(jugador.tag =="Jugador2" && PlayerPrefs.GetInt("idComputer") == 110){

@@ -81,13 +81,13 @@ public class HeadShoot : ShootPower {
 		time = marcadorTiempo.tiempoPartido;
 		ball.GetComponent<Rigidbody2D> ().velocity = Vector2.zero;
 		ball.GetComponent<Rigidbody2D> ().gravityScale = 0;
-		ball.GetComponent<Rigidbody2D> ().AddTorque (force);
 		animPower.Play("Poder2");
 		if (time==-1 && !secondTime){
 			padingX=-padingX;
 			force=-force;
 			secondTime = true;
 		}
+		ball.GetComponent<Rigidbody2D> ().AddTorque (force);
         dest = new Vector2(transform.position.x+padingX, transform.position.y+ix);
         GetComponent<Rigidbody2D> ().velocity = Vector2.zero;
 		GetComponent<Rigidbody2D> ().gravityScale = 0;

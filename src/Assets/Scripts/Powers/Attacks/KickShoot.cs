@@ -64,7 +64,6 @@ public class KickShoot : ShootPower {
 		time = marcadorTiempo.tiempoPartido;
 		ball.GetComponent<Rigidbody2D> ().velocity = Vector2.zero;
 		ball.GetComponent<Rigidbody2D> ().gravityScale = 0;
-		ball.GetComponent<Rigidbody2D> ().AddTorque (force);
 		animPower.Play("Poder1");
 		if (time==-1 && !secondTime){
 			padingX=-padingX;
@@ -72,6 +71,7 @@ public class KickShoot : ShootPower {
 			secondTime = true;
 			print ("Force " + force);
 		}
+		ball.GetComponent<Rigidbody2D> ().AddTorque (force);
 		dest = new Vector2 (transform.position.x + padingX, transform.position.y-ix);
 		GetComponent<Rigidbody2D> ().velocity = Vector2.zero;
 		GetComponent<Rigidbody2D> ().gravityScale = 0;
