@@ -86,7 +86,7 @@ public class Piano : ShootPower
 
 		time=marcadorTiempo.tiempoPartido;
 
-		ai=getTarget(1).GetComponent<AI_Noob>();
+		ai=targetEnemy.GetComponent<AI_Noob>();
 
 		if (tag == "Jugador1")
 			target = getTarget (3);
@@ -201,7 +201,8 @@ public class Piano : ShootPower
 			EjecutarPoder();
 			loadPower = true;
 			powerEnabled = false;
-			StartCoroutine (ai.MoveTime (ai.PlayerDireccion, .3f));
+			if (ai)
+				StartCoroutine (ai.MoveTime (ai.PlayerDireccion, .3f));
 			charcAnim.AnimacionPoder (gameObject.tag, marcadorTiempo.tiempoPartido);
 			setAnimationBall(""+iv);
 		}

@@ -298,19 +298,23 @@ public class PowerTests : MatchScene
 	}
 
 	[Fact]
-	public void ComputerSuperPunch_LeavesTheComputerPlaying()
+	public void ComputerPunchAndCar_LeaveTheComputerPlaying()
 	{
-		// the computer's special is the super punch (9); he fires it from a full bar
-		PlayerPrefs.SetInt("powerAI", 9);
-		UnityEngine.Random.InitState(0); // a draw of the special
-		Match();
-		Assert.Equal(3, p2.ai.activaPower);
-		p2.Boost(2);
-		Host.Step(0.2f);
-		Touch(p2);
-		// his punch flies at the player; he himself is not sent running back to his own goal
-		Host.Step(2);
-		Assert.True(p2.transform.position.x < 5);
+		// the computer's special is the super punch (9) or the car (12); he fires it from a full bar
+		foreach (int power in new[] { 9, 12 })
+		{
+			if (power != 9) Restart();
+			PlayerPrefs.SetInt("powerAI", power);
+			UnityEngine.Random.InitState(0); // a draw of the special
+			Match();
+			Assert.Equal(3, p2.ai.activaPower);
+			p2.Boost(2);
+			Host.Step(0.2f);
+			Touch(p2);
+			// it flies at the player; he himself is not sent running back to his own goal
+			Host.Step(2);
+			Assert.True(p2.transform.position.x < 5, "power " + power + ": " + p2.transform.position.x);
+		}
 		Assert.Empty(Host.errors);
 	}
 

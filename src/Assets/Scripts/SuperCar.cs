@@ -82,7 +82,7 @@ public class SuperCar : ShootPower {
 	
 	public void PrepararPoder(){
 		time = marcadorTiempo.tiempoPartido;
-		ai = getTarget(1).GetComponent<AI_Noob>();
+		ai = targetEnemy.GetComponent<AI_Noob>();
 		if (tag == "Jugador1") {
 			target = getTarget (3);
 		} else {
@@ -184,7 +184,8 @@ public class SuperCar : ShootPower {
 			loadPower = true;
 			powerEnabled = false;
 
-			StartCoroutine (ai.MoveTime(ai.PlayerDireccion, 2));
+			if (ai)
+				StartCoroutine (ai.MoveTime(ai.PlayerDireccion, 2));
 			charcAnim.AnimacionPoder (gameObject.tag, marcadorTiempo.tiempoPartido);
 			setAnimationBall(iv.ToString());
 		}
