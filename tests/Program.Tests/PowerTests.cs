@@ -25,6 +25,13 @@ public class PowerTests : MatchScene
 		control.UpPower();
 	}
 
+	/// <summary>The second half, as half-time leaves it: the ends changed and the clock on its second half (-1).</summary>
+	void SecondHalf()
+	{
+		Host.Call(marcador, "CambioCancha", null);
+		marcador.tiempoPartido = -1;
+	}
+
 	/// <summary>The ball touches the player.</summary>
 	void Touch(Jugador j)
 	{
@@ -127,6 +134,13 @@ public class PowerTests : MatchScene
 		Host.Step(0.5f);
 		Assert.Contains(Host.Objects(), g => g.name == "Meteor");
 		Assert.Equal(new Vector2(20, -9), Body(balon).velocity);
+		// one rain: its meteors fall one each 0.2 s
+		GameObject meteoro = Spawned("Meteor");
+		Assert.True(Until(() => Spawned("Meteor") != meteoro, 1));
+		meteoro = Spawned("Meteor");
+		float caida = Time.time;
+		Assert.True(Until(() => Spawned("Meteor") != meteoro, 1));
+		Assert.True(Time.time - caida > 0.15f);
 
 		// Snake (10): the snake holds the opponent and bites him, then lets him go
 		Restart(); Armed(10);
@@ -137,6 +151,16 @@ public class PowerTests : MatchScene
 		Host.Step(2);
 		Assert.False(p2.doingPower);
 		Assert.Null(Spawned("Snake(Clone)"));
+		// each time he uses it again, it bites as the first time and knocks the opponent out
+		for (int i = 0; i < 2; i++)
+		{
+			Until(() => !p2.noqueado);
+			p1.Boost(2);
+			control.UpPower();
+			Touch(p1);
+			Assert.True(Until(() => p2.noqueado, 3));
+			Host.Step(3);
+		}
 
 		// ShunGokuSatsu (5): he dashes at the opponent, hits him ten times and knocks him out; the ball comes back
 		Restart(); Armed(5);
@@ -201,6 +225,7 @@ public class PowerTests : MatchScene
 		Assert.True(Body(balon).force.x > 0);
 		Assert.False(balon.GetComponent<Collider2D>().isTrigger);
 		Assert.False(p1.hasPower);
+		Assert.False(Body(p1).isKinematic);
 
 		// the trap power places its glove, which goes after half a second
 		p1.gameObject.AddComponent<BoxGloveTrap>().triggerPower();
@@ -228,6 +253,69 @@ public class PowerTests : MatchScene
 		Host.Step(0.2f);
 		Assert.True(p2.hasPower);
 		Assert.Equal(2, p2.barra.numPower);
+
+		// charged by time to three levels, he pays one: his bar still shows the two he keeps
+		Restart();
+		UnityEngine.Random.InitState(3); // a draw of the special
+		Match(110);
+		Assert.True(Until(() => p2.hasPower, 40));
+		Host.Step(0.2f);
+		Assert.Equal(2, p2.barra.numPower);
+		Assert.InRange(GameObject.Find("MarcadorPower_2").transform.localScale.x, 0.25f, 1 / 3f);
+	}
+
+	[Fact]
+	public void SecondHalf_PowersTurnToTheOtherEnd_HadukenEachTime_PinturaOnHisNewGoal()
+	{
+		// Haduken (7), fired twice in the second half: each time the fireball and the ball go left, toward the end he now attacks
+		PlayerPrefs.SetInt("PowerSelected", 7);
+		Match();
+		SecondHalf();
+		for (int i = 0; i < 2; i++)
+		{
+			p1.Boost(2);
+			control.UpPower();
+			Body(balon).force = Vector2.zero;
+			Touch(p1);
+			Host.Step(1.05f);
+			Assert.True(Spawned("haduken(Clone)").transform.position.x < p1.transform.position.x);
+			Host.Step(1.5f);
+			Assert.True(balon.transform.position.x < p1.transform.position.x);
+			Assert.Equal(-1000, Body(balon).force.x);
+		}
+
+		// Pintura (14): the painting blocks his own goal, now at the right end
+		Restart();
+		PlayerPrefs.SetInt("PowerSelected", 14);
+		Match();
+		SecondHalf();
+		p1.Boost(2);
+		control.UpPower();
+		Touch(p1);
+		Host.Step(0.6f);
+		Assert.True(Spawned("Pintura").transform.position.x > p1.transform.position.x);
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void ComputerPunchAndCar_LeaveTheComputerPlaying()
+	{
+		// the computer's special is the super punch (9) or the car (12); he fires it from a full bar
+		foreach (int power in new[] { 9, 12 })
+		{
+			if (power != 9) Restart();
+			PlayerPrefs.SetInt("powerAI", power);
+			UnityEngine.Random.InitState(0); // a draw of the special
+			Match();
+			Assert.Equal(3, p2.ai.activaPower);
+			p2.Boost(2);
+			Host.Step(0.2f);
+			Touch(p2);
+			// it flies at the player; he himself is not sent running back to his own goal
+			Host.Step(2);
+			Assert.True(p2.transform.position.x < 5, "power " + power + ": " + p2.transform.position.x);
+		}
+		Assert.Empty(Host.errors);
 	}
 
 	[Fact]
