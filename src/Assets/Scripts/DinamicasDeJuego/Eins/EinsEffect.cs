@@ -60,7 +60,7 @@ public class EinsEffect : MonoBehaviour {
 		jugador = null;
 	}
 	void OnDestroy(){
-		if (stun && jugador) {
+		if (jugador) {
 			RestorePlayer ();
 		}
 	}
