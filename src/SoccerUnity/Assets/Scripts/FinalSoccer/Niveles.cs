@@ -38,8 +38,8 @@ public class Niveles : MonoBehaviour {
                     startPos = touch.position;
                     break;
                 case TouchPhase.Ended:
-                    float swipeDistVertical = (new Vector3(touch.position.x, 0,0) - new Vector3(startPos.x, 0,0)).magnitude;
-                    if (swipeDistVertical > minSwipeDistX)
+                    float swipeDistHorizontal = (new Vector3(touch.position.x, 0,0) - new Vector3(startPos.x, 0,0)).magnitude;
+                    if (swipeDistHorizontal > minSwipeDistX)
                     {
                         float swipeValue = Mathf.Sign(touch.position.x - startPos.x);
                         if (swipeValue > 0)
