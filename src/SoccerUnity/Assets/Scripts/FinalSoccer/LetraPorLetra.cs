@@ -7,7 +7,7 @@ public class LetraPorLetra : MonoBehaviour {
     public tk2dTextMesh txtText;
     string texto;
     int count;
-    int aux;
+    int pasoActual;
     public int steps;
     GameObject mano;
     public Animator animPiojo;
@@ -37,9 +37,9 @@ public class LetraPorLetra : MonoBehaviour {
         texto = newText;
         txtText.text = string.Empty;
         StartCoroutine("TypeText");        
-        aux = paso;
+        pasoActual = paso;
         CancelInvoke("indicador");      
-        switch (aux)
+        switch (pasoActual)
         {
             case 0:
                 if (steps == 0)
@@ -98,7 +98,7 @@ public class LetraPorLetra : MonoBehaviour {
             mano = (GameObject)Instantiate(Resources.Load<GameObject>("Tutorial/mano"));
         }
 
-        switch (aux)
+        switch (pasoActual)
         {
             case 0:
                 if (steps == 2)
@@ -221,8 +221,8 @@ public class LetraPorLetra : MonoBehaviour {
     }
     void TutorialSteps()
     {
-		print ("Auxiliar "+aux+" variable finish "+finished);
-        if (aux == 0)
+		print ("Auxiliar "+pasoActual+" variable finish "+finished);
+        if (pasoActual == 0)
         {
             if (steps == 1)
             {
@@ -244,7 +244,7 @@ public class LetraPorLetra : MonoBehaviour {
                 SMGameEnvironment.Instance.SceneManager.LoadScreen("Game");
             }
         }
-        else if (aux == 4 && !finished)
+        else if (pasoActual == 4 && !finished)
         {
 			print ("steps totorial "+steps);
             if (steps == 1)
@@ -271,12 +271,12 @@ public class LetraPorLetra : MonoBehaviour {
             {
             }
         }
-        else if (aux == 8 && !finished)
+        else if (pasoActual == 8 && !finished)
         {
 			print ("Desactiva boton");
             boton.SetActive(false);
         }
-        else if (aux == 9 && !finished)
+        else if (pasoActual == 9 && !finished)
         {
 			print ("Desactiva boton");
         }
@@ -293,20 +293,20 @@ public class LetraPorLetra : MonoBehaviour {
         if (Application.loadedLevelName == "Home")
         {           
             RunAnimation("the next opponent has challenged you, go for it, good luck!", 10);
-            aux = 10;
+            pasoActual = 10;
         }
     }
     public void uPress(tk2dUIItem btn)
     {
         btn.transform.localScale = new Vector2(btn.transform.localScale.x + 0.1f, btn.transform.localScale.y + 0.1f);
-        if (aux == 10)
+        if (pasoActual == 10)
         {
             Application.LoadLevel("Home");
             DestroyObject(transform.parent.gameObject);
             Time.timeScale = 1;
             return;
         }
-        else if (aux == 9)
+        else if (pasoActual == 9)
         {
 
             mano = GameObject.FindGameObjectWithTag("mano");
