@@ -19,7 +19,7 @@ public class jConquista : MonoBehaviour {
 			PlayerPrefs.SetString ("Avance", jsonA);
 		}
 		//Setteando el json del avance
-		json = JSON.Parse ((string)PlayerPrefs.GetString ("Avance"));
+		json = JSON.Parse (PlayerPrefs.GetString ("Avance"));
 		avance = json ["data"] ["Avance"];
 		//Sacando la info de los personajes
 		TextAsset asset = Resources.Load ("DefaultConquista") as TextAsset;
