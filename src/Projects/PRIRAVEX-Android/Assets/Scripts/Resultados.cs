@@ -400,10 +400,9 @@ public class Resultados : MonoBehaviour
                 btnRematch.gameObject.SetActive (false);
                 break;
             case 4://Survival
-                string nombreSurvival = "Perdio Survival";
                 Hashtable parametrosSurvival = new Hashtable();
                 parametrosSurvival.Add("Numero de partido", matchSurvival);
-                FlurryManager.logEvent(nombreSurvival, parametrosSurvival);
+                FlurryManager.logEvent("Perdio Survival", parametrosSurvival);
                 btnRematch.gameObject.SetActive (false);
                 break;
             }
