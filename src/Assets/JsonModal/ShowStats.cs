@@ -10,12 +10,12 @@ public class ShowStats : MonoBehaviour {
 	void uEstadistico()
 	{
 		print("Toco Stats");
-		var ball = GameObject.Find ("Stats");
-		if (ball == null) {
-			ball = Instantiate (Resources.Load ("Prefabs/Stats")) as GameObject;
-			ball.name = "Stats";	
-			ball.transform.position = new Vector3(ball.transform.position.x,ball.transform.position.y,-7);
-			ball.GetComponent<LogScreen>().screenName = Application.loadedLevelName;
+		var stats = GameObject.Find ("Stats");
+		if (stats == null) {
+			stats = Instantiate (Resources.Load ("Prefabs/Stats")) as GameObject;
+			stats.name = "Stats";	
+			stats.transform.position = new Vector3(stats.transform.position.x,stats.transform.position.y,-7);
+			stats.GetComponent<LogScreen>().screenName = Application.loadedLevelName;
 		}
 
 		if (PlayerPrefs.GetInt ("CodigoSecreto") == 4) {
