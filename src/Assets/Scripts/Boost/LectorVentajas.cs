@@ -6,7 +6,7 @@ public class LectorVentajas : MonoBehaviour
 {
 		GameObject objVentaja;
 		Ventajas ventajas;
-		int axuIndex;
+		int ventajaActivada;
 		public bool inmune;
 		ArrayList cola = new ArrayList ();
 
@@ -49,22 +49,22 @@ public class LectorVentajas : MonoBehaviour
 								switch ((int)cola [i]) {
 
 								case 0:
-										axuIndex = 0;
+										ventajaActivada = 0;
 										i = cola.Count;
 										this.gameObject.AddComponent<DynamicBrody> ();
 										break;
 
 								case 5:
-										axuIndex = 5;
+										ventajaActivada = 5;
 										i = cola.Count;
 										GameObject muroBoost = (GameObject)Instantiate (Resources.Load ("Boost/Prefabs/Pared/objPared"));
 										break;
 								}
 						}
 
-						print ("Envie el ejemplo remover " + axuIndex);
+						print ("Envie el ejemplo remover " + ventajaActivada);
 
-						cola.Remove (axuIndex);
+						cola.Remove (ventajaActivada);
 				}
 		}
 }
