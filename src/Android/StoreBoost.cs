@@ -18,7 +18,7 @@ public class StoreBoost : MonoBehaviour {
     float posY;
     private float scrollWith;
     PopBoost popBoost;
-	float auxPosX = 12;
+	float posX = 12;
 
 	ItemInfo item;
 
@@ -165,9 +165,9 @@ public class StoreBoost : MonoBehaviour {
 		RectTransform tamano = boost.GetComponent<RectTransform>();
 		boost.transform.parent = contenedor.transform;
 
-		tamano.anchoredPosition = new Vector2(auxPosX,posY);
+		tamano.anchoredPosition = new Vector2(posX,posY);
 
-		auxPosX += boost.GetComponent<RectTransform>().rect.width + pandingX;
+		posX += boost.GetComponent<RectTransform>().rect.width + pandingX;
 
 		tamano.localScale = new Vector3(1,1,1);
 
@@ -293,14 +293,14 @@ public class StoreBoost : MonoBehaviour {
 	// add a desired quantity to a power's stock
 	public void setStock (int id, int cantidad) {
 		print ("Set Id  "+id +" la cantidad "+cantidad);
-		int temp = 0;
+		int stock = 0;
 
 		for (int i = 0; i < jConsumible.Count; i++) {
 			JSONNode item_selected = jConsumible [i];
 
 			if (id == item_selected ["Id"].AsInt) {
-				temp = item_selected ["Stock"].AsInt + cantidad;
-				item_selected ["Stock"] = temp.ToString ();
+				stock = item_selected ["Stock"].AsInt + cantidad;
+				item_selected ["Stock"] = stock.ToString ();
 				i = jConsumible.Count;
 			}
 		}
@@ -312,14 +312,14 @@ public class StoreBoost : MonoBehaviour {
 
 
 	public void useStock (int id, int cantidad ,ItemInfo itemInf ) {
-		int temp = 0;
+		int stock = 0;
 
 		for (int i = 0; i < jConsumible.Count; i++) {
 			JSONNode item_selected = jConsumible [i];
 
 			if (id == item_selected ["Id"].AsInt) {
-				temp = item_selected ["Stock"].AsInt + cantidad;
-				item_selected ["Stock"] = temp.ToString ();
+				stock = item_selected ["Stock"].AsInt + cantidad;
+				item_selected ["Stock"] = stock.ToString ();
 				i = jConsumible.Count;
 			}
 		}
