@@ -27,8 +27,7 @@ public class MyPlayers : MonoBehaviour
 	{ 
 		DontDestroyOnLoad (gameObject);
 		TextAsset asset = ( TextAsset )Resources.Load( "DefaultJugadores" );
-		JSONNode json2 = SimpleJSON.JSON.Parse( asset.text );
-		playersDefault = json2 ["Jugadores"];
+		playersDefault = SimpleJSON.JSON.Parse( asset.text ) ["Jugadores"];
 		totalPlayers = playersDefault.Count;
 		arrayIndices = new int[totalPlayers];
 		JsonPlayer();
@@ -106,16 +105,16 @@ public class MyPlayers : MonoBehaviour
 
 	public bool getOwnedId(int id)
 	{
-		bool flag=false;
+		bool owned=false;
 		for (int i = 0; i < players.Count; ++i) { 
 			var node = players [i];
 			if (id == node ["Id"].AsInt) {
-				flag = true;
+				owned = true;
 				i=players.Count;
 			} 
 
 		}
-		return flag;
+		return owned;
 	}
 	public int getLevelToUnlock(int id)
 	{
@@ -302,9 +301,9 @@ public class MyPlayers : MonoBehaviour
 	
 	}
 
-	string namePais(int num){
+	string namePais(int idPais){
 		string pais= string.Empty;
-		switch (num) {
+		switch (idPais) {
 		case 0:
 			pais = "belmelio";
 			break;
