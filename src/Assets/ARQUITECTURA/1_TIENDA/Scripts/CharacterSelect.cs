@@ -273,7 +273,7 @@ public class CharacterSelect : MonoBehaviour
 
 		txtNombre.text = prop.nombre;
 
-		txtSkills.text = string.Format ("{0:00}", (prop.speed + prop.kick + prop.jump + prop.power + prop.punch + prop.health)).ToString () + "/60";
+		txtSkills.text = string.Format ("{0:00}", (prop.speed + prop.kick + prop.jump + prop.power + prop.punch + prop.health)) + "/60";
 
 		imgBandera.sprite = Resources.Load<Sprite> ("Home/Banderas/" + prop.pais);
 
@@ -874,38 +874,38 @@ public class CharacterSelect : MonoBehaviour
 
 	private int getLevelRequerido (int valor)
 	{
-		int valida = 0;
+		int nivel = 0;
 
 		switch (valor) {
 		case 1:
-			valida = 1;
+			nivel = 1;
 			break;
 		case 2:
-			valida = 1;
+			nivel = 1;
 			break;
 		case 3:
-			valida = 1;
+			nivel = 1;
 			break;
 		case 4:
-			valida = 20;
+			nivel = 20;
 			break;
 		case 5:
-			valida = 40;
+			nivel = 40;
 			break;
 		case 6:
-			valida = 70;
+			nivel = 70;
 			break;
 		case 7:
-			valida = 100;
+			nivel = 100;
 			break;
 		case 8:
-			valida = 150;
+			nivel = 150;
 			break;
 		case 9:
-			valida = 200;
+			nivel = 200;
 			break;
 		}
-		return valida;
+		return nivel;
 	}
 
 	private int getPrecio (int skill)
