@@ -271,7 +271,7 @@ public class CoinsShop : MonoBehaviour
 			if(www.text.Length > 0)
 			{
 				//Guardamos el codigo generado por el servidor, en el PlayerPrefs "QrCodeCoins"
-				PlayerPrefs.SetString("QrCodeCoins",www.text.ToString());
+				PlayerPrefs.SetString("QrCodeCoins",www.text);
 	
 				qrCode.gameObject.SetActive(true);
 				qrCode.Start();
