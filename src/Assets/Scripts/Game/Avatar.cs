@@ -223,18 +223,18 @@ public class Avatar : MonoBehaviour {
 		tipoSelect=PlayerPrefs.GetInt("AvItemSelected");
 		totalItems=spriteSheet.Length;
 			
-		int a= (PlayerPrefs.GetInt("TipoCara")+1)/4;
-		int b= a;
+		int pagina= (PlayerPrefs.GetInt("TipoCara")+1)/4;
+		int completas= pagina;
 
-		int c;
+		int incompleta;
 		if((PlayerPrefs.GetInt("TipoCara")+1)%4 !=0)
-			c=1;
+			incompleta=1;
 		else
-			c=0;
+			incompleta=0;
 
-		a=b+c;
+		pagina=completas+incompleta;
 
-        index= (a*4)-4;
+        index= (pagina*4)-4;
         selected=PlayerPrefs.GetInt("TipoCara");
 		updateButtons();
 	}
@@ -246,18 +246,18 @@ public class Avatar : MonoBehaviour {
 		tipoSelect=PlayerPrefs.GetInt("AvItemSelected");
 		totalItems=spriteSheet.Length;
 
-		int a= (PlayerPrefs.GetInt("TipoNariz")+1)/4;
-		int b= a;
+		int pagina= (PlayerPrefs.GetInt("TipoNariz")+1)/4;
+		int completas= pagina;
 		
-		int c;
+		int incompleta;
 		if((PlayerPrefs.GetInt("TipoNariz")+1)%4 !=0)
-			c=1;
+			incompleta=1;
 		else
-			c=0;
+			incompleta=0;
 		
-		a=b+c;
+		pagina=completas+incompleta;
 
-		index= (a*4)-4;
+		index= (pagina*4)-4;
         selected=PlayerPrefs.GetInt("TipoNariz");
 		updateButtons();
 	}
@@ -268,18 +268,18 @@ public class Avatar : MonoBehaviour {
 		tipoSelect=PlayerPrefs.GetInt("AvItemSelected");
 		totalItems=spriteSheet.Length;
 
-		int a= (PlayerPrefs.GetInt("TipoBarba")+1)/4;
-		int b= a;
+		int pagina= (PlayerPrefs.GetInt("TipoBarba")+1)/4;
+		int completas= pagina;
 		
-		int c;
+		int incompleta;
 		if((PlayerPrefs.GetInt("TipoBarba")+1)%4 !=0)
-			c=1;
+			incompleta=1;
 		else
-			c=0;
+			incompleta=0;
 		
-		a=b+c;
+		pagina=completas+incompleta;
 
-		index= (a*4)-4;
+		index= (pagina*4)-4;
         selected=PlayerPrefs.GetInt("TipoBarba");
 		updateButtons();
 	}
@@ -291,18 +291,18 @@ public class Avatar : MonoBehaviour {
 		tipoSelect=PlayerPrefs.GetInt("AvItemSelected");
 		totalItems=spriteSheet.Length;
 
-		int a= (PlayerPrefs.GetInt("TipoCabello")+1)/4;
-		int b= a;
+		int pagina= (PlayerPrefs.GetInt("TipoCabello")+1)/4;
+		int completas= pagina;
 		
-		int c;
+		int incompleta;
 		if((PlayerPrefs.GetInt("TipoCabello")+1)%4 !=0)
-			c=1;
+			incompleta=1;
 		else
-			c=0;
+			incompleta=0;
 		
-		a=b+c;
+		pagina=completas+incompleta;
 
-		index= (a*4)-4;
+		index= (pagina*4)-4;
         selected=PlayerPrefs.GetInt("TipoCabello");
 
 		print("Valor tipo Select "+tipoSelect);
@@ -315,18 +315,18 @@ public class Avatar : MonoBehaviour {
 		tipoSelect=PlayerPrefs.GetInt("AvItemSelected");
 		totalItems=spriteSheet.Length;
 
-		int a= (PlayerPrefs.GetInt("TipoBoca")+1)/4;
-		int b= a;
+		int pagina= (PlayerPrefs.GetInt("TipoBoca")+1)/4;
+		int completas= pagina;
 		
-		int c;
+		int incompleta;
 		if((PlayerPrefs.GetInt("TipoBoca")+1)%4 !=0)
-			c=1;
+			incompleta=1;
 		else
-			c=0;
+			incompleta=0;
 		
-		a=b+c;
+		pagina=completas+incompleta;
 
-		index= (a*4)-4;
+		index= (pagina*4)-4;
         selected=PlayerPrefs.GetInt("TipoBoca");
 
 		updateButtons();
@@ -338,18 +338,18 @@ public class Avatar : MonoBehaviour {
 		tipoSelect=PlayerPrefs.GetInt("AvItemSelected");
 		totalItems=spriteSheet.Length;
 
-		int a= (PlayerPrefs.GetInt("TipoOjos")+1)/4;
-		int b= a;
+		int pagina= (PlayerPrefs.GetInt("TipoOjos")+1)/4;
+		int completas= pagina;
 		
-		int c;
+		int incompleta;
 		if((PlayerPrefs.GetInt("TipoOjos")+1)%4 !=0)
-			c=1;
+			incompleta=1;
 		else
-			c=0;
+			incompleta=0;
 		
-		a=b+c;
+		pagina=completas+incompleta;
 
-		index= (a*4)-4;
+		index= (pagina*4)-4;
         selected=PlayerPrefs.GetInt("TipoOjos");
 		updateButtons();
 	}
@@ -360,18 +360,18 @@ public class Avatar : MonoBehaviour {
 		tipoSelect=PlayerPrefs.GetInt("AvItemSelected");
 		totalItems=spriteSheet.Length;
 
-		int a= (PlayerPrefs.GetInt("TipoCejas")+1)/4;
-		int b= a;
+		int pagina= (PlayerPrefs.GetInt("TipoCejas")+1)/4;
+		int completas= pagina;
 		
-		int c;
+		int incompleta;
 		if((PlayerPrefs.GetInt("TipoCejas")+1)%4 !=0)
-			c=1;
+			incompleta=1;
 		else
-			c=0;
+			incompleta=0;
 		
-		a=b+c;
+		pagina=completas+incompleta;
 
-		index= (a*4)-4;
+		index= (pagina*4)-4;
         selected=PlayerPrefs.GetInt("TipoCejas");
 		updateButtons();
 	}
@@ -383,18 +383,18 @@ public class Avatar : MonoBehaviour {
 		tipoSelect=PlayerPrefs.GetInt("AvItemSelected");
 		totalItems=spriteSheet.Length;
 
-		int a= (PlayerPrefs.GetInt("TipoSombrero")+1)/4;
-		int b= a;
+		int pagina= (PlayerPrefs.GetInt("TipoSombrero")+1)/4;
+		int completas= pagina;
 		
-		int c;
+		int incompleta;
 		if((PlayerPrefs.GetInt("TipoSombrero")+1)%4 !=0)
-			c=1;
+			incompleta=1;
 		else
-			c=0;
+			incompleta=0;
 		
-		a=b+c;
+		pagina=completas+incompleta;
 
-		index= (a*4)-4;
+		index= (pagina*4)-4;
         selected=PlayerPrefs.GetInt("TipoSombrero");
 		updateButtons();
 	}
