@@ -234,9 +234,9 @@ public class StoreBoost : MonoBehaviour {
 				}
 			}
 		} else {
-			GameObject tempBoost = (GameObject)Instantiate(Resources.Load ("Boost/PopBoost"));
-			tempBoost.name = "boost";
-			popBoost = tempBoost.GetComponent<PopBoost>();
+			GameObject objPopBoost = (GameObject)Instantiate(Resources.Load ("Boost/PopBoost"));
+			objPopBoost.name = "boost";
+			popBoost = objPopBoost.GetComponent<PopBoost>();
 			popBoost.store = this;
 			popBoost.item = boton.gameObject;
 			popBoost.CargarImagenes (int.Parse(boton.name));
