@@ -99,8 +99,8 @@ public class LoadAvatar : MonoBehaviour
 						cejas.color = cabello.color;
 						barba.color = cabello.color;
 						ojos.color = PlayerPrefsX.GetColor ("ColorOjos");
-						string l = PlayerPrefsX.GetColor ("ColorOjos").r + "," + PlayerPrefsX.GetColor ("ColorOjos").g + "," + PlayerPrefsX.GetColor ("ColorOjos").b + "," + PlayerPrefsX.GetColor ("ColorOjos").a;
-						string[] values = l.Split (',');
+						string textoColorOjos = PlayerPrefsX.GetColor ("ColorOjos").r + "," + PlayerPrefsX.GetColor ("ColorOjos").g + "," + PlayerPrefsX.GetColor ("ColorOjos").b + "," + PlayerPrefsX.GetColor ("ColorOjos").a;
+						string[] values = textoColorOjos.Split (',');
 						Color colorOjosPlayer = new Color (float.Parse (values [0]), float.Parse (values [1]), float.Parse (values [2]));
 				}
 		}
