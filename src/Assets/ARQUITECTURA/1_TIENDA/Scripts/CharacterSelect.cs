@@ -874,38 +874,38 @@ public class CharacterSelect : MonoBehaviour
 
 	private int getLevelRequerido (int valor)
 	{
-		int nivel = 0;
+		int valida = 0;
 
 		switch (valor) {
 		case 1:
-			nivel = 1;
+			valida = 1;
 			break;
 		case 2:
-			nivel = 1;
+			valida = 1;
 			break;
 		case 3:
-			nivel = 1;
+			valida = 1;
 			break;
 		case 4:
-			nivel = 20;
+			valida = 20;
 			break;
 		case 5:
-			nivel = 40;
+			valida = 40;
 			break;
 		case 6:
-			nivel = 70;
+			valida = 70;
 			break;
 		case 7:
-			nivel = 100;
+			valida = 100;
 			break;
 		case 8:
-			nivel = 150;
+			valida = 150;
 			break;
 		case 9:
-			nivel = 200;
+			valida = 200;
 			break;
 		}
-		return nivel;
+		return valida;
 	}
 
 	private int getPrecio (int skill)
