@@ -36,33 +36,33 @@ public class Regalo : MonoBehaviour {
 		SoundManager.PlaySFX ("ExplosionMisil");
 
 
-		cloneBall = Instantiate(balon, transform.position, Quaternion.identity) as GameObject;
+		cloneBall = Instantiate(balon, transform.position, Quaternion.identity);
 		cloneBall.GetComponent<Rigidbody2D>().gravityScale = 3;
-		int a =  Random.Range (-150,-250);
+		int fuerza =  Random.Range (-150,-250);
 
 		if( transform.position.x<-4){
-			a =  Random.Range (-100,-150);
+			fuerza =  Random.Range (-100,-150);
 		}else
 		if(transform.position.x>=0 && transform.position.x<1.8f){
-			a =  Random.Range (-250,-300);
+			fuerza =  Random.Range (-250,-300);
 		}
 		else
 		if(transform.position.x>=1.8f && transform.position.x<2.5f){
-			a =  Random.Range (-300,-350);
+			fuerza =  Random.Range (-300,-350);
 		}
 		else
 		if(transform.position.x>=2.5f && transform.position.x<3.5f){
-			a =  Random.Range (-350,-450);
+			fuerza =  Random.Range (-350,-450);
 		}
 		else
 		if(transform.position.x>=3.5f){
-			a =  Random.Range (-450,-500);
+			fuerza =  Random.Range (-450,-500);
 		}
 
-		print ("rango force "+a);
+		print ("rango force "+fuerza);
 		Vector2 diretion = new Vector2(porteria.transform.position.x, porteria.transform.position.y+Random.Range(0.1f,1.3f)) - new Vector2(balon.transform.position.x, balon.transform.position.y);
-		dirFuerza =(Vector2)diretion * a ;
-		cloneBall.GetComponent<Rigidbody2D> ().AddForceAtPosition (new Vector2(a,Random.Range(800,900)) ,new Vector2(cloneBall.transform.position.x-0.08f, cloneBall.transform.position.y));
+		dirFuerza =diretion * fuerza ;
+		cloneBall.GetComponent<Rigidbody2D> ().AddForceAtPosition (new Vector2(fuerza,Random.Range(800,900)) ,new Vector2(cloneBall.transform.position.x-0.08f, cloneBall.transform.position.y));
 		Destroy (cloneBall, 2.0f);
 	}
 	void OnTriggerEnter2D(Collider2D coll){

@@ -13,7 +13,7 @@ public class DynamicPotter : MonoBehaviour {
 
 	public void Accion(int player){
 		print("Player " + player);
-		Invoke("OtraSnitch", (float)Random.Range(3,8));
+		Invoke("OtraSnitch", Random.Range(3,8));
 	}
 
 	void OtraSnitch(){

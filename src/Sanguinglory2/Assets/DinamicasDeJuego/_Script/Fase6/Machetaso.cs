@@ -8,7 +8,7 @@ public class Machetaso : MonoBehaviour {
 
 	void Start () {
 		gameObject.AddComponent<BoxCollider2D>();
-		collider = gameObject.GetComponent<BoxCollider2D>() as BoxCollider2D;
+		collider = gameObject.GetComponent<BoxCollider2D>();
 		collider.size = new Vector2(0.1061865f, 0.4810104f);
 		collider.offset = new Vector2(-0.007208175f, -0.04324908f);
 		collider.isTrigger = true;
