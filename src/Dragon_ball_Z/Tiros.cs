@@ -21,7 +21,7 @@ public class Tiros : MonoBehaviour {
 	private bool rotation;
 	private float velocity = 5;
 	private float velRotation = 5;
-	private float auxRotation;
+	private float angleRotation;
 	private BalonCollisiones balonColl;
 	private AI_Noob ai;
 	private Jugador jugador;
@@ -128,8 +128,7 @@ public class Tiros : MonoBehaviour {
 		if (balon.transform.position.x >= 5.2f) {
 			if (balon.transform.position.y <= -0.415f && bloqueo == false && balonColl.marcadorTiempo.validGol == false) {
 				bloqueo = true;
-				int aux = Random.Range (0, 2);
-				if (aux != 0) {
+				if (Random.Range (0, 2) != 0) {
 					var img = Instantiate (Resources.Load<GameObject> ("DinamicasDeJuego/Prefabs/Fase6/Oliver/tsubasaFace"));
 					Destroy (img, 0.3f);
 					rBalon.isKinematic = true;
@@ -145,8 +144,8 @@ public class Tiros : MonoBehaviour {
 		}
 		if (rotation == true) {
 			if (transform.eulerAngles.z <= 360) {
-				auxRotation += velRotation * Time.deltaTime;
-				transform.rotation = Quaternion.Euler (0, 0, auxRotation);
+				angleRotation += velRotation * Time.deltaTime;
+				transform.rotation = Quaternion.Euler (0, 0, angleRotation);
 				if (transform.eulerAngles.z >= 350) {
 					rotation = false;
 				}
@@ -209,7 +208,7 @@ public class Tiros : MonoBehaviour {
 		elevar = false;
 		chilena = false;
 		saltar = false;
-		auxRotation = 0;
+		angleRotation = 0;
 	}
 
 	IEnumerator RotateMe(Vector3 byAngles, float inTime) {

@@ -51,9 +51,7 @@ public class DynamicGreench : MonoBehaviour {
 		anim.Play ("animLanzaGranadas");
 		bolaNieve = (GameObject)Instantiate (Resources.Load ("DinamicasDeJuego/Prefabs/Fase4/Greench/bolaNieve"));
 		bolaNieve.transform.position = new Vector2 (arma.transform.position.x+padingX,arma.transform.position.y+fixY);
-		int a = Random.Range (200,500);
-		int b = Random.Range (150,200);
-		bolaNieve.GetComponent<Rigidbody2D> ().AddForce (new Vector2 (-a,b));
+		bolaNieve.GetComponent<Rigidbody2D> ().AddForce (new Vector2 (-Random.Range (200,500),Random.Range (150,200)));
 		Object.DestroyObject (bolaNieve,3);
 		SoundManager.PlaySFX ("nieveLanzar");
 	}
