@@ -21,9 +21,9 @@ public class Selva : MonoBehaviour {
 		this.cancha.sprite = this.sBrasil;
 		this.animLenguaS1.SetActive(false);
 		this.animLenguaS2.SetActive(false);
-		int spinAnim = Random.Range(1,4);
-		this.Invoke("AnimS1",spinAnim);
-		this.Invoke("AnimS2",spinAnim + Random.Range(1,3));
+		int delayS1 = Random.Range(1,4);
+		this.Invoke("AnimS1",delayS1);
+		this.Invoke("AnimS2",delayS1 + Random.Range(1,3));
 		
 	}
 	

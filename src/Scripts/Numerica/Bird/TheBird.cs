@@ -4,7 +4,7 @@ public class TheBird : MonoBehaviour {
 	float random;
 	GameObject fire;
 	float rFire;
-	float auxRange;
+	float fuerzaViento;
 	bool  ventisca;
 	float viento;
 	// Use this for initialization
@@ -39,13 +39,13 @@ public class TheBird : MonoBehaviour {
 		Invoke ("FireRain",rFire);
 		Invoke ("FireRain",rFire+Random.Range(1.0f,1.5f));
 		if (!ventisca) {
-			auxRange = -Random.Range(7,11);
+			fuerzaViento = -Random.Range(7,11);
 			Physics2D.gravity = new Vector3 (-Random.Range(5,9),-9.81f,0);
-			if (auxRange <= -10) {
+			if (fuerzaViento <= -10) {
 				SoundManager.PlaySFX ("ventisca3");
 				print ("Sonido 3");
 			} else {
-				if (auxRange <= -9) {
+				if (fuerzaViento <= -9) {
 					SoundManager.PlaySFX ("ventisca2");
 					print ("Sonido 2");
 				} else {

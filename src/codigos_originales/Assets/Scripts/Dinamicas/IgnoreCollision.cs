@@ -13,7 +13,7 @@ Rigidbody2D rb;
 Rigidbody2D rbPlayer;
 public DynamicChicharo chicharo;
 Vector3 headDir;
-ContactPoint2D c;	//Variable usada para almacenar la información de la colisión
+ContactPoint2D contacto;	//Variable usada para almacenar la información de la colisión
 
 void Start()
 {
@@ -47,14 +47,14 @@ void Update(){
 			jugador1.Sangrar ();
 		SoundManager.PlaySFX (SoundManager.LoadFromGroup ("Noqueo"));
 			foreach (ContactPoint2D contact in coll.contacts){
-				c=contact;
+				contacto=contact;
 			}
 			headDir = coll.transform.position - transform.position;
 			headDir.Normalize();
 			if(headDir.y < 0 ) {
 				headDir.y *= -1;
 			}
-			rbPlayer.AddForceAtPosition(headDir * (fuerza*10f), c.point); 
+			rbPlayer.AddForceAtPosition(headDir * (fuerza*10f), contacto.point); 
 		}
 		else if(coll.gameObject.tag == "Balon"){
 			explosion =(GameObject) Instantiate(Resources.Load("Prefabs/GolMenos/Explosion"));
@@ -65,14 +65,14 @@ void Update(){
 		Destroy (this.gameObject);
 			
 			foreach (ContactPoint2D contact in coll.contacts){
-				c=contact;
+				contacto=contact;
 			}
 			headDir = coll.transform.position - transform.position;
 			headDir.Normalize();
 			if(headDir.y < 0 ) {
 				headDir.y *= -1;
 			}
-			coll.gameObject.GetComponent<Rigidbody2D> ().AddForceAtPosition (headDir * fuerza,c.point);
+			coll.gameObject.GetComponent<Rigidbody2D> ().AddForceAtPosition (headDir * fuerza,contacto.point);
 		}
 	}
 }

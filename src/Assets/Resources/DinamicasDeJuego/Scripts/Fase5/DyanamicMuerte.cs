@@ -62,13 +62,13 @@ public class DyanamicMuerte : MonoBehaviour {
 	}
 
 	void Extrafantasma(){
-		var aux = 0f;
+		var posicionX = 0f;
 		if (portal) {
-			aux = portal.transform.position.x + 1.8f;
+			posicionX = portal.transform.position.x + 1.8f;
 		}
-		print ("Aux" + aux);
+		print ("Aux" + posicionX);
 		portal = Instantiate (Resources.Load<GameObject> ("DinamicasDeJuego/Prefabs/Fase5/LaMuerte/portal"));
-		portal.transform.position = new Vector2 (aux, portal.transform.position.y);
+		portal.transform.position = new Vector2 (posicionX, portal.transform.position.y);
 	}
 	// Update is called once per frame
 	void Update () {

@@ -8,10 +8,10 @@ public class PsyBoton : MonoBehaviour {
 
 	void Start(){
 		gameObject.AddComponent<tk2dUIItem>();
-		tk2dUIItem aalGore = GetComponent<tk2dUIItem>();
-		aalGore.sendMessageTarget = gameObject;
-		aalGore.SendMessageOnUpMethodName = "dPress";
-		aalGore.SendMessageOnDownMethodName = "uPress";
+		tk2dUIItem uiItem = GetComponent<tk2dUIItem>();
+		uiItem.sendMessageTarget = gameObject;
+		uiItem.SendMessageOnUpMethodName = "dPress";
+		uiItem.SendMessageOnDownMethodName = "uPress";
 		
 		gameObject.AddComponent<BoxCollider>();
 

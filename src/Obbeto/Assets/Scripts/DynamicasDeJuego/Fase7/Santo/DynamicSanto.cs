@@ -16,7 +16,7 @@ public class DynamicSanto : MonoBehaviour {
 	private Rigidbody2D rd2;
 	private bool paso1, paso2, paso3, paso4, paso5, cuadrilatero, paso6;
 	private float velCaida = 5, velRin = 5;
-	private bool auxAnim;
+	private bool corriendo;
 	private Animator animP1;
 	private Animator animP2;
 	private Animator animLlave;
@@ -104,8 +104,8 @@ public class DynamicSanto : MonoBehaviour {
 		if(paso2 && !paso3){
 			this.transform.localScale = new Vector2(1, 1);
 			this.transform.position = Vector3.MoveTowards(this.transform.position, new Vector2(4.3f, this.transform.position.y), velRin * Time.deltaTime);
-			if(!auxAnim){
-				auxAnim = true;
+			if(!corriendo){
+				corriendo = true;
 				animP2.Play("animCorriendo");
 			}
 
@@ -199,7 +199,7 @@ public class DynamicSanto : MonoBehaviour {
 		paso5 = false;
 		cuadrilatero = false;
 		paso6 = false;
-		auxAnim = false;
+		corriendo = false;
 	}
 
 }
