@@ -36,7 +36,7 @@ public class Regalo : MonoBehaviour {
 		SoundManager.PlaySFX ("ExplosionMisil");
 
 
-		cloneBall = Instantiate(balon, transform.position, Quaternion.identity);
+		cloneBall = Instantiate(balon, transform.position, Quaternion.identity) as GameObject;
 		cloneBall.GetComponent<Rigidbody2D>().gravityScale = 3;
 		int fuerza =  Random.Range (-150,-250);
 
