@@ -178,8 +178,8 @@ public class Hex : MonoBehaviour {
 			DialogManager.Instance.ShowSubmitDialog ((string)Idioma.instance.idioma ["alerts"] ["attention"], (string)Idioma.instance.idioma ["alerts"] ["needLevel"], delegate(bool resultado) { 
 			});
 		} else {
-			GameObject instance2 = (GameObject)Instantiate (Resources.Load ("NuevoHome/PopPlayer"));
-			playerDetails = instance2.GetComponent<PlayerDetails> ();
+			GameObject instance = (GameObject)Instantiate (Resources.Load ("NuevoHome/PopPlayer"));
+			playerDetails = instance.GetComponent<PlayerDetails> ();
 			playerDetails.id = id;
 			playerDetails.levelToUnlock = levelToUnlock;
 			playerDetails.estrellas = estrellas;
@@ -212,8 +212,8 @@ public class Hex : MonoBehaviour {
 		fbFoto = (GameObject)Instantiate (Resources.Load ("fbFoto/marcoPin"));
 		fbFoto.name = "fbFoto" + (aux += 2);
 		fbFoto.transform.parent = players.transform;
-		(fbFoto.GetComponent <Pin>() as Pin).hex = this;
-		(fbFoto.GetComponent <Pin> () as Pin).faceId = idFace;
+		fbFoto.GetComponent <Pin>().hex = this;
+		fbFoto.GetComponent <Pin> ().faceId = idFace;
 		facebookId = idFace;
 
 		fbFoto.transform.position = new Vector3 (transform.position.x - 0.44f + padingX, transform.position.y + 0.9f - padingY, -12);
@@ -309,10 +309,10 @@ public class Hex : MonoBehaviour {
 
 		string url = "http://portal.example/portales/FinalMatchExperimento/Experimento1/Personajes.php";
 		
-		WWW d = new WWW (url, form);
+		WWW www = new WWW (url, form);
 
-		StartCoroutine (Respuesta (d));
-		if (d == null) {
+		StartCoroutine (Respuesta (www));
+		if (www == null) {
 			yield return null;
 		}
 	}
