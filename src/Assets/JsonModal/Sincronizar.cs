@@ -81,8 +81,8 @@ public class Sincronizar : MonoBehaviour {
 		disposed = true;
 		print ("Boton");
 
-		if(d != null){
-			d.Dispose();
+		if(request != null){
+			request.Dispose();
 		}
 			
 
@@ -98,12 +98,12 @@ public class Sincronizar : MonoBehaviour {
 		disposed = false;
 
 
-		JSONNode def = JSON.Parse(PlayerPrefs.GetString ("Avance"));
-		def = def ["data"] ["Avance"];
+		JSONNode avance = JSON.Parse(PlayerPrefs.GetString ("Avance"));
+		avance = avance ["data"] ["Avance"];
 
 		WWWForm form = new WWWForm ();
 
-		form.AddField ("jConquista",def.ToString ());
+		form.AddField ("jConquista",avance.ToString ());
 
 		JSONNode json = JSON.Parse(PlayerPrefs.GetString ("jsonPlayers"));
 		json = json ["data"] ["Jugadores"];
@@ -138,7 +138,7 @@ public class Sincronizar : MonoBehaviour {
 		form.AddField ("jGames",jGame.ToString());
 
 		print("Req jGames" + jGame.ToString());
-		print ("Req Jconquista" + def.ToString ());
+		print ("Req Jconquista" + avance.ToString ());
 		print ("Req jPlayers" + json.ToString ());
 		print ("Req levelSystem" + jLevelS.ToString ());
 		print ("Req siguiente" + PlayerPrefs.GetInt ("ConquistaSiguienteV1"));
@@ -148,18 +148,18 @@ public class Sincronizar : MonoBehaviour {
 		print ("Req powersAvance " + PlayerPrefs.GetString("PowersAvance"));
 
 		string url = "https://sync.example/index.php/user/sincro";
-		d = new WWW (url, form);
+		request = new WWW (url, form);
 		print ("request conq");
-		StartCoroutine(WaitForRequest(d));
+		StartCoroutine(WaitForRequest(request));
 
-		if(d == null){
+		if(request == null){
 			yield return null;
 		}
 	}
 
 	public NuestroFacebook face;
 
-	WWW d;
+	WWW request;
 	IEnumerator WaitForRequest(WWW www)
 	{
 		yield return www;
@@ -169,18 +169,18 @@ public class Sincronizar : MonoBehaviour {
 			{
 				print("Json con" + www.text);
 
-				JSONNode aux = JSON.Parse(www.text);
-				jSystem = aux ["jSystem"];
-				jPlayer = aux ["jPlayers"];
-				jConquest = aux["jConquista"];
-				jFriendsConq = aux["friendsConq"];
-				jRankConquista = aux["fri"];
+				JSONNode respuesta = JSON.Parse(www.text);
+				jSystem = respuesta ["jSystem"];
+				jPlayer = respuesta ["jPlayers"];
+				jConquest = respuesta["jConquista"];
+				jFriendsConq = respuesta["friendsConq"];
+				jRankConquista = respuesta["fri"];
 
 				PlayerPrefs.SetString("FriendsConq",jFriendsConq.ToString());
 				PlayerPrefs.SetString("RankConq",jRankConquista.ToString());
 
 
-				jLeaderBoards = aux["jLeaderboards"];
+				jLeaderBoards = respuesta["jLeaderboards"];
 				PlayerPrefs.SetString("Friends",jLeaderBoards["friends"].ToString());
 				PlayerPrefs.SetString("World",jLeaderBoards["world"].ToString());
 
