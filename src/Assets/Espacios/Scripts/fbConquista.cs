@@ -6,32 +6,32 @@ public class fbConquista : MonoBehaviour {
 
 	public GameObject primero, segundo, tercero, cuarto;
 
-	JSONNode au;
+	JSONNode amigos;
 	jConquista jsonConquista;
 
 	public void personaje (int indice) {
 		if (jsonConquista == null) {
 			jsonConquista = GameObject.FindGameObjectWithTag ("jConquista").GetComponent<jConquista> ();
 		}
-		au = JSON.Parse (PlayerPrefs.GetString ("FriendsConq"));
+		amigos = JSON.Parse (PlayerPrefs.GetString ("FriendsConq"));
 		int id = jsonConquista.getId (indice);
-		JSONNode json = null;
-		if (au != null) {
-			for (int i = 0; i < au.Count; i++) {
-				if (au [i] ["perso"].AsInt == id) {
-					json = au [i] ["marcadores"];
-					i = au.Count;
+		JSONNode marcadores = null;
+		if (amigos != null) {
+			for (int i = 0; i < amigos.Count; i++) {
+				if (amigos [i] ["perso"].AsInt == id) {
+					marcadores = amigos [i] ["marcadores"];
+					i = amigos.Count;
 				}
 			}
 		}
-		int total = json != null ? json.Count : 0;
+		int total = marcadores != null ? marcadores.Count : 0;
 		GameObject[] filas = { primero, segundo, tercero, cuarto };
 		for (int i = 0; i < filas.Length; i++) {
 			filas [i].SetActive (i < total);
 			if (i < total) {
 				fbUpdateConquest fila = filas [i].GetComponent<fbUpdateConquest> ();
 				fila.face = filas [i].GetComponent<NuestroFacebook> ();
-				fila.initWith (json [i]);
+				fila.initWith (marcadores [i]);
 			}
 		}
 	}
