@@ -26,63 +26,63 @@ public class ArcadeRol : MonoBehaviour {
 	//Ronda 1
 	void shuffleRonda1 () {
 		for (var i=0;i<3;i++) {
-			int dos = 0; 
+			int randomId = 0; 
 			added1 = false; 
 			while (!added1) {
-				dos = Random.Range (1, 40);
+				randomId = Random.Range (1, 40);
 				for (int j = 0; j <= i; j++) {
-					if (rondaL1 [j] == dos) {
+					if (rondaL1 [j] == randomId) {
 						j = i + 1;
 					} else if (j == i) {
 						added1 = true;
 					}
 				}
 			} 
-			rondaL1[i] = dos; 
+			rondaL1[i] = randomId; 
 		}
 	}
 
 	//Ronda 2
 	void shuffleRonda2 () {
 		for (var i=0;i<3;i++) {
-			int dos = 0; 
+			int randomId = 0; 
 			added2 = false; 
 			while (!added2) {
-				dos = Random.Range (40, 60);
+				randomId = Random.Range (40, 60);
 				for (int j = 0; j <= i; j++) {
-					if (rondaL2 [j] == dos) {
+					if (rondaL2 [j] == randomId) {
 						j = i + 1;
 					} else if (j == i) {
 						added2 = true;
 					}
 				}
 			} 
-			rondaL2[i] = dos; 
+			rondaL2[i] = randomId; 
 		}
 	}
 
 	//Ronda3
 	void shuffleRonda3() {
 		for (var i=0;i<4;i++) { 
-			int dos = 0; 
+			int randomId = 0; 
 			added3 = false; 
 			while (!added3) {
-				dos = Random.Range (60, PlayerPrefs.GetInt ("TotalJugadores")+1);
+				randomId = Random.Range (60, PlayerPrefs.GetInt ("TotalJugadores")+1);
 				if (PlayerPrefs.GetInt ("Desarrolladores") == 0) {
-					while (dos>=88 && dos<=98) {
-						dos = Random.Range (60, PlayerPrefs.GetInt ("TotalJugadores")+1);
+					while (randomId>=88 && randomId<=98) {
+						randomId = Random.Range (60, PlayerPrefs.GetInt ("TotalJugadores")+1);
 					}
 				}
 
 				for (int j = 0; j <= i; j++) {
-					if (rondaL3[j] == dos) {
+					if (rondaL3[j] == randomId) {
 						j = i + 1;
 					} else if (j == i) {
 						added3 = true;
 					}
 				}
 			} 
-			rondaL3[i] = dos; 
+			rondaL3[i] = randomId; 
 		}
 	}
 	 

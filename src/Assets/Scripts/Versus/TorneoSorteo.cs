@@ -104,26 +104,26 @@ public class TorneoSorteo : MonoBehaviour {
 	}
 
 	void reshuffle(){
-		int num;
+		int randomId;
 		for (int x = 0; x < 7; x++) {
-			num = 0;
+			randomId = 0;
 			added = false;
 			while (added == false) {
-				num = UnityEngine.Random.Range (1, PlayerPrefs.GetInt ("TotalJugadores") + 1);
+				randomId = UnityEngine.Random.Range (1, PlayerPrefs.GetInt ("TotalJugadores") + 1);
 				if (PlayerPrefs.GetInt ("Desarrolladores") == 0) {
-					while (num >= 88 && num <= 98) {
-						num = UnityEngine.Random.Range (1, PlayerPrefs.GetInt ("TotalJugadores") + 1);
+					while (randomId >= 88 && randomId <= 98) {
+						randomId = UnityEngine.Random.Range (1, PlayerPrefs.GetInt ("TotalJugadores") + 1);
 					}
 				}
 				for (int i = 0; i <= x; i++) {
-					if (indices [i] == num) {
+					if (indices [i] == randomId) {
 						i = (x + 1);
 					} else if (i == x) {
 						added = true;
 					}
 				}	
 			}
-			indices [x] = num;
+			indices [x] = randomId;
 		}
 	}
 }
