@@ -191,32 +191,25 @@ public class LigaRol : MonoBehaviour {
 
     
     public int getPg(int id){
-        int aux = jsonLiga[id]["P.G"].AsInt;
-        return aux;
+        return jsonLiga[id]["P.G"].AsInt;
     }
     public int getPe(int id){
-        int aux = jsonLiga[id]["P.E"].AsInt;
-        return aux;
+        return jsonLiga[id]["P.E"].AsInt;
     }
     public int getPp(int id){
-        int aux = jsonLiga[id]["P.P"].AsInt;
-        return aux;
+        return jsonLiga[id]["P.P"].AsInt;
     }
     public int getGa(int id){
-        int aux = jsonLiga[id]["G.A"].AsInt;
-        return aux;
+        return jsonLiga[id]["G.A"].AsInt;
     }
     public int getGf(int id){
-        int aux = jsonLiga[id]["G.F"].AsInt;
-        return aux;
+        return jsonLiga[id]["G.F"].AsInt;
     }
     public int getP(int id){
-        int aux = jsonLiga[id]["Puntos"].AsInt;
-        return aux;
+        return jsonLiga[id]["Puntos"].AsInt;
     }
     public int getPlayerId(int id) {
-        int aux = jsonLiga[id]["IdPlayer"].AsInt;
-        return aux;
+        return jsonLiga[id]["IdPlayer"].AsInt;
     }
 
 

@@ -128,33 +128,27 @@ public class jLevelSystem : MonoBehaviour {
 	}
 
 	public string getNombre(int id){
-		string dividirName = (string)lSystem [id] ["Name"];
-		return dividirName;
+		return (string)lSystem [id] ["Name"];
 	}
 
 	public string getKeyName(int id){
-		string dividirName = (string)lSystem [id] ["keyName"];
-		return dividirName;
+		return (string)lSystem [id] ["keyName"];
 	}
 
 	public float getActualLevel(int id){
-		float dividirName = lSystem [id] ["Level"].AsFloat;
-		return dividirName;
+		return lSystem [id] ["Level"].AsFloat;
 	}
 
 	public float getPointsToLevelUp(int id){
-		float dividirName = lSystem [id] ["plvlUp"].AsFloat;
-		return dividirName;
+		return lSystem [id] ["plvlUp"].AsFloat;
 	}
 
 	public float getSocore(int id){
-		float dividirName = lSystem [id] ["Score"].AsFloat;
-		return dividirName;
+		return lSystem [id] ["Score"].AsFloat;
 	}
 
 	public float getLastPoints(int id){
-		float dividirName = lSystem [id] ["Points"].AsFloat;
-		return dividirName;
+		return lSystem [id] ["Points"].AsFloat;
 	}
 
 	public void setLevel(int id,int points,int constante, int tipo){
