@@ -232,8 +232,7 @@ public class BotonAcceso : MonoBehaviour {
 	void playSound()
 	{
 		if (PlayerPrefs.GetInt("SoundEffects") == 1) {
-			AudioSource aS = GetComponent<AudioSource>();
-			aS.Play();
+			GetComponent<AudioSource>().Play();
 		}
 	}
 

@@ -49,9 +49,7 @@ public class Conquista : MonoBehaviour
     }
     public int getIdMono(int indice)
     {
-        int mono = 0;
-        mono = idsComp[indice];
-        return mono;
+        return idsComp[indice];
     }
     public void actBestDif()
     {
@@ -361,6 +359,6 @@ public class Conquista : MonoBehaviour
 
     public void showMap(){
         PlayerPrefs.SetInt("ConquistaSelected", index);
-        GameObject gm = (GameObject)Instantiate(Resources.Load("Prefabs/Camino/Mapa"));
+        Instantiate(Resources.Load("Prefabs/Camino/Mapa"));
     }
 }
