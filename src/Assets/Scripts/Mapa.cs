@@ -5,7 +5,7 @@ public class Mapa : MonoBehaviour {
     private float padingX, hexPadingX, hexPadingY;
 	public jConquista jsonConquista;
 	private MyPlayers jPlayers;
-	private int aux;
+	private int tramos;
 	private float speed = 0.03f;
 	public SpriteRenderer imgsHexa;
 	public Sprite[] imgsHexagonos;
@@ -28,12 +28,12 @@ public class Mapa : MonoBehaviour {
         hexPadingX = 0f;
 		
 		idsComp = new int[jsonConquista.jsonConq.Count];
-        while (aux < (jsonConquista.jsonConq.Count % 7 > 0 ? jsonConquista.jsonConq.Count / 7 + 1 : jsonConquista.jsonConq.Count / 7)) {
+        while (tramos < (jsonConquista.jsonConq.Count % 7 > 0 ? jsonConquista.jsonConq.Count / 7 + 1 : jsonConquista.jsonConq.Count / 7)) {
             GameObject instance = (GameObject)Instantiate(Resources.Load("Prefabs/Camino/camino"));
             instance.transform.position = new Vector2(padingX, instance.transform.position.y);
             instance.transform.parent = papa.transform;
             padingX += 9.46f;
-            aux++;
+            tramos++;
         }
         padingX -= 4.74f;
 		print("Valor pading "+padingX);

@@ -17,11 +17,11 @@ public class Tickets : MonoBehaviour {
 		{
 			for(int i = 0; i < jTicket.Count; i++)
 			{
-				var indice = jTicket[i];
+				var ticket = jTicket[i];
 				
-				if(indice["Id"].AsInt == 3)
+				if(ticket["Id"].AsInt == 3)
 				{
-					indice["plvlUp"] = "30";
+					ticket["plvlUp"] = "30";
 					PlayerPrefs.SetInt("ParcheTickets1", 1);
 				}
 			}
@@ -34,18 +34,18 @@ public class Tickets : MonoBehaviour {
 	{
 		for(int i = 0; i < jTicket.Count; i++)
 		{
-			var indice = jTicket[i];
+			var ticket = jTicket[i];
 			
-			if(id == indice["Id"].AsInt)
+			if(id == ticket["Id"].AsInt)
 			{
-				if(indice["Cantidad"].AsInt == 0)
+				if(ticket["Cantidad"].AsInt == 0)
 				{
-					indice["Score"] = (indice["Score"].AsInt + score).ToString();
-					if(indice["Score"].AsInt >= indice["plvlUp"].AsInt)
+					ticket["Score"] = (ticket["Score"].AsInt + score).ToString();
+					if(ticket["Score"].AsInt >= ticket["plvlUp"].AsInt)
 					{
-						indice["Cantidad"] = (indice["Cantidad"].AsInt + 1).ToString();
-						indice["plvlUp"] = constante.ToString();
-						indice["Score"] = "0";
+						ticket["Cantidad"] = (ticket["Cantidad"].AsInt + 1).ToString();
+						ticket["plvlUp"] = constante.ToString();
+						ticket["Score"] = "0";
 					}
 				}
 				i = jTicket.Count;
@@ -58,11 +58,11 @@ public class Tickets : MonoBehaviour {
 	{
 		for(int i = 0; i < jTicket.Count; i++)
 		{
-			var indice = jTicket[i];
+			var ticket = jTicket[i];
 			
-			if(id == indice["Id"].AsInt)
+			if(id == ticket["Id"].AsInt)
 			{
-				indice["Cantidad"] = "0";
+				ticket["Cantidad"] = "0";
 			}
 		}
 		saveJson ();
@@ -73,11 +73,11 @@ public class Tickets : MonoBehaviour {
 		int cantidad = 0;
 		for(int i = 0; i < jTicket.Count; i++)
 		{
-			var indice = jTicket[i];
+			var ticket = jTicket[i];
 
-			if(id == indice["Id"].AsInt)
+			if(id == ticket["Id"].AsInt)
 			{
-				cantidad = indice["Cantidad"].AsInt;
+				cantidad = ticket["Cantidad"].AsInt;
 			}
 		}
 		return cantidad;
@@ -87,11 +87,11 @@ public class Tickets : MonoBehaviour {
 	{
 		for(int i = 0; i < jTicket.Count; i++)
 		{
-			var indice = jTicket[i];
+			var ticket = jTicket[i];
 			
-			if(id == indice["Id"].AsInt)
+			if(id == ticket["Id"].AsInt)
 			{
-				indice["Cantidad"] = "1";
+				ticket["Cantidad"] = "1";
 			}
 		}
 	}
@@ -101,11 +101,11 @@ public class Tickets : MonoBehaviour {
 		float score = 0;
 		for(int i = 0; i < jTicket.Count; i++)
 		{
-			var indice = jTicket[i];
+			var ticket = jTicket[i];
 			
-			if(id == indice["Id"].AsInt)
+			if(id == ticket["Id"].AsInt)
 			{
-				score = indice["Score"].AsFloat;
+				score = ticket["Score"].AsFloat;
 			}
 		}
 		return score;

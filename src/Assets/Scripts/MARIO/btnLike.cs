@@ -24,9 +24,9 @@ public class btnLike : MonoBehaviour {
 			face.InitFace (7);
 
 		} else {
-				float temp= Time.timeSinceLevelLoad;
+				float inicio= Time.timeSinceLevelLoad;
 				Application.OpenURL ("fb://profile/000000000000000");
-				if ((Time.timeSinceLevelLoad - temp) <= 1.0f)
+				if ((Time.timeSinceLevelLoad - inicio) <= 1.0f)
 				{
 					Application.OpenURL ("https://www.facebook.com/ExampleGamePage");
 				}
