@@ -76,12 +76,12 @@ public class TimeReloj : MonoBehaviour {
 		restoreLifes ();
 	}
 	private void vidaAumenta(){
-		int costo = PlayerPrefs.GetInt("vida");
-		costo++;
+		int vidas = PlayerPrefs.GetInt("vida");
+		vidas++;
 		
-		if (costo <= PlayerPrefs.GetInt("limite_vida")) {
+		if (vidas <= PlayerPrefs.GetInt("limite_vida")) {
 			
-			PlayerPrefs.SetInt("vida",costo);
+			PlayerPrefs.SetInt("vida",vidas);
 			
 		}
 		PlayerPrefs.SetString("timepoPerdio",DateTime.Parse(PlayerPrefs.GetString("timepoPerdio")).AddMinutes(NumMinutos).ToString());

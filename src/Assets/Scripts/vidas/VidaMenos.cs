@@ -4,18 +4,18 @@ public class VidaMenos : MonoBehaviour {
 
 	public Collider2D boton;
 	public bool press;
-	private int status;
+	private int vidas;
 	void Start () {
 		if (!PlayerPrefs.HasKey ("vida")) {
 			PlayerPrefs.SetInt ("vida", 5);
 		}
-		status = PlayerPrefs.GetInt ("vida");
+		vidas = PlayerPrefs.GetInt ("vida");
 	}
 	void Update(){
 		foreach (Touch touch in Input.touches) {
-			Vector3 x = Camera.main.ScreenToWorldPoint (touch.position);
-			Vector2 m = new Vector2(x.x,x.y);
-			if (touch.phase == TouchPhase.Began && boton == Physics2D.OverlapPoint(m)) {
+			Vector3 touchPosition = Camera.main.ScreenToWorldPoint (touch.position);
+			Vector2 touchPoint = new Vector2(touchPosition.x,touchPosition.y);
+			if (touch.phase == TouchPhase.Began && boton == Physics2D.OverlapPoint(touchPoint)) {
 				press = true;
 			}
 			if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) {
@@ -27,12 +27,12 @@ public class VidaMenos : MonoBehaviour {
 	}
 
 	private void accion(){
-		status = PlayerPrefs.GetInt ("vida");
-		if (status >= 1) {
-			status--;
+		vidas = PlayerPrefs.GetInt ("vida");
+		if (vidas >= 1) {
+			vidas--;
 		}
-		PlayerPrefs.SetInt ("vida", status);
-		status = PlayerPrefs.GetInt ("vida");
+		PlayerPrefs.SetInt ("vida", vidas);
+		vidas = PlayerPrefs.GetInt ("vida");
 		print ("reset time: "+PlayerPrefs.GetString("timepoPerdio"));
 
 	}
