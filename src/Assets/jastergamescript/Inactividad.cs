@@ -4,7 +4,7 @@ public class Inactividad : MonoBehaviour
 {
 	
 	private float last_move = 0f;
-	private Vector3 _mouseDelta;		
+	private Vector3 _lastMousePosition;		
     bool starSession = true;
 
 	// Use this for initialization
@@ -18,7 +18,7 @@ public class Inactividad : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		if (Vector3.Magnitude(Input.mousePosition - _mouseDelta) > 0)
+		if (Vector3.Magnitude(Input.mousePosition - _lastMousePosition) > 0)
         {
             last_move = Time.time;
 
@@ -28,7 +28,7 @@ public class Inactividad : MonoBehaviour
             }
         }
 
-		_mouseDelta = Input.mousePosition;
+		_lastMousePosition = Input.mousePosition;
 
 		if(Mathf.Abs(Time.time - last_move) > 20 && starSession == true)
 		{
