@@ -409,8 +409,8 @@ public class CustomeStore : MonoBehaviour
 
 	void alertaPoints ()
 	{
-		DialogManager.Instance.ShowSelectDialog ((string)Idioma.instance.idioma["alerts"] ["attention"], (string)Idioma.instance.idioma["alerts"] ["coins"], delegate(bool obj) {
-			if (obj) {
+		DialogManager.Instance.ShowSelectDialog ((string)Idioma.instance.idioma["alerts"] ["attention"], (string)Idioma.instance.idioma["alerts"] ["coins"], delegate(bool result) {
+			if (result) {
 				GameObject store = Object.Instantiate (Resources.Load ("Prefabs/CoinsStore"))as GameObject;
 				store.GetComponent<LogScreen> ().screenName = "Custome Store";
 				FlurryManager.logEvent ("Entra a tienda de monedas");

@@ -43,7 +43,7 @@ public class PowerStore : MonoBehaviour {
 		totalItems = PlayerPrefs.GetInt("PowersTotales");
 		arrayItems = new int[totalItems];
 
-		sprites = Resources.LoadAll<Sprite>("Home/Poderes") as Sprite[];
+		sprites = Resources.LoadAll<Sprite>("Home/Poderes");
 
 		string temp = GetComponent<AllStores>().PowerStore();
 		miJson = JSON.Parse(temp);
@@ -388,8 +388,8 @@ public class PowerStore : MonoBehaviour {
 	private void alertaPoints(){
 		DialogManager.Instance.ShowSelectDialog( (string)Idioma.instance.idioma["alerts"]["attention"], (string)Idioma.instance.idioma["alerts"]["coins"], delegate(bool result){
 			if(result){
-				GameObject temp = (GameObject)Instantiate(Resources.Load("Prefabs/CoinsStore"));
-				temp.GetComponent<LogScreen>().screenName = "Power Store";
+				GameObject store = (GameObject)Instantiate(Resources.Load("Prefabs/CoinsStore"));
+				store.GetComponent<LogScreen>().screenName = "Power Store";
 				FlurryManager.logEvent("Entra a tienda de monedas");
 			}
 			else{

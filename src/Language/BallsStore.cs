@@ -447,8 +447,8 @@ public class BallsStore : MonoBehaviour {
 		DialogManager.Instance.ShowSelectDialog((string)Idioma.instance.idioma ["alerts"] ["attention"], (string)Idioma.instance.idioma ["alerts"] ["coins"], (result) =>
 			{
 				if(result) {
-					var Store = (GameObject)Instantiate(Resources.Load("Prefabs/CoinsStore"));
-					Store.GetComponent<LogScreen>().screenName = "Balls Store";
+					var store = (GameObject)Instantiate(Resources.Load("Prefabs/CoinsStore"));
+					store.GetComponent<LogScreen>().screenName = "Balls Store";
 					FlurryManager.logEvent ("Entra a tienda de monedas");
 				}else {
 					FlurryManager.logEvent ("Cancela intento de compra");
