@@ -181,7 +181,7 @@ public class Stores : MonoBehaviour {
         PlayerPrefs.SetInt("CodigoSecreto", 0);
     }
     public void buyVida() {
-        GameObject minfo = (GameObject)Instantiate(Resources.Load("Prefabs/StoreCorazones"));
+        Instantiate(Resources.Load("Prefabs/StoreCorazones"));
     }
 
 

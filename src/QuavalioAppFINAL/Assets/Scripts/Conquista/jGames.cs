@@ -21,7 +21,7 @@ public class jGames : MonoBehaviour {
 			PlayerPrefs.SetString ("jGames", jsonA);
 		}
 		//Setteando el json del avance
-		json = JSON.Parse ((string)PlayerPrefs.GetString ("jGames"));
+		json = JSON.Parse (PlayerPrefs.GetString ("jGames"));
 		players = json ["data"] ["jGames"];
 	}
 		
