@@ -150,7 +150,7 @@ public class Piano : ShootPower
 	void CaePiano()
 	{
 		sPiano = (GameObject)Instantiate (Resources.Load ("Powers/Piano"));
-		sPiano.transform.position = (Vector2)new Vector2(targetEnemy.transform.position.x, sPiano.transform.position.y);
+		sPiano.transform.position = new Vector2(targetEnemy.transform.position.x, sPiano.transform.position.y);
 		sPiano.GetComponent<PianoEffect> ().piano = this;
 		if (tag == "Jugador1") {
 			sPiano.name = "piano1";

@@ -126,7 +126,7 @@ public class TigerShoot : ShootPower
 		} else {
 			tigre.name = "tigre2";
 		}
-		tigre.transform.position = (Vector2)new Vector2(target.transform.position.x-1.5225f*padingX, tigre.transform.position.y);
+		tigre.transform.position = new Vector2(target.transform.position.x-1.5225f*padingX, tigre.transform.position.y);
 
 		Destroy (tigre, 0.5f);
 		SoundManager.PlaySFX ("tiger_01", false, 0f, float.MaxValue, float.MaxValue, default(Vector3), null, SoundDuckingSetting.DoNotDuck, 0f, 1f);

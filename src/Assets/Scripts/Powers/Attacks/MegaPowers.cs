@@ -22,7 +22,7 @@ public class MeteorRain : MonoBehaviour {
 				if (coll.gameObject.tag == "plataforma") {
 					meteorAnim = (GameObject)Instantiate (Resources.Load ("Powers/Crater"));
 					DestroyObject (meteorAnim, 0.5f);
-					meteorAnim.transform.position = transform.transform.position;
+					meteorAnim.transform.position = transform.position;
 					if (transform.childCount > 0) {
 
 					}
