@@ -11,10 +11,10 @@ public class MarcadorPower_2 : MonoBehaviour {
 	
 	BarraPower getbarra()
 	{
-		GameObject gcopy = GameObject.FindWithTag("Jugador2");
-		if(gcopy != null)
+		GameObject jugador = GameObject.FindWithTag("Jugador2");
+		if(jugador != null)
 		{
-			barra = gcopy.GetComponent<BarraPower>();
+			barra = jugador.GetComponent<BarraPower>();
 		}
 		return barra;
 	}
@@ -31,8 +31,8 @@ public class MarcadorPower_2 : MonoBehaviour {
 		if(barra.porcentaje <= 0)
 			transform.localScale = new Vector2(1, transform.localScale.y);
 		
-		float localcalx = 1- (barra.porcentaje/ 100);
-		transform.localScale = new Vector2(localcalx, transform.localScale.y);
+		float escalaX = 1- (barra.porcentaje/ 100);
+		transform.localScale = new Vector2(escalaX, transform.localScale.y);
 
 		if(transform.localScale.x > 1)
 			transform.localScale = new Vector2(1, transform.localScale.y);
