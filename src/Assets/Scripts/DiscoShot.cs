@@ -125,9 +125,9 @@ public class DiscoShot : ShootPower {
 		}
 	}
 
-	void ApplyForce(GameObject auxBall){
-		auxBall.GetComponent<Rigidbody2D> ().AddForce (new Vector2 (force, -Random.Range (100, 450)));
-		auxBall.GetComponent<BalonCollisiones>().isPower = true;
+	void ApplyForce(GameObject balon){
+		balon.GetComponent<Rigidbody2D> ().AddForce (new Vector2 (force, -Random.Range (100, 450)));
+		balon.GetComponent<BalonCollisiones>().isPower = true;
 	}
 
 	private void EjecutarPoder(){
@@ -153,12 +153,12 @@ public class DiscoShot : ShootPower {
 			ApplyForce (ball);
 
 		} else if (ballCount < cantidadBalones) {
-			GameObject tmp = Instantiate(ball, new Vector2(0, -0.18f + Random.Range(0.1f, 1.3f)), Quaternion.identity) as GameObject;
-			tmp.name = "cloneBall";
-			tmp.GetComponent<Collider2D> ().isTrigger = false;
-			tmp.GetComponent<Rigidbody2D> ().gravityScale = 1;
-			Destroy  (tmp,1.3f);
-			ApplyForce(tmp);
+			GameObject clon = Instantiate(ball, new Vector2(0, -0.18f + Random.Range(0.1f, 1.3f)), Quaternion.identity) as GameObject;
+			clon.name = "cloneBall";
+			clon.GetComponent<Collider2D> ().isTrigger = false;
+			clon.GetComponent<Rigidbody2D> ().gravityScale = 1;
+			Destroy  (clon,1.3f);
+			ApplyForce(clon);
 		}
 
 		ballCount ++;

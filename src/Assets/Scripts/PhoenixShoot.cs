@@ -117,17 +117,17 @@ public class PhoenixShoot : ShootPower
     }
     void AguilaInstance()
     {
-        GameObject bill;
-        bill = (GameObject)Instantiate(Resources.Load("Powers/Eagle"));
-        bill.name = "Eagle";
-        bill.transform.parent = ball.transform;
-        bill.transform.localPosition = new Vector2(0f, 0f);
+        GameObject eagle;
+        eagle = (GameObject)Instantiate(Resources.Load("Powers/Eagle"));
+        eagle.name = "Eagle";
+        eagle.transform.parent = ball.transform;
+        eagle.transform.localPosition = new Vector2(0f, 0f);
         if (transform.localScale.x < 0f && tag == "Jugador1")
         {            
-            bill.transform.localScale = new Vector2(-1f, 1f);
+            eagle.transform.localScale = new Vector2(-1f, 1f);
         }else if (transform.localScale.x < 0f && tag == "Jugador2")
         {            
-            bill.transform.localScale = new Vector2(-1f, 1f);
+            eagle.transform.localScale = new Vector2(-1f, 1f);
         }
     }
     void TestAiBlock()

@@ -159,14 +159,14 @@ public class TennisShoot : ShootPower {
         yield return new WaitForSeconds(duration);
         EjecutarPoder(tennisBall);
     }
-    public void EjecutarPoder(GameObject pelotas)
+    public void EjecutarPoder(GameObject pelota)
     {
-		if (contador < cantidadBalones && pelotas != null)
+		if (contador < cantidadBalones && pelota != null)
         {            
-            pelotas.GetComponent<Rigidbody2D>().gravityScale = 1.2f;
-            pelotas.GetComponent<Collider2D>().isTrigger = false;
-            pelotas.GetComponent<Rigidbody2D>().mass = 1f;
-            pelotas.GetComponent<Rigidbody2D>().AddForce(new Vector2(force * 2f, 0f));
+            pelota.GetComponent<Rigidbody2D>().gravityScale = 1.2f;
+            pelota.GetComponent<Collider2D>().isTrigger = false;
+            pelota.GetComponent<Rigidbody2D>().mass = 1f;
+            pelota.GetComponent<Rigidbody2D>().AddForce(new Vector2(force * 2f, 0f));
             ball.GetComponent<BalonCollisiones>().isPower = true;
         }
 
