@@ -365,23 +365,23 @@ public class ControlPlayer : MonoBehaviour
         }
         if (Input.touchCount == 0)
         {
-            bool aux = false;
+            bool botonApagado = false;
             if (btnAtras.sprite.name == "btnAtrasOn")
             {
 
                 btnAtras.sprite = CargarBotonesOff[1];
                 txtLeft.color = Color.black;
                 stateCaminar = 0;
-                aux = true;
+                botonApagado = true;
             }
             if (btnAdelante.sprite.name == "btnAdelanteOn")
             {
                 btnAdelante.sprite = CargarBotonesOff[0];
                 txtRight.color = Color.black;
                 stateCaminar = 0;
-                aux = true;
+                botonApagado = true;
             }
-            if (aux)
+            if (botonApagado)
             {
                 control.movingPlayerP1 = false;
                 if (!animPlayer1.GetCurrentAnimatorStateInfo(0).IsName("caminar"))
@@ -564,7 +564,7 @@ public class ControlPlayer : MonoBehaviour
             if (tuto && !auxPowerTuto)
             {
 
-                alerta = Instantiate(Resources.Load<GameObject>("Tutorial/TestTuto")) as GameObject;
+                alerta = Instantiate(Resources.Load<GameObject>("Tutorial/TestTuto"));
                 alerta.transform.Find("txtInstruccion").GetComponent<LetraPorLetra>().RunAnimation("did you notice the power button? use it to do powerfull shots", 2);
                 alerta.transform.Find("boton").gameObject.SetActive(false);
                 
@@ -573,7 +573,7 @@ public class ControlPlayer : MonoBehaviour
                 Time.timeScale = 0;
 
                 tuto = false;
-                mano = Instantiate(Resources.Load<GameObject>("Tutorial/mano")) as GameObject;
+                mano = Instantiate(Resources.Load<GameObject>("Tutorial/mano"));
                 Destroy(mano.transform.GetChild(0).gameObject.GetComponent<Animator>());
                 mano.transform.GetChild(0).gameObject.GetComponent<AnimMano>().StartAnimation();
                 mano.transform.position = new Vector3(.28f, -2.36f);
@@ -735,7 +735,7 @@ public class ControlPlayer : MonoBehaviour
                 break;
             case 5:
                 txtTutoText.text = (string)Idioma.instance.idioma["buttons"]["power"];
-                actualBoton = (btnPower).gameObject;
+                actualBoton = btnPower.gameObject;
                 break;
                 default:
                     actualBoton = null;

@@ -94,7 +94,7 @@ public class CrearPersonajes : MonoBehaviour {
 
 
 		txtNombre2.text = propC.nombre;
-		bandera2.sprite = (Sprite)Resources.Load<Sprite>("FinalSoccer/BanderasRedondas/"+propC.pais);
+		bandera2.sprite = Resources.Load<Sprite>("FinalSoccer/BanderasRedondas/"+propC.pais);
 
 		if(PlayerPrefs.GetInt("GameMode") == 1) //En arcade
 		{
@@ -192,7 +192,7 @@ public class CrearPersonajes : MonoBehaviour {
 		propJ = jsonPlayers.getPlayerPropertiesP(propJ, PlayerPrefs.GetInt("idPlayer"));
 
 		txtNombre1.text = propJ.nombre;
-		bandera1.sprite = (Sprite)Resources.Load<Sprite>("FinalSoccer/BanderasRedondas/"+propJ.pais);
+		bandera1.sprite = Resources.Load<Sprite>("FinalSoccer/BanderasRedondas/"+propJ.pais);
 
 		piezasEsqueletoP1 = Resources.LoadAll<Sprite>("FinalSoccer/Seleccion/JugadoresGrandes/"+PlayerPrefs.GetInt("idPlayer"));
 		RopaP1(jugador1.transform, PlayerPrefs.GetInt("idPlayer"));
@@ -217,7 +217,7 @@ public class CrearPersonajes : MonoBehaviour {
 
 			if(tutorial.getPaso(11) == 0)
 			{
-				alerta = Instantiate(Resources.Load<GameObject>("Tutorial/TestTutoVs")) as GameObject;
+				alerta = Instantiate(Resources.Load<GameObject>("Tutorial/TestTutoVs"));
 				alerta.transform.position = new Vector3(-2.87f, 0.84f, -9.3f);
 				alerta.transform.Find("txtInstruccion").GetComponent<LetraPorLetra>().RunAnimation("great! almost there\nbut first let me show\nyou a trick",11);
 
@@ -361,13 +361,13 @@ public class CrearPersonajes : MonoBehaviour {
 			}
 			else if(propC.id == 86) // Si es contra Freed, el escenario es Hell
 			{
-				cancha.sprite = (Sprite)Resources.Load<Sprite>("DinamicasDeJuego/Prefabs/Fase6/Diablo/Hell");
+				cancha.sprite = Resources.Load<Sprite>("DinamicasDeJuego/Prefabs/Fase6/Diablo/Hell");
 				cancha.gameObject.AddComponent<_2dxFX_Fire>();
 				return;
 			}
 			else if(propC.id == 81) // Si es contra minecraft, el escenario es minecraft
 			{
-				cancha.sprite = (Sprite)Resources.Load<Sprite>("DinamicasDeJuego/Prefabs/Fase7/Steven/fondo_minecraft");
+				cancha.sprite = Resources.Load<Sprite>("DinamicasDeJuego/Prefabs/Fase7/Steven/fondo_minecraft");
 				return;
 			}
 
