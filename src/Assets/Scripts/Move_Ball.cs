@@ -5,8 +5,7 @@ public class Move_Ball : MonoBehaviour {
 	private float valor = 300f;
 
 	AI_Noob Ai(){
-		AI_Noob IA = transform.parent.GetComponent<AI_Noob>();
-		return IA;
+		return transform.parent.GetComponent<AI_Noob>();
 	}
 
 	void OnCollisionEnter2D(Collision2D other){

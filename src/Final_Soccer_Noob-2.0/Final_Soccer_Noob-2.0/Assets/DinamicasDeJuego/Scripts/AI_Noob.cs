@@ -93,8 +93,7 @@ public class AI_Noob: MonoBehaviour {
 
 	}
 	int getRandomActivacion(){
-		int poderActivado = Random.Range (1, 4);
-		return poderActivado;
+		return Random.Range (1, 4);
 	}
 	void defenciveRandom(){
 		defensivo = !defensivo;
