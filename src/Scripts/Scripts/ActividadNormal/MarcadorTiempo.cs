@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using System.Security.Cryptography;
 
 
 public class MarcadorTiempo : MonoBehaviour {
@@ -116,7 +115,7 @@ public class MarcadorTiempo : MonoBehaviour {
 		  }
 		else {tiempoSeleccionado = 45;}
 
-		if (PlayerPrefs.HasKey("FirstTime") == (true)) {
+		if (PlayerPrefs.HasKey("FirstTime") == true) {
 
 			if(PlayerPrefs.GetInt("FirstTime") == 0)
 			{
@@ -198,7 +197,7 @@ public class MarcadorTiempo : MonoBehaviour {
 
 	public void quitarGoles(float x ,int player)
 	{
-		auxPlayer = player;
+		playerNoqueado = player;
 		if (player == 2 && PlayerPrefs.HasKey("FirstTime") == true)
 		{
 			toLevelUp.setOrigen(Idioma.instance.idioma["stats"]["kos"], (int)(levelSystem.getPointsToLevelUp(3) - levelSystem.getLastPoints(3)) - (int)(levelSystem.getSocore(3) - levelSystem.getLastPoints(3)));
@@ -222,10 +221,10 @@ public class MarcadorTiempo : MonoBehaviour {
 		Invoke ("Misil", 1);
 		SoundManager.PlaySFX("Misil");	
 	}
-	int auxPlayer;
+	int playerNoqueado;
 	void Misil()
 	{
-		GameObject anim = (GameObject)Instantiate(Resources.Load ("Prefabs/GolMenos/Misil"+auxPlayer));
+		GameObject anim = (GameObject)Instantiate(Resources.Load ("Prefabs/GolMenos/Misil"+playerNoqueado));
 		gestorAnimaciones.Ordenar(anim);
 		anim.transform.parent = this.marcador.gameObject.transform;
 		Invoke ("GolMenos", 1);
@@ -601,7 +600,7 @@ public class MarcadorTiempo : MonoBehaviour {
 
 	void NextGol()
 	{
-		balon.transform.position =  new Vector3(UnityEngine.Random.Range(-0.5F, 0.6F), UnityEngine.Random.Range(1.5f,2.5f), 0);;
+		balon.transform.position =  new Vector3(UnityEngine.Random.Range(-0.5F, 0.6F), UnityEngine.Random.Range(1.5f,2.5f), 0);
 		balon.transform.GetComponent<Rigidbody2D>().gravityScale = 0;
 		balon.transform.GetComponent<Rigidbody2D>().isKinematic = true;
 		validGol = false;
