@@ -671,10 +671,10 @@ public class Jugador : Power
 		{
 				toGetKnockedOut = UnityEngine.Random.Range (10,30);
 				print ("Desnoquear");
-				float auxHealth = 1 - maxHealth / KMaxHealth;
-				bDamage = auxHealth; 
-				bInd.transform.localScale = new Vector2 (auxHealth, 1);
-				energyBar.BarProgress = 1 - auxHealth;
+				float vidaPerdida = 1 - maxHealth / KMaxHealth;
+				bDamage = vidaPerdida; 
+				bInd.transform.localScale = new Vector2 (vidaPerdida, 1);
+				energyBar.BarProgress = 1 - vidaPerdida;
 				health = maxHealth;
 				transform.FindChild ("Noqueo").gameObject.SetActive (false);
 				noqueado = false;

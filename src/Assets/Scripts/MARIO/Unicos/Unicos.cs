@@ -87,11 +87,11 @@ public class Unicos : MonoBehaviour {
 
 	void createLuiguiBullets()
 	{
-		GameObject lb = Instantiate (Resources.Load ("Unicos/Luigui/bala")) as GameObject;
+		GameObject bala = Instantiate (Resources.Load ("Unicos/Luigui/bala")) as GameObject;
 		if (Random.Range (0, 2) == 1) {
-			lb.transform.position = new Vector3 (-8, Random.Range (-3.0f, 0.0f));
+			bala.transform.position = new Vector3 (-8, Random.Range (-3.0f, 0.0f));
 		}else{
-			lb.transform.position = new Vector3 (8, Random.Range (-3.0f, 0.0f));
+			bala.transform.position = new Vector3 (8, Random.Range (-3.0f, 0.0f));
 		}
 	}
 
@@ -134,8 +134,8 @@ public class Unicos : MonoBehaviour {
 	{
 		id = PlayerPrefs.GetInt ("idComputer");
 		ataud = Instantiate (Resources.Load ("Unicos/Dracula/ataud")) as GameObject;
-		GameObject bslood = Instantiate (Resources.Load ("Unicos/Dracula/Pantalla")) as GameObject;
-		bloodAnimation = bslood.GetComponent<Animator> ();
+		GameObject pantalla = Instantiate (Resources.Load ("Unicos/Dracula/Pantalla")) as GameObject;
+		bloodAnimation = pantalla.GetComponent<Animator> ();
 		Invoke ("ChuparVida", 1.5f);
 	}
 
@@ -206,23 +206,23 @@ public class Unicos : MonoBehaviour {
 	void Update()
 	{
 		if (Input.GetKeyDown ("t")) {
-			int a=100;
+			int monedas=100;
 			switch (Random.Range(1,4))
 			{
 			case 1:
-				a=100;
+				monedas=100;
 				break;
 			case 2:
-				a=150;
+				monedas=150;
 				break;
 			case 3:
-				a=200;
+				monedas=200;
 				break;
 			}
 
 
-			GameObject crw=Instantiate(Resources.Load("Prefabs/coinReward")) as GameObject;
-			crw.GetComponent<CoinsReward>().iniciar(a);
+			GameObject premio=Instantiate(Resources.Load("Prefabs/coinReward")) as GameObject;
+			premio.GetComponent<CoinsReward>().iniciar(monedas);
 		}
 
 		if (id == 62) {
