@@ -9,8 +9,8 @@ public class LimiteArriba : MonoBehaviour {
     void Start (){
         ancho = Screen.width;
         alto = Screen.height;
-        float a = 4.8f * (1.3333334f / (ancho / alto))/1;
-        ajsuteAltura = 0.5f + (a - 0.1f - (4.8f - a));
+        float newSize = 4.8f * (1.3333334f / (ancho / alto))/1;
+        ajsuteAltura = 0.5f + (newSize - 0.1f - (4.8f - newSize));
         transform.position = new Vector2(0, ajsuteAltura);
     }
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 public class Shake : MonoBehaviour
 {
 	Vector3 originPosition;
-	Vector3 auxVector;
+	Vector3 shakePosition;
 	Quaternion originRotation;
 	float shake_decay;
 	float shake_intensity;
@@ -24,8 +24,8 @@ public class Shake : MonoBehaviour
 	{
 		if (this.shake_intensity > 0)
 		{ 
-			auxVector = originPosition + UnityEngine.Random.insideUnitSphere * shake_intensity;
-			this.transform.position = new Vector3 (auxVector.x, auxVector.y, -20);
+			shakePosition = originPosition + UnityEngine.Random.insideUnitSphere * shake_intensity;
+			this.transform.position = new Vector3 (shakePosition.x, shakePosition.y, -20);
 			this.transform.rotation = new Quaternion(originRotation.x + UnityEngine.Random.Range(-this.shake_intensity, this.shake_intensity)*.2f, originRotation.y + UnityEngine.Random.Range(-this.shake_intensity, this.shake_intensity)*.2f, originRotation.z + UnityEngine.Random.Range(-this.shake_intensity, this.shake_intensity)*.2f, originRotation.w + UnityEngine.Random.Range(-this.shake_intensity, this.shake_intensity)*.2f);
 			shake_intensity -= shake_decay;
 		}

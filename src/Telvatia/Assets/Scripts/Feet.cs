@@ -71,8 +71,8 @@ public class Feet : MonoBehaviour
 
     void ShowTutorial()
     {
-        GameObject obj = Instantiate(Resources.Load<GameObject>("Tutorial/TestTuto"));
-        obj.transform.Find("txtInstruccion").GetComponent<LetraPorLetra>().RunAnimation("woow! you are a natural figther, hitting your opponent will reduce his health", 2);
+        GameObject objTuto = Instantiate(Resources.Load<GameObject>("Tutorial/TestTuto"));
+        objTuto.transform.Find("txtInstruccion").GetComponent<LetraPorLetra>().RunAnimation("woow! you are a natural figther, hitting your opponent will reduce his health", 2);
         tutorial.setPaso(2);
 
         Time.timeScale = 0;

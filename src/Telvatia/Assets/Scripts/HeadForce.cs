@@ -3,7 +3,7 @@ using UnityEngine;
 public class HeadForce : MonoBehaviour
 {
     Vector3 headDir;
-    ContactPoint2D c;
+    ContactPoint2D contact;
     float fuerza = 110f;
 
     // Use this for initialization
@@ -17,7 +17,7 @@ public class HeadForce : MonoBehaviour
         if (coll.gameObject.tag == "Balon"){
 
             foreach (ContactPoint2D point in coll.contacts) {
-                c = point;
+                contact = point;
             }
 
             headDir = coll.transform.position - transform.position;
@@ -27,7 +27,7 @@ public class HeadForce : MonoBehaviour
                 headDir.y *= -1;
             }
 
-            coll.gameObject.GetComponent<Rigidbody2D>().AddForceAtPosition(headDir * fuerza, c.point);
+            coll.gameObject.GetComponent<Rigidbody2D>().AddForceAtPosition(headDir * fuerza, contact.point);
         }
     }
 }

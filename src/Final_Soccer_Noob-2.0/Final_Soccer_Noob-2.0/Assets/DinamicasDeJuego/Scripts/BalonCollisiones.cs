@@ -227,9 +227,9 @@ public class BalonCollisiones : MonoBehaviour {
 		}
 	
 	
-		foreach (ContactPoint2D collider in coll.contacts) {
+		foreach (ContactPoint2D contacto in coll.contacts) {
 
-            if (collider.collider.gameObject.tag == "Pie") {
+            if (contacto.collider.gameObject.tag == "Pie") {
                 if (countDownP1)
                 {
 
@@ -251,7 +251,7 @@ public class BalonCollisiones : MonoBehaviour {
                             }
                         }
                     }
-                    balonBody.AddForceAtPosition(shootDir * fuerza, collider.point);
+                    balonBody.AddForceAtPosition(shootDir * fuerza, contacto.point);
                     if (PlayerPrefs.GetInt("TutorialFase") == 2 && !headTutorial)
                     {
                         headTutorial = true;
@@ -261,7 +261,7 @@ public class BalonCollisiones : MonoBehaviour {
                     tocoBalon = 1;
                 }
             }
-            if (collider.collider.gameObject.tag == "PieClon") {
+            if (contacto.collider.gameObject.tag == "PieClon") {
 				if (countDownP2) {
 
 					shootDir = coll.transform.position - transform.position;
@@ -277,12 +277,12 @@ public class BalonCollisiones : MonoBehaviour {
 							}
 						}
 					}
-					balonBody.AddForceAtPosition (shootDir * fuerza, collider.point);
+					balonBody.AddForceAtPosition (shootDir * fuerza, contacto.point);
 					tocoBalon = 2;
 				}
 			}
 			if (coll.gameObject.tag == "Jugador1"  ) {
-                    if (collider.collider.gameObject.tag == "head" && huevoCabeza == 0  && entra == 0) {
+                    if (contacto.collider.gameObject.tag == "head" && huevoCabeza == 0  && entra == 0) {
 					cabezasos++;
 					Invoke ("actCabezaso", 0.2f);
 					entra = 1;
@@ -304,7 +304,7 @@ public class BalonCollisiones : MonoBehaviour {
 					Invoke ("TimeOutCabecear", 2f);
 				}
 			}
-			if (collider.collider.gameObject.tag != "head" || coll.gameObject.tag != "Jugador1" ) {
+			if (contacto.collider.gameObject.tag != "head" || coll.gameObject.tag != "Jugador1" ) {
 				cabezasos = 0;
 			}
 		}
