@@ -29,9 +29,6 @@ public class Splash : MonoBehaviour {
 	void Awake () {
 
 	}
-	//<key,valor>
-	static Dictionary < string, int > ip ;
-	static Action<bool> iq ;
 
 	void Start () {
 		if (PlayerPrefsX.GetIntArray ("Boca").Length <= 0) {
