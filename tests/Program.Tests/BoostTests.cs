@@ -1,4 +1,4 @@
-// Boosts in a match (job 32) and the power store (job 08: in a match the power changes at once), on the match of issue 7.
+// Boosts in a match (job 32) and the power store (job 08: in a match the power changes at once), on the shared match set-up (MatchScene).
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;

@@ -1,4 +1,4 @@
-// Game data (issue 3): tickets, metrics, the roster and its progress, the language switch, the store lists.
+// Game data: tickets, metrics, the roster and its progress, the language switch, the store lists.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Home (issue 5): coins store and the in-app store, lives, options, the Home hub, stats and ranks, game-mode select, free coins.
+// Home: coins store and the in-app store, lives, options, the Home hub, stats and ranks, game-mode select, free coins.
 using System;
 using System.Linq;
 using UnityEngine;

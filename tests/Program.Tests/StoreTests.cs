@@ -1,4 +1,4 @@
-// Stores (issue 9): the character store (job 04), the boots, ball and costume stores (05 to 07; the power store is in BoostTests),
+// Stores: the character store (job 04), the boots, ball and costume stores (05 to 07; the power store is in BoostTests),
 // the store hub and locker (09), the secret developer code (13), then the rules they rest on.
 using System.Linq;
 using UnityEngine;
