@@ -409,8 +409,7 @@ public class BallsStore : MonoBehaviour {
 					PlayerPrefs.SetInt("BallsSelect",select);
 					levelSystem.setLevel (9, 1, 1, 3);
 
-					var Metricas = metricas;
-					StartCoroutine(Metricas.Store_Purchase(getNombre(arrayItems [getId(select)]),getPrecio (arrayItems [getId(select)]).ToString()));
+					StartCoroutine(metricas.Store_Purchase(getNombre(arrayItems [getId(select)]),getPrecio (arrayItems [getId(select)]).ToString()));
 
 					FlurryManager.logEvent ("Compro Pelota",new Hashtable{ {"Nombre",getNombre(arrayItems [getId(select)])} });
 					UnityEngine.Analytics.Analytics.CustomEvent("Compro_Pelota",new Dictionary<string, object>

@@ -92,7 +92,6 @@ public class Liga : MonoBehaviour
 
 		}
 		
-		IDictionary<string,int> dic = new Dictionary<string,int>();
 		List<diccionario> dictionary = new List<diccionario>();
 
 

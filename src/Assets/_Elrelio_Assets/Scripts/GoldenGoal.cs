@@ -131,8 +131,8 @@ public class GoldenGoal : MonoBehaviour {
 
 			if (result) { 
 
-				GameObject player = (GameObject)Instantiate (Resources.Load ("Prefabs/CoinsStore")); 
-				player.GetComponent<LogScreen> ().screenName = "Balls Store"; 
+				GameObject store = (GameObject)Instantiate (Resources.Load ("Prefabs/CoinsStore")); 
+				store.GetComponent<LogScreen> ().screenName = "Balls Store"; 
 				FlurryManager.logEvent ("Entra a tienda de monedas");
 			} else {
 				FlurryManager.logEvent ("Cancela intento de compra");
