@@ -396,8 +396,8 @@ public class BootsStore : MonoBehaviour {
 	void alertaPoints(){
 		DialogManager.Instance.ShowSelectDialog((string)Idioma.instance.idioma ["alerts"] ["attention"], (string)Idioma.instance.idioma ["alerts"] ["coins"], (bool result) => {
 			if (result) {
-				GameObject locker = (GameObject)Instantiate(Resources.Load("Prefabs/CoinsStore"));
-				locker.GetComponent<LogScreen>().screenName = "Boots Store";
+				GameObject store = (GameObject)Instantiate(Resources.Load("Prefabs/CoinsStore"));
+				store.GetComponent<LogScreen>().screenName = "Boots Store";
 				FlurryManager.logEvent("Entra a tienda de monedas");
 			} else {
 				FlurryManager.logEvent("Cancela intento de compra");

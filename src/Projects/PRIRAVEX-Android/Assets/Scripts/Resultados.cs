@@ -790,8 +790,8 @@ public class Resultados : MonoBehaviour
                 DialogManager.Instance.ShowSelectDialog((string) Idioma.instance.idioma["alerts"]["attention"],(string) Idioma.instance.idioma["alerts"]["coins"], (result) => {
                     if (result == true)
                     {
-                        GameObject _NewStore = ((GameObject)Instantiate(Resources.Load("Prefabs/CoinsStore")));
-                        _NewStore.GetComponent<LogScreen>().screenName = "Resultados";
+                        GameObject store = (GameObject)Instantiate(Resources.Load("Prefabs/CoinsStore"));
+                        store.GetComponent<LogScreen>().screenName = "Resultados";
                     }
                 });
                 return;
